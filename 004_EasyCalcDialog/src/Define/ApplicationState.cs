@@ -1,0 +1,9 @@
+namespace EasyCalcDialog.Define
+{
+	public enum ApplicationState
+	{
+		Starting,
+		ProjectOpenning,
+		Operation,
+	}
+}

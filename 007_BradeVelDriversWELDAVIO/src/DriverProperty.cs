@@ -1,0 +1,86 @@
+using System;
+using System.Windows.Forms;
+using BradeVel;
+using BradeVel.Drivers;
+using BradeVel.Drivers.WELDAVIO;
+using BradeVel.BaseClasses.EditDriver;
+
+namespace BradeVel.Drivers.WELDAVIO
+{
+    public class DriverProperty : BradeVel.BaseClasses.EditDriver.DriverProperty
+    {
+        public DriverProperty()
+        {
+
+        }
+
+        public override IDriverControl NewGUI(uint DriverID, string Group)
+        {
+            BradeVel.BaseClasses.EditDriver.IDriverControl m_Deviceform = null;
+
+            UInt32 strGP = 0;
+
+            try
+            {
+                strGP = Convert.ToUInt32(Group);
+
+                if ((strGP == 0) || (strGP > 0x3FF))
+                {
+                    return null;
+                }
+
+                m_Deviceform = new BradeVel.Drivers.WELDAVIO.DeviceControl() as IDriverControl;
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+
+            if (m_Deviceform == null)
+            {
+                return null;
+            }
+
+            ((BradeVel.BaseClasses.EditDriver.DriverControl)m_Deviceform).DriverAPIs = this.DriverAPIs(DriverID);
+            ((BradeVel.BaseClasses.EditDriver.DriverControl)m_Deviceform).Group = Group;
+
+            return m_Deviceform;
+        }
+
+        public override UInt32 InQuiry(UInt32 DriverID, string Key)
+        {
+            return base.InQuiry(DriverID, Key);
+        }
+
+        /// <summary>
+        /// 获得控制器属性的特征
+        /// </summary>
+        /// <param name="DriverID">控制器ID</param>
+        /// <param name="strKey">控制器对象的标识</param>
+        /// <returns>控制器属性的特征。如果控制器属性的特征为字条串，应返回串，否则应返回COM的VARIANT结构</returns>
+        public override object GetPropertySummary(UInt32 DriverID, string strKey)
+        {          
+            return null;
+        }
+
+        /// <summary>
+        /// 获得控制器类名称
+        /// </summary>
+        /// <param name="DriverID">控制器ID</param>
+        /// <returns>控制器类名称。如果控制器类名称为字条串，应返回串，否则应返回COM的VARIANT结构</returns>
+        public override object GetPropertyName(UInt32 DriverID)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// 获得控制器版本提供商
+        /// </summary>
+        /// <param name="DriverID">控制器器ID</param>
+        /// <returns>控制器版本提供商。如果控制器版本提供商为字条串，应返回串，否则应返回COM的VARIANT结构</returns>
+        public override object GetPropertyMakerName(UInt32 DriverID)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,284 @@
+namespace Designer.Monitor
+{
+	using System;
+	using System.Threading;
+	using System.IO;
+	using BradeVel.Monitor.Interface;
+	using BradeVel.Monitor;
+
+	public class MonitoringKeepAliveThread
+	{
+		int	nLogicID;
+		int	nEditCount;
+		int	nKeepAliveSpan;
+
+		bool bEditFlag;
+
+		public MonitoringKeepAliveThread( MonitorDll monitordll, int nSpan )
+		{
+			this.monitor		= monitordll;
+			this.nKeepAliveSpan	= nSpan;
+			gThreadRun			= false;
+			gThreadState		= false;
+			errorCallback		= monitor.errorCallback;
+
+			threadKeepStart	= new ThreadStart( KeepAlive );
+			MainKeepThread	= new Thread( threadKeepStart );
+			gThreadRun		= true;
+
+			MainKeepThread.Start();
+		}
+
+		private void KeepAlive()
+		{
+			while( true )
+			{
+				if( gThreadRun )
+				{
+					gThreadState = true;
+					byte	[]byMessage = { ( byte )15 };
+					byte[]	byKeepBuf = new byte[8];
+					int		nRecv;
+
+					MemoryStream			RecvStream = null;
+					MemoryStream			KeepStream = null;
+					BinaryReader			RecvReader;
+					BinaryReader			KeepReader;
+					byte[]					bySendCmd;
+
+					bySendCmd = monitor.CreateSendCmd( byMessage );
+					try
+					{
+						RecvStream = monitor.parse( bySendCmd.Length, bySendCmd, 14, out nRecv, 10 );
+					}
+					catch( MonitorDllException )
+					{
+						gThreadRun		= false;
+						gThreadError	= true;
+						object[]	args = new object[1];
+						errorCallback( 23, args );
+						continue;
+					}
+
+					if( RecvStream == null )
+					{
+						gThreadRun		= false;
+						gThreadError	= true;
+						object[]	args = new object[1];
+						errorCallback( 23, args );
+						continue;
+					}
+
+					RecvReader		= new BinaryReader( RecvStream );
+					ushort usCheckSum	= monitor.GetCheckSum( RecvStream, nRecv-4 ); // check sum except BCC.
+
+					int nCmd = RecvReader.ReadByte();
+
+					try
+					{
+						monitor.CheckCmdNo( 15 , nCmd );
+					}
+					catch( MonitorDllException )
+					{
+						gThreadRun		= false;
+						gThreadError	= true;
+						RecvStream.Close();
+						RecvReader.Close();
+						object[]	args = new object[1];
+						errorCallback( 23, args );
+						continue;
+					}
+
+					if( RecvReader.ReadByte() != 0 )
+					{
+						gThreadRun		= false;
+						gThreadError	= true;
+						RecvStream.Close();
+						RecvReader.Close();
+						object[]	args = new object[1];
+						errorCallback( 23, args );
+						continue;
+					}
+
+					byKeepBuf		= RecvReader.ReadBytes( 8 );
+					KeepStream		= new MemoryStream( byKeepBuf );
+					KeepReader		= new BinaryReader( KeepStream );
+
+					this.nLogicID	= KeepReader.ReadInt16();
+					this.nEditCount	= KeepReader.ReadInt16();
+
+					byte	ucData = KeepReader.ReadByte();
+
+					if( ( ucData & 1 ) == 1 )
+					{
+						this.bEditFlag = true;
+					}
+					else
+					{
+						this.bEditFlag = false;
+					}
+
+					if( usCheckSum != RecvReader.ReadUInt16() )
+					{
+						gThreadRun		= false;
+						gThreadError	= true;
+						RecvStream.Close();
+						RecvReader.Close();
+						KeepStream.Close();
+						KeepReader.Close();
+						object[]	args = new object[1];
+						errorCallback( 23, args );
+						continue;
+					}
+
+					if( RecvReader.ReadByte() != 13 )
+					{
+						gThreadRun		= false;
+						gThreadError	= true;
+						RecvStream.Close();
+						RecvReader.Close();
+						KeepStream.Close();
+						KeepReader.Close();
+						object[]	args = new object[1];
+						errorCallback( 23, args );
+						continue;
+					}
+
+					if( RecvReader.ReadByte() != 10 )
+					{
+						gThreadRun		= false;
+						gThreadError	= true;
+						RecvStream.Close();
+						RecvReader.Close();
+						KeepStream.Close();
+						KeepReader.Close();
+						object[]	args = new object[1];
+						errorCallback( 23, args );
+						continue;
+					}
+					RecvStream.Close();
+					RecvReader.Close();
+					KeepStream.Close();
+					KeepReader.Close();
+				}
+				else
+				{
+					gThreadState = false;
+					continue;
+				}
+				gThreadState = false;
+				Thread.Sleep( nKeepAliveSpan );
+			}
+		}
+
+		// Thread Control Functions
+
+		public void Start()
+		{
+			gThreadRun = true;
+		}
+
+		public bool Pause()
+		{
+			int	TimeTick;
+			TimeTick	= Environment.TickCount;
+			gThreadRun	= false;
+			while( true )
+			{
+				if( gThreadState == false )
+				{
+					if( gThreadError == true )
+					{
+						return false;
+					}
+					return true;
+				}
+				if( ( Environment.TickCount - TimeTick ) > 5000 )
+				{
+					break;
+				}
+			}
+			return false;
+		}
+
+		public bool Resume()
+		{
+			int	TimeTick;
+			TimeTick	= Environment.TickCount;
+			gThreadRun	= true;
+			while( true )
+			{
+				if( gThreadState == true )
+				{
+					if( gThreadError == true )
+					{
+						return false;
+					}
+					return true;
+				}
+				if( ( Environment.TickCount - TimeTick ) > 5000 )
+				{
+					break;
+				}
+			}
+			return false;
+		}
+
+		public bool Stop( bool bForceAbort )
+		{
+			int	TimeTick;
+			TimeTick	= Environment.TickCount;
+
+			gThreadRun	= false;
+			while( true )
+			{
+				if( gThreadState == false )
+				{
+					if( gThreadError == true )
+					{
+						if( bForceAbort == true )
+						{
+							MainKeepThread.Abort();
+						}
+						return false;
+					}
+					MainKeepThread.Abort();
+					return true;
+				}
+				if( ( Environment.TickCount - TimeTick ) > 5000 )
+				{
+					break;
+				}
+			}
+			if( bForceAbort == true )
+			{
+				MainKeepThread.Abort();
+			}
+			return false;
+		}
+
+		public bool GetEditFlag()
+		{
+			return bEditFlag;
+		}
+
+		public int GetLogicID()
+		{
+			return nLogicID;
+		}
+
+		public int GetEditCount()
+		{
+			return nEditCount;
+		}
+
+		private bool			gThreadRun;
+		private bool			gThreadState;
+		private bool			gThreadError;
+
+		private MonitorDll monitor;
+		private ThreadStart		threadKeepStart;
+		private Thread			MainKeepThread;
+		private ErrorHandler	errorCallback;
+	}
+}

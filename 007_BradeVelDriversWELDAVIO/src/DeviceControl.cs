@@ -1082,8 +1082,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				string strDevItem = ComboDeviceType.Text + EditAddress.Text + strObjID;
 
 				// デバイスの文法チェック
-				if (m_api.StringToDeviceItem(usModel, strDevItem, ref byObjID, strSwap, false) == 0 &&
-					m_api.DeviceItemToString(usModel, byObjID, ref strDevItem, strSwap) == 0)
+				if (m_api.StringToDeviceItem(usModel, strDevItem, out byObjID, strSwap, false) == 0 &&
+					m_api.DeviceItemToString(usModel, byObjID, out strDevItem, strSwap) == 0)
 				{
 					// 新しいコンボボックスに選択をセット
 					ushort iszKey = byObjID[2];
@@ -1190,9 +1190,9 @@ namespace BradeVel.Drivers.WELDAVIO
 
 				// If the stored address converts, it is normalized and split into prefix,
 				// four-character address and member suffix for display.
-				if (m_api.StringToDeviceItem(usModel, str, ref byDevItem, strSwap, false) == 0)
+				if (m_api.StringToDeviceItem(usModel, str, out byDevItem, strSwap, false) == 0)
 				{
-					m_api.DeviceItemToString(usModel, byDevItem, ref str, strSwap);
+					m_api.DeviceItemToString(usModel, byDevItem, out str, strSwap);
 
 					ushort iszKey = byDevItem[2];
 					iszKey |= (ushort)(byDevItem[3] << 8);
@@ -1213,7 +1213,7 @@ namespace BradeVel.Drivers.WELDAVIO
 				}
                 // Otherwise a default item for the chosen type is fetched. For the prefixes listed
                 // below, model bit 0x0002 is added before the item is turned back into text.
-                if (m_api.GetDefaultAddress(usModel, (byte)uiType, ref byDevItem) == 0)
+                if (m_api.GetDefaultAddress(usModel, (byte)uiType, out byDevItem) == 0)
 				{
 					// アドレスをデフォルトに設定して、再度文法チェック
 					ushort iszKey = byDevItem[2];
@@ -1237,7 +1237,7 @@ namespace BradeVel.Drivers.WELDAVIO
 							break;
 					}
 				}
-				m_api.DeviceItemToString(usModel, byDevItem, ref str, strSwap); // 再度文法チェック
+				m_api.DeviceItemToString(usModel, byDevItem, out str, strSwap); // 再度文法チェック
 				// The default is written into m_api, and the method calls itself so that the first
 				// branch loads it.
 				m_api["dev,address"] = str;

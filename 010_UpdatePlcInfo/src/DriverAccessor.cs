@@ -201,14 +201,14 @@ namespace UpdatePlcInfo
     {
       Hashtable ht = new Hashtable();
       uint cntuint = 0;
-      uint ret = _drvMgr.EnumConnectTypeCount( 1, ref cntuint );
+      uint ret = _drvMgr.EnumConnectTypeCount( 1, out cntuint );
       if( ret == 0 )
       {
         for( uint ui = 0; ui < cntuint; ui++ )
         {
           string s = "";
           uint uiPort = 0;
-          uint result = _drvMgr.EnumConnectType( 1, ui, ref s, ref uiPort );
+          uint result = _drvMgr.EnumConnectType( 1, ui, out s, out uiPort );
           if( result == 0 )
           {
             ht.Add( s, (Object)uiPort );

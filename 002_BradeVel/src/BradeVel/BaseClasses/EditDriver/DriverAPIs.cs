@@ -667,6 +667,52 @@ namespace BradeVel.BaseClasses.EditDriver
 		}
 
 		/// <summary>
+		/// GetDeviceMapHeader デバイス配置ビットマップの見出しを取得
+		/// </summary>
+		/// <param name="Model">機種KEY</param>
+		/// <param name="DeviceItemType">デバイス情報</param>
+		/// <param name="DeviceAddress">先頭アドレス</param>
+		/// <param name="Column">列の見出し</param>
+		/// <param name="Row">行数</param>
+		/// <param name="AccessSize">アクセスサイズ</param>
+		/// <returns>ドライバの戻り値</returns>
+		public virtual uint GetDeviceMapHeader(UInt16 Model, byte[] DeviceItemType, out string DeviceAddress, out string[] Column, out uint Row, byte AccessSize)
+		{
+			uint AddressSize = 0;
+			uint ColumnSize = 0;
+			Row = 0;
+			DeviceAddress = null;
+			Column = null;
+			unsafe
+			{
+				fixed( byte* pDeviceItemType = DeviceItemType )
+				{
+					MethodInfo mi = m_mod.GetMethod("GetDeviceMapHeaderSize");
+					object[] objs = { m_h, Model, (uint)pDeviceItemType, (uint)&AddressSize, (uint)&ColumnSize, AccessSize, (byte)0 };
+					uint Err = (uint)mi.Invoke( null, objs );
+					if( Err != 0 )
+					{
+						return Err;
+					}
+					StringBuilder AddressString = new StringBuilder( (int)AddressSize + 1 );
+					StringBuilder ColumnString = new StringBuilder( (int)ColumnSize + 1 );
+					uint uRow = 0;
+					mi = m_mod.GetMethod("GetDeviceMapHeader");
+					objs = new object[] { m_h, Model, (uint)pDeviceItemType, AddressString, (ushort)(AddressSize + 1),
+										 ColumnString, (ushort)(ColumnSize + 1), (uint)&uRow, AccessSize, (byte)0 };
+					Err = (uint)mi.Invoke( null, objs );
+					Row = uRow;
+					if( Err == 0 )
+					{
+						DeviceAddress = AddressString.ToString();
+						Column = new global::EditDriver.CsvRecord( ColumnString.ToString() ).Cols;
+					}
+					return Err;
+				}
+			}
+		}
+
+		/// <summary>
 		/// GetDeviceBitMap デバイス配置ビットマップのデータを取得
 		/// </summary>
 		/// <param name="Model">機種KEY</param>

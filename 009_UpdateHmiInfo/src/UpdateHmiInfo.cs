@@ -785,6 +785,16 @@ namespace UpdateHmiInfo
             }
         }
         /// <summary>
+        /// Debugオプション(-d, -segmentation)の検出
+        /// </summary>
+        internal bool Debug_Flg
+        {
+            get
+            {
+                return blDebug;
+            }
+        }
+        /// <summary>
         /// Targets階層を削除する
         /// </summary>
         internal void HmiDelTargetsFolder()

@@ -270,6 +270,54 @@ namespace ProEasyDotNet
 
         #endregion
 
+        #region ProEasy.dll
+
+        //Write a VARIANT to a device / to a symbol (ProEasy.dll takes the VARIANT by pointer)
+        [DllImport("ProEasy.dll")]
+        public static extern int WriteDeviceVariant(string sNodeName, string sDeviceName, [In, MarshalAs(UnmanagedType.Struct)] ref object pvData, Int16 wCount, Int16 wAppKind);
+
+        [DllImport("ProEasy.dll")]
+        public static extern int WriteSymbolVariant(string sNodeName, string sSymbolName, [In, MarshalAs(UnmanagedType.Struct)] ref object pvData);
+
+        //Read backup data from a storage medium on a device into a local file
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyBackupDataReadEx(string sSaveFileName, string sNodeName, Int16 iBackupDataType, Int16 iSaveMode, int iNumber, int iReserved);
+
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyGetCfFreeSpaceEx(string sNodeName, out int oiUnallocatedL, out int oiUnallocatedH);
+
+        //Directory list of a CF card: oiCount EasyDirInfo records written to sSaveFileName
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyGetListInCfCard(string sNodeName, string sDirectory, out int oiCount, string sSaveFileName);
+
+        //The same with the files of the sub folders: EasyRecursiveDirInfo records
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyGetListRecursivelyInCfCard(string sNodeName, string sDirectory, out int oiCount, string sSaveFileName);
+
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyFileDeleteInCfCard(string sNodeName, string sFolderName, string sFileName);
+
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyFileReadInCfCard(string sNodeName, string sFolderName, string sFileName, string sWriteFileName, out int odwFileSize);
+
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyFileWriteInCfCard(string sNodeName, string sReadFileName, string sFolderName, string sFileName);
+
+        [DllImport("ProEasy.dll")]
+        public static extern int EasyFileRenameInCfCard(string sNodeName, string sFolderName, string sFileName, string sFileRename);
+
+        #endregion
+
+        public static int WriteDeviceVariant(string sNodeName, string sDeviceName, object pwData, Int16 wCount, Int16 wAppKind)
+        {
+            return WriteDeviceVariant(sNodeName, sDeviceName, ref pwData, wCount, wAppKind);
+        }
+
+        public static int WriteSymbolVariant(string sNodeName, string sSymbolName, object poData)
+        {
+            return WriteSymbolVariant(sNodeName, sSymbolName, ref poData);
+        }
+
         //<REIMALBE>
         public static int WriteDeviceVariant(string sNodeName, string sDeviceName, EasyObject pwData, Int16 wCount, Int16 wAppKind)
         {
@@ -452,6 +500,28 @@ namespace ProEasyDotNet
         private static void QueuingEnd()
         {
             QueuingEnd(COMMON_HANDLE_NO);
+        }
+
+        private static void QueuingEnd(IntPtr hProServer)
+        {
+            Monitor.Enter(m_pQueuingTable);
+            QueuingStatusCard pCard = (QueuingStatusCard)m_pQueuingTable[hProServer];
+            if (pCard != null)
+            {
+                foreach (QueuingTblCell pCell in pCard.CellArray)
+                {
+                    if (pCell.DataPtr != IntPtr.Zero)
+                    {
+                        Marshal.FreeHGlobal(pCell.DataPtr);
+                    }
+                    if (pCell.GcHndl != IntPtr.Zero)
+                    {
+                        GCHandle.FromIntPtr(pCell.GcHndl).Free();
+                    }
+                }
+                m_pQueuingTable.Remove(hProServer);
+            }
+            Monitor.Exit(m_pQueuingTable);
         }
 
         //In.Queing slip state register

@@ -28,7 +28,7 @@ namespace UpdatePlcInfo
       Thread.CurrentThread.CurrentUICulture = _useCulture;
 
       _protocolDir = protocolDir;
-      string fileName = string.Format( "{0}\\{1}", protocolDir, DRIVER_ASSEMBLY_NAME );
+      string fileName = Path.Combine( protocolDir, DRIVER_ASSEMBLY_NAME );
 
       // EditDriver.dllをロードする
       Assembly asm;

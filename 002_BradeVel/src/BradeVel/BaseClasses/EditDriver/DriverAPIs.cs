@@ -2,7 +2,7 @@
  * Wraps a loaded driver module: every call looks up a static method by name on the module stored
  * by CreateDriver and invokes it with the driver handle first, so CreateDriver must run before any
  * other member. Binary device items are byte arrays sized from the driver's "deviceitemsize"
- * property. Buffers, out values and arrays are pinned with fixed and passed as 32-bit addresses.
+ * property. Buffers, out values and arrays are pinned with fixed and passed as pointer-wide IntPtr addresses.
  * Text comes back through StringBuilder buffers whose capacity grows with the sizes reported by
  * the enumeration calls. Most methods return the driver's code unchanged, and GetDeviceBitMap
  * stops on a non-zero code.
@@ -141,7 +141,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				{
 					MethodInfo mi = mod.GetMethod("CreateDriver");
 					object[] objs = { 
-										(uint)phDriver
+										(IntPtr)phDriver
 									};
 					uiRetVal = (uint)mi.Invoke( null, objs );
 				}
@@ -191,8 +191,8 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Group,
-										(uint)pEnumCount,
-										(uint)pMaxColSize
+										(IntPtr)pEnumCount,
+										(IntPtr)pMaxColSize
 									};
 					uiRetVal = (uint)mi.Invoke( null, objs );
 					SetStringMaxSize( MaxSize );
@@ -284,7 +284,7 @@ namespace BradeVel.BaseClasses.EditDriver
 										m_h,
 										Model,
 										Type,
-										(uint)pDeviceItem,
+										(IntPtr)pDeviceItem,
 										size
 									};
 					Err = (uint)mi.Invoke( null, objs );
@@ -312,8 +312,8 @@ namespace BradeVel.BaseClasses.EditDriver
 					MethodInfo mi = m_mod.GetMethod("EnumConnectTypeCount");
 					object[] objs = { 
 										m_h,
-										(uint)pEnumCount,
-										(uint)pMaxSize
+										(IntPtr)pEnumCount,
+										(IntPtr)pMaxSize
 									};
 					Err = (uint)mi.Invoke( null, objs );
 					SetStringMaxSize( MaxSize );
@@ -346,7 +346,7 @@ namespace BradeVel.BaseClasses.EditDriver
 										Index,
 										StrKey,
 										m_usStringMaxSize,
-										(uint)pConnectMax
+										(IntPtr)pConnectMax
 									};
 					Err = (uint)mi.Invoke( null, objs );
 
@@ -379,7 +379,7 @@ namespace BradeVel.BaseClasses.EditDriver
 										m_h,
 										Model,
 										DeviceAddr,
-										(uint)pDeviceItem,
+										(IntPtr)pDeviceItem,
 										size,
 										IsBit,
 										IsFloatExtend
@@ -423,7 +423,7 @@ namespace BradeVel.BaseClasses.EditDriver
 					MethodInfo mi = m_mod.GetMethod("IsSystemDeviceItem_UINT32");
 					object[] objs = { 
 										m_h,
-										(uint)pDeviceItem
+										(IntPtr)pDeviceItem
 									};
 					// A driver result of 0 maps to true and anything else to false.
 					return ( (uint)mi.Invoke( null, objs ) == 0 ? true : false );
@@ -453,7 +453,7 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItem,
+										(IntPtr)pDeviceItem,
 										StrDeviceAddr,
 										size,
 										IsBit
@@ -490,9 +490,9 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItemSrc,
+										(IntPtr)pDeviceItemSrc,
 										lOffset,
-										(uint)pDeviceItemDst,
+										(IntPtr)pDeviceItemDst,
 										size,
 										AccessSize
 									};
@@ -526,8 +526,8 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItem1,
-										(uint)pDeviceItem2,
+										(IntPtr)pDeviceItem1,
+										(IntPtr)pDeviceItem2,
 										AccessSize
 									};
 					Err = (uint)mi.Invoke( null, objs );
@@ -558,8 +558,8 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItem1,
-										(uint)pDeviceItem2,
+										(IntPtr)pDeviceItem1,
+										(IntPtr)pDeviceItem2,
 										AccessSize
 									};
 					Err = (uint)mi.Invoke( null, objs );
@@ -584,8 +584,8 @@ namespace BradeVel.BaseClasses.EditDriver
 					MethodInfo mi = m_mod.GetMethod("IsSameDeviceType_UINT32");
 					object[] objs = { 
 										m_h,
-										(uint)pDeviceItem1,
-										(uint)pDeviceItem2
+										(IntPtr)pDeviceItem1,
+										(IntPtr)pDeviceItem2
 									};
 					// As in IsSystemDeviceItem, a driver result of 0 means true.
 					return ( (uint)mi.Invoke( null, objs ) == 0 ? true : false );
@@ -616,9 +616,9 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItem1,
-										(uint)pDeviceItem2,
-										(uint)pOffset,
+										(IntPtr)pDeviceItem1,
+										(IntPtr)pDeviceItem2,
+										(IntPtr)pOffset,
 										AccessSize
 									};
 					ret = (uint)mi.Invoke( null, objs );
@@ -653,9 +653,9 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItem,
+										(IntPtr)pDeviceItem,
 										ItemCount,
-										(uint)pDeviceItems,
+										(IntPtr)pDeviceItems,
 										size*ItemCount,
 										Interval,
 										AccessSize
@@ -688,7 +688,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				fixed( byte* pDeviceItemType = DeviceItemType )
 				{
 					MethodInfo mi = m_mod.GetMethod("GetDeviceMapHeaderSize");
-					object[] objs = { m_h, Model, (uint)pDeviceItemType, (uint)&AddressSize, (uint)&ColumnSize, AccessSize, (byte)0 };
+					object[] objs = { m_h, Model, (IntPtr)pDeviceItemType, (IntPtr)(&AddressSize), (IntPtr)(&ColumnSize), AccessSize, (byte)0 };
 					uint Err = (uint)mi.Invoke( null, objs );
 					if( Err != 0 )
 					{
@@ -698,8 +698,8 @@ namespace BradeVel.BaseClasses.EditDriver
 					StringBuilder ColumnString = new StringBuilder( (int)ColumnSize + 1 );
 					uint uRow = 0;
 					mi = m_mod.GetMethod("GetDeviceMapHeader");
-					objs = new object[] { m_h, Model, (uint)pDeviceItemType, AddressString, (ushort)(AddressSize + 1),
-										 ColumnString, (ushort)(ColumnSize + 1), (uint)&uRow, AccessSize, (byte)0 };
+					objs = new object[] { m_h, Model, (IntPtr)pDeviceItemType, AddressString, (ushort)(AddressSize + 1),
+										 ColumnString, (ushort)(ColumnSize + 1), (IntPtr)(&uRow), AccessSize, (byte)0 };
 					Err = (uint)mi.Invoke( null, objs );
 					Row = uRow;
 					if( Err == 0 )
@@ -770,10 +770,10 @@ namespace BradeVel.BaseClasses.EditDriver
 						object[] objs = { 
 											m_h,
 											Model,
-											(uint)pDeviceItemType,
+											(IntPtr)pDeviceItemType,
 											(uint)( StartLen + BitRecord.GetCols() ),
 											count,
-											(uint)(pLineBitMap + BitRecord.GetCols() ),
+											(IntPtr)(pLineBitMap + BitRecord.GetCols() ),
 											BitString,
 											max,
 											AccessSize,
@@ -824,10 +824,10 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItemType,
+										(IntPtr)pDeviceItemType,
 										Column,
 										Row,
-										(uint)pDeviceItem,
+										(IntPtr)pDeviceItem,
 										DeviceItemSize(),
 										AccessSize,
 										ucHead
@@ -866,9 +866,9 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Model,
-										(uint)pDeviceItem,
-										(uint)pColumn,
-										(uint)pRow,
+										(IntPtr)pDeviceItem,
+										(IntPtr)pColumn,
+										(IntPtr)pRow,
 										AccessSize,
 										ucHead
 									};
@@ -901,7 +901,7 @@ namespace BradeVel.BaseClasses.EditDriver
 					object[] objs = { 
 										m_h,
 										Key,
-										(uint)pValsize
+										(IntPtr)pValsize
 									};
 					Err = (uint)mi.Invoke( null, objs );
 				}

@@ -198,12 +198,12 @@ namespace BradeVel.BaseClasses.EditDriver
 		/// <returns>0は成功</returns>
 		public virtual uint CreateDriver(uint DriverID, string DriverName)
 		{
-			string sPathDrv = m_strCommonDir + @"\" + DriverName;
+			string sPathDrv = Path.Combine(m_strCommonDir, DriverName);
 			if(false == Directory.Exists(sPathDrv))
 				return 0xffffffff;
 			string sPrevDir = Directory.GetCurrentDirectory();
 			Directory.SetCurrentDirectory(sPathDrv);
-			string sPath = sPathDrv + @"\" + DriverName + "GUI.dll";
+			string sPath = Path.Combine(sPathDrv, DriverName + "GUI.dll");
 
 			// パスを小文字に変換
 			string sPathLower = sPath.ToLower(CultureInfo.InvariantCulture);

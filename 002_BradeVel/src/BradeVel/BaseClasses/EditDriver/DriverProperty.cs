@@ -93,8 +93,9 @@ namespace BradeVel.BaseClasses.EditDriver
 			if( !m_htModule.Contains(strLow) )
 			{
 				int nfind = strLow.LastIndexOf(".");
-				string strBuild = (nfind != -1 ) ? strLow.Substring( 0, nfind - 3 ) : DriverName;
-				nfind = strBuild.LastIndexOf("\\");
+				// the module keeps the path's own case (a file system may tell cases apart)
+				string strBuild = (nfind != -1 ) ? DriverName.Substring( 0, nfind - 3 ) : DriverName;
+				nfind = strBuild.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 				string strBuild2 = ( nfind != -1 ) ? strBuild.Substring( nfind + 1) : strBuild;
 				strBuild += ".w32";
 
@@ -177,7 +178,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint) }, CallingConvention.Cdecl, CharSet.Unicode);
+				new Type[] { typeof(IntPtr) }, CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
 			#region ReleaseDriver
@@ -193,7 +194,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(string), typeof(uint)/* skip count */, typeof(uint)/* force*/},
+				new Type[] { typeof(uint), typeof(string), typeof(IntPtr)/* skip count */, typeof(IntPtr)/* force*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -220,7 +221,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(uint)/* device type */, typeof(uint)/* force */},
+				new Type[] { typeof(uint), typeof(IntPtr)/* device type */, typeof(IntPtr)/* force */},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -229,7 +230,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(uint)/* device type */, typeof(StringBuilder), typeof(ushort), typeof(uint)},
+				new Type[] { typeof(uint), typeof(uint)/* device type */, typeof(StringBuilder), typeof(ushort), typeof(IntPtr)},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -238,7 +239,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(string), typeof(uint), typeof(ushort), typeof(bool)/*speak*/, typeof(bool)/*bit convert*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(string), typeof(IntPtr), typeof(ushort), typeof(bool)/*speak*/, typeof(bool)/*bit convert*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -247,7 +248,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint), typeof(StringBuilder), typeof(ushort), typeof(bool)/*bit convert*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(StringBuilder), typeof(ushort), typeof(bool)/*bit convert*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -256,7 +257,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(uint)/*unit32*/},
+				new Type[] { typeof(uint), typeof(IntPtr)/*unit32*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -265,8 +266,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint), typeof(int)/*offset*/,
-							 typeof(uint)/*src type*/, typeof(uint)	/*dest type*/, typeof(byte)/*bit convert*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(int)/*offset*/,
+							 typeof(IntPtr)/*src type*/, typeof(uint)	/*dest type*/, typeof(byte)/*bit convert*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -275,8 +276,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint), 
-							 typeof(uint)	/*dest type*/, typeof(byte)/*bit convert*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), 
+							 typeof(IntPtr)	/*dest type*/, typeof(byte)/*bit convert*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -285,8 +286,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint), 
-							 typeof(uint)	/*dest type*/, typeof(byte)/*bit convert*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), 
+							 typeof(IntPtr)	/*dest type*/, typeof(byte)/*bit convert*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -295,7 +296,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(uint)/*unit32*/, typeof(uint)/*unit32*/},
+				new Type[] { typeof(uint), typeof(IntPtr)/*unit32*/, typeof(IntPtr)/*unit32*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());	
 			#endregion
@@ -304,7 +305,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint), typeof(uint)/*unit32*/, typeof(uint)/*unit32*/,
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(IntPtr)/*unit32*/, typeof(IntPtr)/*unit32*/,
 							 typeof(byte)/*bit convert*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());	
@@ -314,7 +315,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint), typeof(uint)/*unit32*/, typeof(uint)/*unit32*/,
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(uint)/*unit32*/, typeof(IntPtr)/*unit32*/,
 							 typeof(uint)/*size detail*/, 	typeof(ushort)/*offset city*/, typeof(byte)/*bit convert*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
@@ -334,10 +335,10 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint),
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),
 							 typeof(StringBuilder),	typeof(ushort)/* first size*/,
 							 typeof(StringBuilder),	typeof(ushort)/* second size*/,
-							typeof(uint)/*bit guard*/,
+							typeof(IntPtr)/*bit guard*/,
 							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
@@ -347,7 +348,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint),typeof(uint), typeof(uint)/*bitguard*/, typeof(uint),
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(uint), typeof(uint)/*bitguard*/, typeof(IntPtr),
 							 typeof(StringBuilder),	typeof(ushort)/* size*/, 
 							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
@@ -358,8 +359,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint),typeof(uint), typeof(uint)/*bitguard*/,
-							 typeof(uint),	typeof(ushort)/* size*/, 
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(uint), typeof(uint)/*bitguard*/,
+							 typeof(IntPtr),	typeof(ushort)/* size*/, 
 							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
@@ -369,7 +370,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint),typeof(uint), typeof(uint)/*bitguard*/,
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(IntPtr), typeof(IntPtr)/*bitguard*/,
 							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
@@ -379,8 +380,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(uint), typeof(uint),
-							 typeof(uint)/*bit guard*/,
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(IntPtr),
+							 typeof(IntPtr)/*bit guard*/,
 							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
@@ -408,7 +409,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(string),typeof(uint)},
+				new Type[] { typeof(uint), typeof(string),typeof(IntPtr)},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -417,7 +418,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(byte)/*speak*/, typeof(uint)/*device type*/, typeof(ushort)/*length*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(byte)/*speak*/, typeof(IntPtr)/*device type*/, typeof(ushort)/*length*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion

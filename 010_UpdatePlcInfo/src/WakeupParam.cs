@@ -192,7 +192,7 @@ namespace UpdatePlcInfo
               }
               else
               {
-                _errArg = UpdatePlcInfo.Resources.ConstValue.Argument_L_Overlap;
+                _errArg = UpdatePlcInfo.Resources.ConstValue.Argument_NL_Overlap;
                 return false;
               }
             }
@@ -204,7 +204,7 @@ namespace UpdatePlcInfo
               }
               else
               {
-                _errArg = UpdatePlcInfo.Resources.ConstValue.Argument_L_Overlap;
+                _errArg = UpdatePlcInfo.Resources.ConstValue.Argument_NS_Overlap;
                 return false;
               }
             }

@@ -1,26 +1,36 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using UpdatePlcInfo;
 using Xunit;
 
 namespace Tests.UpdatePlcInfo
 {
-	// One class, so its tests (which share the program's folder for its log) run one after another.
+	// Jobs 1-4 run the program as a user does (a mono process, -q so that no dialog waits) on a copy of
+	// its folder, with the protocol folder the build lays out there; job 5 calls Processor in-process.
 	public class UpdatePlcInfoTests : IDisposable
 	{
-		// The program's folder and the protocol folder that the build lays out in it.
 		static readonly string ExeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
 			"..", "..", "..", "..", "010_UpdatePlcInfo", "bin",
 			Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'))), "net48"));
+
+		// A registered WELDAVIO entry, and another maker with a driver whose folder is gone.
+		const string Seed = "<?xml version=\"1.0\"?><PlcInfo lang=\"en\">" +
+			"<Maker id=\"66\" name=\"WELDAVIO Controls\"><Driver id=\"4325377\" type=\"1\" name=\"WELDAVIO Series\" dllName=\"WELDAVIO\" vendorName=\"Example Automation Ltd.\" version=\"1.00.00\" /></Maker>" +
+			"<Maker id=\"7\" name=\"Other Maker\"><Driver id=\"458753\" type=\"1\" name=\"Other\" dllName=\"OTHER\" vendorName=\"x\" version=\"1\" />" +
+			"<Driver id=\"458754\" type=\"2\" name=\"Gone\" dllName=\"GONE\" vendorName=\"x\" version=\"1\" /></Maker></PlcInfo>";
 
 		readonly string _dir = Path.Combine(Path.GetTempPath(), "plcinfo-" + Guid.NewGuid().ToString("N"));
 		readonly string _proto;
 
 		public UpdatePlcInfoTests()
 		{
+			CopyDir(ExeDir, _dir);
 			_proto = Path.Combine(_dir, "Protocol");
-			CopyDir(Path.Combine(ExeDir, "Protocol"), _proto);
+			Directory.Delete(Path.Combine(_proto, "DB"), true);
+			Directory.CreateDirectory(Path.Combine(_proto, "DB"));
 		}
 
 		public void Dispose() => Directory.Delete(_dir, true);
@@ -28,15 +38,94 @@ namespace Tests.UpdatePlcInfo
 		static void CopyDir(string from, string to)
 		{
 			Directory.CreateDirectory(to);
-			foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+			foreach (string f in Directory.GetFiles(from).Where(f => !f.EndsWith(".log") && !f.EndsWith(".sts")))
+				File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
 			foreach (string d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
 		}
+
+		string PlcInfoFile => Path.Combine(_proto, "DB", "PlcInfo.xml");
+		string Log => Path.Combine(_dir, "UpdatePlcInfo.log");
+		string Sts => Path.Combine(_dir, "UpdatePlcInfo.sts");
 
 		XmlDocument PlcInfo()
 		{
 			var doc = new XmlDocument();
-			doc.Load(Path.Combine(_proto, "DB", "PlcInfo.xml"));
+			doc.Load(PlcInfoFile);
 			return doc;
+		}
+
+		int Run(params string[] args)
+		{
+			var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(_dir, "UpdatePlcInfo.exe") + "\" " +
+				string.Join(" ", args.Select(a => "\"" + a + "\""))) { UseShellExecute = false, WorkingDirectory = _dir };
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (Process p = Process.Start(psi))
+			{
+				if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException(); }
+				return p.ExitCode;
+			}
+		}
+
+		// Job 1: the driver is read, refused by the Certifier, its entries removed, status NG, exit code 1.
+		[Fact]
+		public void DirectModeRefusesTheDriverAndRemovesItsEntries()
+		{
+			File.WriteAllText(PlcInfoFile, Seed);
+			Assert.Equal(1, Run(_proto, "WELDAVIO", "-c", "-q"));
+			Assert.Equal("WELDAVIO,NG", File.ReadAllText(Sts).Trim());
+			Assert.Contains("0042-0001 (WELDAVIO)", File.ReadAllText(Log));
+			XmlDocument doc = PlcInfo();
+			Assert.Null(doc.SelectSingleNode("//Maker[@id='66']"));
+			Assert.NotNull(doc.SelectSingleNode("//Driver[@dllName='OTHER']"));
+
+			// -l works on that language's file only; -nl/-ns write no log or status file.
+			File.WriteAllText(PlcInfoFile, Seed);
+			string ja = Path.Combine(_proto, "DB", "ja", "PlcInfo.xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(ja));
+			File.WriteAllText(ja, Seed);
+			File.Delete(Log);
+			File.Delete(Sts);
+			Assert.Equal(1, Run(_proto, "WELDAVIO", "-q", "-l", "ja", "-nl", "-ns"));
+			Assert.DoesNotContain("WELDAVIO", File.ReadAllText(ja));
+			Assert.Equal(Seed, File.ReadAllText(PlcInfoFile));
+			Assert.False(File.Exists(Log) || File.Exists(Sts));
+		}
+
+		// Job 2: a name in the list whose folder is missing has its entries removed.
+		[Fact]
+		public void FileModeRemovesTheEntriesOfAMissingDriver()
+		{
+			File.WriteAllText(PlcInfoFile, Seed);
+			string list = Path.Combine(_dir, "list.txt");
+			File.WriteAllLines(list, new[] { "WELDAVIO", "GONE" });
+			Assert.Equal(1, Run(_proto, "-f", list));
+			XmlDocument doc = PlcInfo();
+			Assert.Null(doc.SelectSingleNode("//Driver[@dllName='GONE']"));
+			Assert.NotNull(doc.SelectSingleNode("//Driver[@dllName='OTHER']"));
+			Assert.Equal("WELDAVIO,NG", File.ReadAllText(Sts).Trim());
+		}
+
+		// Job 3: only folders holding <name>.w32 and <name>GUI.dll are processed.
+		[Fact]
+		public void RebuildProcessesEveryCompleteDriverFolder()
+		{
+			Directory.CreateDirectory(Path.Combine(_proto, "EMPTY"));
+			Directory.CreateDirectory(Path.Combine(_proto, "HALF"));
+			File.WriteAllText(Path.Combine(_proto, "HALF", "HALFGUI.dll"), "");
+			Assert.Equal(1, Run(_proto, "-rebuild"));
+			Assert.Equal(new[] { "WELDAVIO,NG" }, File.ReadAllLines(Sts));
+		}
+
+		// Job 4: a missing protocol folder, an unknown option and a repeated one end with -1.
+		[Fact]
+		public void ArgumentAndFolderErrorsEndTheRun()
+		{
+			string missing = Path.Combine(_dir, "NoSuchFolder");
+			Assert.Equal(255, Run(missing, "WELDAVIO", "-q"));
+			Assert.Contains(missing, File.ReadAllText(Log));
+			Assert.Equal(255, Run(_proto, "WELDAVIO", "-q", "-x"));
+			Assert.Equal(255, Run(_proto, "WELDAVIO", "-q", "-c", "-c"));
+			Assert.False(File.Exists(PlcInfoFile));
 		}
 
 		// Job 5, behind the certification check: what UpdatePlcInfoApp does for a driver that passed it.
@@ -66,19 +155,19 @@ namespace Tests.UpdatePlcInfo
 
 			// An older version on file is brought up to the driver's.
 			driver.Attributes["version"].Value = "0.90";
-			doc.Save(Path.Combine(_proto, "DB", "PlcInfo.xml"));
+			doc.Save(PlcInfoFile);
 			Assert.Equal(ProcessStatusCode.UPDATE_END, Update());
 			Assert.Equal(prop.Version, PlcInfo().SelectSingleNode(driverPath + "/@version").Value);
 
 			// Nothing changed: the file is left alone.
-			string before = File.ReadAllText(Path.Combine(_proto, "DB", "PlcInfo.xml"));
+			string before = File.ReadAllText(PlcInfoFile);
 			Assert.Equal(ProcessStatusCode.NORMAL_END, Update());
-			Assert.Equal(before, File.ReadAllText(Path.Combine(_proto, "DB", "PlcInfo.xml")));
+			Assert.Equal(before, File.ReadAllText(PlcInfoFile));
 
 			// The maker was renamed since: its entry takes the driver's maker name.
 			doc = PlcInfo();
 			doc.SelectSingleNode(makerPath + "/@name").Value = "Old Maker Name";
-			doc.Save(Path.Combine(_proto, "DB", "PlcInfo.xml"));
+			doc.Save(PlcInfoFile);
 			Assert.Equal(ProcessStatusCode.UPDATE_END, Update());
 			doc = PlcInfo();
 			Assert.Equal(1, doc.SelectNodes("/PlcInfo/Maker").Count);

@@ -19,6 +19,8 @@ namespace BradeVel.Drivers.WELDAVIO
             BradeVel.BaseClasses.EditDriver.IDriverControl m_Deviceform = null;
 
             UInt32 strGP = 0;
+            // The hosts name the bit and word groups (Def); the control takes its decimal group bits.
+            Group = Group == Def.EDIT_GP_GUIBITDEVICE ? "1" : Group == Def.EDIT_GP_GUIWORDDEVICE ? "2" : Group;
 
             try
             {

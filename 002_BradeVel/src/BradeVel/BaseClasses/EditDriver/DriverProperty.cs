@@ -144,6 +144,8 @@ namespace BradeVel.BaseClasses.EditDriver
 		{
 			DriverControl oDrv = null;
 			uint nGroup = 0U;
+			// The hosts name the bit and word groups (Def); the controls take their decimal group bits.
+			Group = Group == Def.EDIT_GP_GUIBITDEVICE ? "1" : Group == Def.EDIT_GP_GUIWORDDEVICE ? "2" : Group;
 			try
 			{
 				nGroup = Convert.ToUInt32( Group );

@@ -114,7 +114,7 @@ uint32_t StringToDeviceItem(uint32_t h, uint16_t model, const uint16_t *text, vo
 	(void)h; (void)isbit; (void)floatext;
 	if (item == NULL || size < ITEM) return 1;
 	memset(item, 0, size);
-	if (text == NULL) return 0;
+	if (text == NULL) return 1;	/* no text: the item is cleared, and there is no address */
 	for (; text[n]; n++) {
 		if (n + 1 >= sizeof(s) || text[n] > 0x7E) return 1;
 		s[n] = (char)text[n];

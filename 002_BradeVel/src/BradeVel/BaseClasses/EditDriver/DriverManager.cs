@@ -221,8 +221,6 @@ namespace BradeVel.BaseClasses.EditDriver
 			if (false == m_htDllName.Contains(sPathLower))
 			{
 				Assembly asm = Assembly.LoadFrom(sPath);
-				Module m = asm.GetModule(DriverName + "GUI.dll");
-				m.GetType(DriverName + "GUI.dll");
 				Type type = asm.GetType("BradeVel.Drivers." + DriverName + ".DriverProperty");
 
 				// ドライバIDに対応するインターフェースをハッシュテーブルに登録

@@ -136,13 +136,16 @@ uint32_t SetProperty(uint32_t h, const uint16_t *key, const uint16_t *val)
 	return 0;
 }
 
-/* The characters a value buffer needs, its terminator included. */
+uint16_t DefaultPropertySize(const uint16_t *key);	/* weldavio_address.c */
+
+/* The characters a value buffer needs, its terminator included: the value's or the default's. */
 uint32_t GetPropertySize(uint32_t h, const uint16_t *key, uint16_t *size)
 {
 	driver *d = get(h);
 	entry *e = d && key ? find(d, key) : NULL;
-	if (!e || !size) return ERR;
-	*size = (uint16_t)(wlen(e->val) + 1);
+	uint16_t def = d && key ? DefaultPropertySize(key) : 0;
+	if ((!e && !def) || !size) return ERR;
+	*size = e && wlen(e->val) + 1 > def ? (uint16_t)(wlen(e->val) + 1) : def;
 	return 0;
 }
 

@@ -322,6 +322,14 @@ uint32_t GetDefaultProperty(uint32_t h, const uint16_t *key, uint16_t *val, uint
 	return 1;
 }
 
+/* Characters the key's default needs with its terminator, 0 without one (for GetPropertySize) */
+uint16_t DefaultPropertySize(const uint16_t *key)
+{
+	for (size_t i = 0; i < NPROPS; i++)
+		if (wequals(key, props[i][1])) return (uint16_t)(strlen(props[i][2]) + 1);
+	return 0;
+}
+
 /* 0 when the driver knows the key (it has a default to give) */
 uint32_t InQuiry(uint32_t h, const uint16_t *key)
 {

@@ -153,7 +153,7 @@ namespace EasyCalcDialog.Managed
 			m_szDriverDir = APSTApplicationInfo.GetStartUpPath();
 
 			string szDriverDir = m_szDriverDir + @"Protocol";  // プロトコル格納ディレクトリ
-			string szDmFullName = szDriverDir + @"\EditDriver.dll";
+			string szDmFullName = Path.Combine(szDriverDir, "EditDriver.dll");
  
 			string szDir = System.IO.Directory.GetCurrentDirectory();
 

@@ -1,0 +1,10 @@
+#!/bin/sh
+# Prepares <dir> for CalcHost: <dir>/server/Protocol (EditDriver.dll and the WELDAVIO driver, as the
+# server installs them) and <dir>/registry, the registry folder (MONO_REGISTRY_PATH) whose value
+# HKLM\SOFTWARE\Peltetro\Pro-Server EX\Environment\Dir names <dir>/server/. Run from the repo root.
+set -e
+D=$(cd "$1" && pwd)
+K="$D/registry/LocalMachine/software/peltetro/pro-server ex/environment"
+mkdir -p "$K" "$D/server/Protocol"
+printf '<values>\n<value name="Dir" type="string">%s/server/</value>\n</values>\n' "$D" > "$K/values.xml"
+cp 002_BradeVel/bin/Debug/net48/EditDriver.dll* 002_BradeVel/bin/Debug/net48/*.so "$D/server/Protocol/"

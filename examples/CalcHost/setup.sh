@@ -5,6 +5,6 @@
 set -e
 D=$(cd "$1" && pwd)
 K="$D/registry/LocalMachine/software/peltetro/pro-server ex/environment"
-mkdir -p "$K" "$D/server/Protocol"
+mkdir -p "$K" "$D/server"
 printf '<values>\n<value name="Dir" type="string">%s/server/</value>\n</values>\n' "$D" > "$K/values.xml"
-cp 002_BradeVel/bin/Debug/net48/EditDriver.dll* 002_BradeVel/bin/Debug/net48/*.so "$D/server/Protocol/"
+cp -r 010_UpdatePlcInfo/bin/Debug/net48/Protocol "$D/server/"

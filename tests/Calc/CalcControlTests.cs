@@ -26,7 +26,7 @@ namespace Tests.Calc
 			"device D word dec 9999\n";
 
 		/// <summary>The server folder the registry names (read once a process): Protocol with
-		/// EditDriver.dll, as the server installs it.</summary>
+		/// EditDriver.dll and the WELDAVIO driver in its own folder, as the server installs them.</summary>
 		static readonly string Server = MakeServer();
 
 		static string MakeServer()
@@ -35,10 +35,11 @@ namespace Tests.Calc
 			if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
 				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(root, "registry"));
 			string protocol = Path.Combine(root, "server", "Protocol");
-			Directory.CreateDirectory(protocol);
+			Directory.CreateDirectory(Path.Combine(protocol, "WELDAVIO"));
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
-			foreach (string f in new[] { "EditDriver.dll", "EditDriver.dll.config", "libwin32stub.so" })
-				File.Copy(Path.Combine(bin, f), Path.Combine(protocol, f));
+			foreach (string f in new[] { "EditDriver.dll", "EditDriver.dll.config", "libwin32stub.so", "WELDAVIO/WELDAVIOGUI.dll",
+				"WELDAVIO/WELDAVIOGUI.dll.config", "WELDAVIO/WELDAVIO.w32", "WELDAVIO/libwin32stub.so" })
+				File.Copy(Path.Combine(bin, Path.GetFileName(f)), Path.Combine(protocol, f));
 			// The runner loads the assemblies from shadow copies: the native stand-ins go beside them too.
 			foreach (Type t in new[] { typeof(CalcControl.CalcControl), typeof(EasyCalcDialog.EasyMultiCalcDialog) })
 				foreach (string so in new[] { "libProEasy.so", "libwin32stub.so" })
@@ -140,6 +141,16 @@ namespace Tests.Calc
 			Assert.Equal(0xC0B00253u, Show(Plant, "PLANT1", "NOSUCH", "", 2).result);
 		}
 	
+		[Fact]
+		public void DriverPanelNodeReturnsTheAddressChosenThere()
+		{
+			var r = Show("node HMI1 33 127.0.0.1\nmachine WELD1 WELDAVIO\n", "HMI1", "WELD1", "T_0012", 2,
+				dlg => Assert.Equal("0012", Get<TextBox>(dlg, "EditAddress").Text),
+				Click("BtnClr"), Click("Btn0"), Click("Btn0"), Click("Btn4"), Click("Btn2"), Click("BtnEnt"));
+			Assert.Equal(0u, r.result);
+			Assert.Equal("T_0042.ALL", r.devName);	// the driver's form: ".ALL" for no member
+		}
+
 		[Fact]
 		public void ReturnKeyGivesTheFairFormOrFallsBackToTheTypeAtZero()
 		{

@@ -7,8 +7,31 @@ using Xunit;
 
 namespace Tests.Calc
 {
+	/// <summary>The server folder the registry names (read once a process): Protocol with
+	/// EditDriver.dll and the WELDAVIO driver in its own folder, as the server installs them.</summary>
+	public class CalcServer : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "calc-server-" + Guid.NewGuid().ToString("N"));
+
+		public CalcServer()
+		{
+			if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(root, "registry"));
+			string protocol = Path.Combine(root, "server", "Protocol");
+			Directory.CreateDirectory(Path.Combine(protocol, "WELDAVIO"));
+			string bin = AppDomain.CurrentDomain.BaseDirectory;
+			foreach (string f in new[] { "EditDriver.dll", "EditDriver.dll.config", "libwin32stub.so", "WELDAVIO/WELDAVIOGUI.dll",
+				"WELDAVIO/WELDAVIOGUI.dll.config", "WELDAVIO/WELDAVIO.w32", "WELDAVIO/libwin32stub.so" })
+				File.Copy(Path.Combine(bin, Path.GetFileName(f)), Path.Combine(protocol, f));
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(EasyCalcDialog.Define.APSTApplicationInfo.sRegKeyTargetDir))
+				key.SetValue(EasyCalcDialog.Define.APSTApplicationInfo.sRegNameTargetDir, Path.Combine(root, "server") + Path.DirectorySeparatorChar);
+		}
+
+		public void Dispose() => Directory.Delete(root, true);
+	}
+
 	[CollectionDefinition("Calc", DisableParallelization = true)]
-	public class CalcCollection { }
+	public class CalcCollection : ICollectionFixture<CalcServer> { }
 
 	/// <summary>The device-address dialog as the editor host opens it: through CalcControl, the
 	/// dialog's controls driven from a timer while it is open.</summary>
@@ -25,39 +48,12 @@ namespace Tests.Calc
 			"machine PLC2 PLCLINK\n" +
 			"device D word dec 9999\n";
 
-		/// <summary>The server folder the registry names (read once a process): Protocol with
-		/// EditDriver.dll and the WELDAVIO driver in its own folder, as the server installs them.</summary>
-		static readonly string Server = MakeServer();
-
-		static string MakeServer()
-		{
-			string root = Path.Combine(Path.GetTempPath(), "calc-server-" + Guid.NewGuid().ToString("N"));
-			if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(root, "registry"));
-			string protocol = Path.Combine(root, "server", "Protocol");
-			Directory.CreateDirectory(Path.Combine(protocol, "WELDAVIO"));
-			string bin = AppDomain.CurrentDomain.BaseDirectory;
-			foreach (string f in new[] { "EditDriver.dll", "EditDriver.dll.config", "libwin32stub.so", "WELDAVIO/WELDAVIOGUI.dll",
-				"WELDAVIO/WELDAVIOGUI.dll.config", "WELDAVIO/WELDAVIO.w32", "WELDAVIO/libwin32stub.so" })
-				File.Copy(Path.Combine(bin, Path.GetFileName(f)), Path.Combine(protocol, f));
-			// The runner loads the assemblies from shadow copies: the native stand-ins go beside them too.
-			foreach (Type t in new[] { typeof(CalcControl.CalcControl), typeof(EasyCalcDialog.EasyMultiCalcDialog) })
-				foreach (string so in new[] { "libProEasy.so", "libwin32stub.so" })
-				{
-					string to = Path.Combine(Path.GetDirectoryName(t.Assembly.Location), so);
-					if (!File.Exists(to))
-						File.Copy(Path.Combine(bin, so), to);
-				}
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(EasyCalcDialog.Define.APSTApplicationInfo.sRegKeyTargetDir))
-				key.SetValue(EasyCalcDialog.Define.APSTApplicationInfo.sRegNameTargetDir, Path.Combine(root, "server") + Path.DirectorySeparatorChar);
-			return root;
-		}
+		public CalcControlTests(CalcServer server) { }
 
 		/// <summary>Runs ShowCalcDialog as the host does, on its own stand-in data, doing one step a
 		/// tick on the open dialog; a dialog still open after the steps is closed and fails the test.</summary>
 		static (uint result, string devName) Show(string data, string node, string machine, string init, ushort appKind, params Action<Form>[] steps)
 		{
-			Assert.NotNull(Server);
 			string dir = Path.Combine(Path.GetTempPath(), "calc-data-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			File.WriteAllText(Path.Combine(dir, "nodes.txt"), data);
@@ -140,7 +136,7 @@ namespace Tests.Calc
 			Assert.Equal(0xC0B00067u, Show(Plant, "NOSUCH", "PLC1", "", 2).result);
 			Assert.Equal(0xC0B00253u, Show(Plant, "PLANT1", "NOSUCH", "", 2).result);
 		}
-	
+
 		[Fact]
 		public void DriverPanelNodeReturnsTheAddressChosenThere()
 		{

@@ -8,7 +8,7 @@
  * a comment:
  *   runmode <0|1|2>                        the server's run mode (0: not running); default 1,
  *                                          and 0 when there is no nodes.txt
- *   node <name> <typeEx> <ip>              a node; typeEx as in NodeTypeNumberEx (0 ProServer-EX, 33 GP-4000 ...)
+ *   node <name> <typeEx> <ip>              a node; typeEx as in NodeTypeNumberEx (0, 33, ...)
  *   machine <name> <driver> [mchno <min> <max>] [model <n>] [ext <id>] [tag <id>]
  *                                          a machine of the last node, with its driver dll name; mchno makes
  *                                          it "machine mode" (a machine number before the address)

@@ -7,21 +7,13 @@ namespace Designer.Monitor
 	/// <summary>
 	/// CurrentTableクラスの説明です。
 	/// </summary>
-	public class CurrentTable : ICurrentTable
+	public partial class CurrentTable : ICurrentTable
 	{
 		#region(メンバ変数)
 		/// <summary>
 		/// CAPからのアクセスチケットです
 		/// </summary>
 		public Ticket ticket = null;
-		/// <summary>
-		/// 論理(曖昧)
-		/// </summary>
-		public int nLogicID = 0;
-		/// <summary>
-		/// 編集(曖昧)
-		/// </summary>
-		public int nEditCount;
 		/// <summary>
 		/// SWデバイスの数
 		/// </summary>
@@ -50,34 +42,6 @@ namespace Designer.Monitor
 		/// FA Direct接続機へのアクセス機能を有効にする為に必要
 		/// </summary>
 		public int mibUseValidity;
-		/// <summary>
-		/// 上位装置のステータスとそのまま対応している
-		/// </summary>
-		public CtrlState ctrlState;
-		/// <summary>
-		/// 上位装置のエラーステータスとそのまま対応している
-		/// </summary>
-		public CtrlErrState ctrlErroState;
-		/// <summary>
-		/// 上位装置の動作中強制使用中か？とそのまま対応している
-		/// </summary>
-		public bool bForceState;
-		/// <summary>
-		/// 上位装置の動作中のIO手動使用中か？とそのまま対応している
-		/// </summary>
-		public bool bIOState;
-		/// <summary>
-		/// 上位装置のラダー強制使用中？とそのまま対応している
-		/// </summary>
-		public bool bFaultRunSwitch;
-		/// <summary>
-		/// オンラインエディット中に書かれる
-		/// </summary>
-		public int nForceCount;
-		/// <summary>
-		/// オンラインエディット中に書かれる
-		/// </summary>
-		public bool bEditFlag;
 		/// <summary>
 		/// 初期化したかどうか
 		/// </summary>
@@ -161,7 +125,6 @@ namespace Designer.Monitor
 		/// </summary>
 		private string strSetLabelString;
 
-		private MonitorDll monitor;
 		/// <summary>
 		/// 変数テーブル
 		/// </summary>
@@ -171,22 +134,8 @@ namespace Designer.Monitor
 		/// </summary>
 		private CurrentStsTable stsTable;
 		#endregion
-		#region(コンストラクタ)
-		public CurrentTable(MonitorDll monitor)
-		{
-			this.monitor = monitor;
-		}
-		#endregion
 		#region(メソッド)
 		#region(変数テーブル)
-		/// <summary>
-		/// 変数テーブルの設定
-		/// </summary>
-		/// <param name="byCurrent"></param>
-		public void SetCurrentValue(byte[] byCurrent)
-		{
-			varTable.SetCurrentValue(byCurrent);
-		}
 		//=========================
 		/// <summary>
 		/// 変数テーブルの取得
@@ -196,15 +145,6 @@ namespace Designer.Monitor
 		public byte[] GetCurrentTable(out int nBadge)
 		{
 			return varTable.GetCurrentTable(out nBadge);
-		}
-		//=========================
-		/// <summary>
-		/// 強制値テーブルの設定
-		/// </summary>
-		/// <param name="byForce"></param>
-		public void SetForceValue(byte[] byForce)
-		{
-			varTable.SetForceValue(byForce);
 		}
 		//=========================
 		/// <summary>

@@ -13,6 +13,14 @@ namespace Designer.Monitor
 	public class MonitorDll : IMonitorDll
 	{
 		/// <summary>
+		/// Codes the monitor threads give the error callback (NO_ERROR: no error)
+		/// </summary>
+		public enum ExceptionCode
+		{
+			NO_ERROR, ERR_GET_CURRENT, ERR_UPDATE_LOGICINFO, ERR_RETRY, ERR_READ_CONTROLSTATE,
+			ERR_READ_PROGRAMINFO, ERR_READ_EDITSTATE, ERR_GET_DESIGNDATA
+		}
+		/// <summary>
 		/// モニタモード
 		/// </summary>
 		public int gnMonitorMode = 0x01;

@@ -624,7 +624,7 @@ namespace Designer.Monitor
 	}
 
 	/// <summary>現在値テーブルクラス</summary>
-	public class CurrentTable : ICurrentTable
+	public partial class CurrentTable : ICurrentTable
 	{
 		//==========================================================================
 		//	定義

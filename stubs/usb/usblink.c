@@ -1,0 +1,46 @@
+/* Stand-in for the USB link driver that Designer.Monitor's ipcUSB (008) calls: the link is a TCP
+   connection to the stand-in device on 127.0.0.1 at the port in the environment variable
+   MONITOR_USB_PORT (its control port), carrying the same bytes a USB link would. */
+#include <stdlib.h>
+#include <unistd.h>
+#include <poll.h>
+#include <arpa/inet.h>
+#include <netinet/in.h>
+#include <netinet/tcp.h>
+#include <sys/socket.h>
+
+/* Opens the link; returns its handle, or -1 when there is no device. */
+int usb_open(void)
+{
+	const char *port = getenv("MONITOR_USB_PORT");
+	struct sockaddr_in a = { 0 };
+	int one = 1, fd;
+	if (port == NULL || (fd = socket(AF_INET, SOCK_STREAM, 0)) < 0) return -1;
+	a.sin_family = AF_INET;
+	a.sin_port = htons((unsigned short)atoi(port));
+	a.sin_addr.s_addr = htonl(INADDR_LOOPBACK);
+	if (connect(fd, (struct sockaddr *)&a, sizeof a) != 0) { close(fd); return -1; }
+	setsockopt(fd, IPPROTO_TCP, TCP_NODELAY, &one, sizeof one);
+	return fd;
+}
+
+/* Returns the bytes written, or -1. */
+int usb_write(int h, const unsigned char *buf, int len)
+{
+	return len == 0 ? 0 : (int)send(h, buf, (size_t)len, MSG_NOSIGNAL);
+}
+
+/* Reads up to len bytes into buf + off within timeout_ms; returns the count, 0 on timeout, -1 when the link is gone. */
+int usb_read(int h, unsigned char *buf, int off, int len, int timeout_ms)
+{
+	struct pollfd p = { h, POLLIN, 0 };
+	int r = poll(&p, 1, timeout_ms);
+	if (r <= 0) return r;
+	r = (int)recv(h, buf + off, (size_t)len, 0);
+	return r == 0 ? -1 : r;
+}
+
+void usb_close(int h)
+{
+	close(h);
+}

@@ -223,11 +223,128 @@ namespace MonitorDevice
 		// Writes the reply body; returns the status (0 ok, 14 already editing, 16 no such file, 0xFF unknown).
 		byte Handle(byte[] p, BinaryWriter w)
 		{
+			byte all;
+			byte[] chunk;
 			switch (p[0])
 			{
 				case 0x01: case 0x0F: return 0;                                   // EndMonitor; keep-alive, edit check
+				case 0x02:                                                        // monitor table: values, then force table
+					chunk = Block(Current.Concat(Force).ToArray(), p[1], out all);
+					w.Write(all); w.Write(p[1]); w.Write(chunk.Length); w.Write(chunk);
+					return 0;
+				case 0x03:                                                        // read: size code, count, ticket
+				case 0x05:                                                        // write: size code, count, ticket, data
+					short count = BitConverter.ToInt16(p, 2);
+					byte[] ticket = p.Skip(4).Take(10).ToArray();
+					if (p[0] == 0x05) { Access(ticket, p[1], count, p.Skip(14).ToArray()); w.Write(ticket); return 0; }
+					w.Write(p[1]); w.Write(count); w.Write(ticket); w.Write(Access(ticket, p[1], count, null));
+					return 0;
+				case 0x04:                                                        // a device area, in blocks
+					int[] area = Area(BitConverter.ToUInt16(p, 1));
+					chunk = Block(Current.Skip(area[1]).Take(area[2]).ToArray(), p[3], out all);
+					w.Write(BitConverter.ToUInt16(p, 1)); w.Write(all); w.Write(p[3]); w.Write(chunk.Length); w.Write(chunk);
+					return 0;
+				case 0x06:                                                        // force: device, address, value
+					int[] bits = Area(BitConverter.ToUInt16(p, 1));
+					int bit = BitConverter.ToUInt16(p, 3) - bits[3];
+					if (bits[1] >= 2048 || bit < 0 || bit >= bits[2] * 8 || p[5] > 2) return 1;
+					int at = bits[1] * 8 + bit;
+					SetBit(Force, at, p[5] != 0);
+					if (p[5] != 0) { SetBit(Force, 2048 * 8 + at, p[5] == 1); SetBit(Current, at, p[5] == 1); }
+					w.Write(p, 1, 4);
+					return 0;
+				case 0x07:                                                        // run / step run / stop
+					if (p[1] != 0xC0 && p[1] != 0x80 && p[1] != 0x40) return 1;
+					CtrlBits = p[1];
+					return 0;
+				case 0x08:                                                        // start online edit
+					if (Editing) return 14;
+					Editing = true;
+					edit.Clear();
+					return 0;
+				case 0x09:                                                        // logic data: id, all, block, size, data
+					int n = BitConverter.ToInt32(p, 4);
+					if (!Editing || n != p.Length - 8 || p[3] < 1 || p[3] > p[2] || p[1] >= EditFiles.Length || EditFiles[p[1]] == null) return 1;
+					if (p[3] == 1) edit[p[1]] = new MemoryStream();
+					edit[p[1]].Write(p, 8, n);
+					if (p[3] == p[2])
+					{
+						Files[EditFiles[p[1]]] = edit[p[1]].ToArray();
+						if (p[1] == 1) { Editing = false; EditCount++; }              // the logic is in: the edit is done
+					}
+					w.Write(p[2]); w.Write(p[3]);
+					return 0;
+				case 0x0A:                                                        // cancel online edit
+					Editing = false;
+					edit.Clear();
+					return 0;
+				case 0x0C:                                                        // versions
+					w.Write((byte)1); w.Write(CpuId); w.Write(VersionNo);
+					w.Write(Encoding.ASCII.GetBytes(VersionText.PadRight(8).Substring(0, 8))); w.Write(new byte[10]);
+					return 0;
+				case 0x0D:                                                        // password: length, password, length, user
+					string pw = Encoding.ASCII.GetString(p, 2, p[1]), user = Encoding.ASCII.GetString(p, 3 + p[1], p[2 + p[1]]);
+					if (p[1] == 0 && user.Length == 0)
+						w.Write((byte)(Users.Count == 0 ? 0 : Users.Any(u => u.Item3 == 2) ? 0x81 : 1));
+					else
+						w.Write(Users.Where(u => u.Item1 == user && u.Item2 == pw).Select(u => u.Item3).FirstOrDefault());
+					return 0;
+				case 0x0E:                                                        // file by path, in blocks
+					string path = Encoding.ASCII.GetString(p, 1, 128).TrimEnd('\0');
+					if (!Files.ContainsKey(path)) return 16;
+					return FileBlock(w, Files[path], p[129]);
+				case 0x10:                                                        // records by attribute and numbers
+					int attr = BitConverter.ToUInt16(p, 1), from = BitConverter.ToUInt16(p, 3), to = BitConverter.ToUInt16(p, 5);
+					var recs = new MemoryStream();
+					var rw = new BinaryWriter(recs);
+					foreach (var r in Records.Where(r => (r.Key >> 16 & 0xFFF0) == attr && (r.Key & 0xFFFF) >= from && (r.Key & 0xFFFF) <= to))
+					{
+						rw.Write((ushort)0); rw.Write((ushort)r.Value.Length); rw.Write(0);
+						rw.Write((ushort)(r.Key >> 16)); rw.Write((ushort)r.Key); rw.Write(r.Value);
+					}
+					return FileBlock(w, recs.ToArray(), p[7]);
 				default: return 0xFF;
 			}
+		}
+
+		static int[] Area(int code) { return Areas.First(a => a[0] == code); }
+
+		static byte[] Block(byte[] data, int blk, out byte all)
+		{
+			all = (byte)Math.Max(1, (data.Length + BlockSize - 1) / BlockSize);
+			if (blk < 1 || blk > all) throw new ArgumentOutOfRangeException(nameof(blk));
+			return data.Skip((blk - 1) * BlockSize).Take(BlockSize).ToArray();
+		}
+
+		static byte FileBlock(BinaryWriter w, byte[] data, byte blk)
+		{
+			byte[] chunk = Block(data, blk, out byte all);
+			w.Write(all); w.Write(data.Length); w.Write(blk); w.Write(chunk.Length); w.Write(chunk);
+			return 0;
+		}
+
+		static bool GetBit(byte[] t, int at) { return (t[at / 8] >> at % 8 & 1) != 0; }
+		static void SetBit(byte[] t, int at, bool on) { if (on) t[at / 8] |= (byte)(1 << at % 8); else t[at / 8] &= (byte)~(1 << at % 8); }
+
+		// Reads (data null) or writes count elements of the variable the ticket names; returns what was read.
+		byte[] Access(byte[] t, byte code, int count, byte[] data)
+		{
+			int area = BitConverter.ToUInt16(t, 2), first = BitConverter.ToUInt16(t, 4), member = t[6], stride = t[7], flag = t[0] & 0x1F;
+			int size = code == BIT ? 1 : code == W16 ? 2 : code == W32 ? 4 : code == W64 ? 8 : stride;
+			bool bits = member == 0 ? code == BIT : flag != 0;
+			bool packed = data == null || data.Length != count || count == 1;   // bits come packed, or one byte each
+			byte[] read = new byte[code == BIT ? Math.Max(1, (count + 7) / 8) : count * size];
+			for (int i = 0; i < count; i++)
+			{
+				int e = first + i, elem = area + e * stride, at;
+				if (member == 0) at = bits ? area * 8 + e : area + e * size;
+				else at = bits ? (elem + stride - 4) * 8 + flag : elem + 4 * (stride == 16 && member >= 6 ? member - 4 : member - 1);
+				if (bits && data == null) SetBit(read, i, GetBit(Current, at));
+				else if (bits) SetBit(Current, at, packed ? GetBit(data, i) : data[i] != 0);
+				else if (data == null) Array.Copy(Current, at, read, i * size, size);
+				else Array.Copy(data, i * size, Current, at, size);
+			}
+			return read;
 		}
 
 		public static void Main(string[] args)

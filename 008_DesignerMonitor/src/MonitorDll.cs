@@ -3664,7 +3664,7 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo;
+			nDevNum = nEndArrayNo - nStartArrayNo + 1;
 			if (!ConvertAccessTicketArray(ref byAccessTicket, byDevcode, nStartArrayNo))
 			{
 				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
@@ -3914,7 +3914,7 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo;
+			nDevNum = nEndArrayNo - nStartArrayNo + 1;
 			if (!ConvertAccessTicketArraySymbol(ref byAccessTicket, nStartArrayNo))
 			{
 				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);

@@ -299,7 +299,7 @@ namespace MonitorDevice
 					var rw = new BinaryWriter(recs);
 					foreach (var r in Records.Where(r => (r.Key >> 16 & 0xFFF0) == attr && (r.Key & 0xFFFF) >= from && (r.Key & 0xFFFF) <= to))
 					{
-						rw.Write((ushort)0); rw.Write((ushort)r.Value.Length); rw.Write(0);
+						rw.Write((ushort)0); rw.Write((ushort)(r.Value.Length + 4)); rw.Write(0);   // size: attribute, number and data
 						rw.Write((ushort)(r.Key >> 16)); rw.Write((ushort)r.Key); rw.Write(r.Value);
 					}
 					return FileBlock(w, recs.ToArray(), p[7]);

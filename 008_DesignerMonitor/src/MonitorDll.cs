@@ -13,6 +13,14 @@ namespace Designer.Monitor
 	public class MonitorDll : IMonitorDll
 	{
 		/// <summary>
+		/// Codes the monitor threads give the error callback (NO_ERROR: no error)
+		/// </summary>
+		public enum ExceptionCode
+		{
+			NO_ERROR, ERR_GET_CURRENT, ERR_UPDATE_LOGICINFO, ERR_RETRY, ERR_READ_CONTROLSTATE,
+			ERR_READ_PROGRAMINFO, ERR_READ_EDITSTATE, ERR_GET_DESIGNDATA
+		}
+		/// <summary>
 		/// モニタモード
 		/// </summary>
 		public int gnMonitorMode = 0x01;
@@ -3656,7 +3664,7 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo;
+			nDevNum = nEndArrayNo - nStartArrayNo + 1;
 			if (!ConvertAccessTicketArray(ref byAccessTicket, byDevcode, nStartArrayNo))
 			{
 				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
@@ -3906,7 +3914,7 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo;
+			nDevNum = nEndArrayNo - nStartArrayNo + 1;
 			if (!ConvertAccessTicketArraySymbol(ref byAccessTicket, nStartArrayNo))
 			{
 				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);

@@ -7,7 +7,7 @@
 // [cmd, args..][sum16][CR LF] gets one reply [cmd][status][8-byte status block][body][sum16][CR LF].
 // The USB link reaches the control port directly: text lines there ("NOOP", "csrv") are answered
 // without a port, then binary commands follow on the same connection.
-// Values the device takes from the client: size codes BIT 1, 16BIT 16, 32BIT 32, 64BIT 64 (any other
+// Values the device takes from the client: size codes BIT 1, 16BIT 16, 32BIT 32, 64BIT 68 (any other
 // code: a whole element of ticket[7] bytes); ForceValue 0 release, 1 on, 2 off; ChangeCtrlState
 // 0xC0 run, 0x80 step run, 0x40 stop (the status-block bits).
 // Access ticket (10 bytes) as this device reads it: [0] bits 0-4 flag bit of a struct's last word,
@@ -27,7 +27,7 @@ namespace MonitorDevice
 	public class Device
 	{
 		public const int BlockSize = 32000;
-		const byte BIT = 1, W16 = 16, W32 = 32, W64 = 64;
+		const byte BIT = 1, W16 = 16, W32 = 32, W64 = 68;
 
 		// Device areas: code, byte offset in the current-value table, byte length, first address.
 		static readonly int[][] Areas = {
@@ -299,7 +299,7 @@ namespace MonitorDevice
 					var rw = new BinaryWriter(recs);
 					foreach (var r in Records.Where(r => (r.Key >> 16 & 0xFFF0) == attr && (r.Key & 0xFFFF) >= from && (r.Key & 0xFFFF) <= to))
 					{
-						rw.Write((ushort)0); rw.Write((ushort)r.Value.Length); rw.Write(0);
+						rw.Write((ushort)0); rw.Write((ushort)(4 + r.Value.Length)); rw.Write(0);   // size counts attribute and no
 						rw.Write((ushort)(r.Key >> 16)); rw.Write((ushort)r.Key); rw.Write(r.Value);
 					}
 					return FileBlock(w, recs.ToArray(), p[7]);

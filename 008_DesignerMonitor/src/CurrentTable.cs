@@ -128,11 +128,11 @@ namespace Designer.Monitor
 		/// <summary>
 		/// 変数テーブル
 		/// </summary>
-		private CurrentVarTable varTable;
+		private CurrentVarTable varTable = new CurrentVarTable();
 		/// <summary>
 		/// ステータステーブル
 		/// </summary>
-		private CurrentStsTable stsTable;
+		private CurrentStsTable stsTable = new CurrentStsTable();
 		#endregion
 		#region(メソッド)
 		#region(変数テーブル)

@@ -2696,13 +2696,7 @@ namespace Designer.Monitor
 						Array.Copy(byCnv, 0, byVarData, ((i * (sizeof(int) * (3 + 1))) + nTempPos), Marshal.SizeOf(TimerVarData[i].ET2));
 						nTempPos = nTempPos + Marshal.SizeOf(TimerVarData[i].ET2);
 
-						byCnv = BitConverter.GetBytes(TimerVarData[i].TB);
-						Array.Copy(byCnv, 0, byVarData, ((i * (sizeof(int) * (3 + 1))) + nTempPos), Marshal.SizeOf(TimerVarData[i].TB));
-						byVarData[((i * (sizeof(int) * (3 + 1))) + nTempPos)] = (byte)0;
-						byVarData[((i * (sizeof(int) * (3 + 1))) + nTempPos + 1)] = (byte)0;
-						nTempPos = nTempPos + Marshal.SizeOf(TimerVarData[i].TB);
-
-						byCnv = new byte[2];
+						byCnv = BitConverter.GetBytes(TimerVarData[i].TB & 0xffff);
 						if (TimerVarData[i].R)
 						{
 							byte[] TMerInfo = BitConverter.GetBytes(0x20000000);
@@ -4554,9 +4548,9 @@ namespace Designer.Monitor
 							}
 
 							boolData = new bool[devAryNum];
-							databyte = 1;
+							databyte = 0;
 
-							for (datasu = 1; datasu <= dataAry; datasu++)
+							for (datasu = 0; datasu < dataAry; datasu++)
 							{
 								for (datasuc = 0; datasuc < 8; datasuc++)
 								{
@@ -4569,6 +4563,11 @@ namespace Designer.Monitor
 										boolData[databyte] = true;
 									}
 									databyte++;
+
+									if (boolData.Length <= databyte)
+									{
+										break;
+									}
 								}
 							}
 
@@ -4581,10 +4580,10 @@ namespace Designer.Monitor
 						case Device.TimerMember.Entire:
 							TimerData = new TimerStruct[nDevNum];
 
+							iStart = 0;
 							for (datasu = 0; datasu < nDevNum; datasu++)
 							{
 								databyC = 0;
-								iStart = 0;
 								TimerData[datasu].PT = BitConverter.ToInt32(byReadData, iStart);
 								iStart = iStart + sizeof(int);
 								TimerData[datasu].ET = BitConverter.ToInt32(byReadData, iStart);
@@ -4659,9 +4658,9 @@ namespace Designer.Monitor
 								dataAry = nDevNum / 16;
 							}
 							boolData = new bool[devAryNum];
-							databyte = 1;
+							databyte = 0;
 
-							for (datasu = 1; datasu <= dataAry; datasu++)
+							for (datasu = 0; datasu < dataAry; datasu++)
 							{
 								for (datasuc = 0; datasuc < 8; datasuc++)
 								{
@@ -4674,6 +4673,11 @@ namespace Designer.Monitor
 										boolData[databyte] = true;
 									}
 									databyte++;
+
+									if (boolData.Length <= databyte)
+									{
+										break;
+									}
 								}
 							}
 
@@ -4686,10 +4690,10 @@ namespace Designer.Monitor
 						case Device.CounterMember.Entire:
 							CounterData = new CounterStruct[nDevNum];
 
+							iStart = 0;
 							for (datasu = 0; datasu < nDevNum; datasu++)
 							{
 								databyC = 0;
-								iStart = 0;
 								CounterData[datasu].PV = BitConverter.ToInt32(byReadData, iStart);
 								iStart = iStart + sizeof(int);
 								CounterData[datasu].CV = BitConverter.ToInt32(byReadData, iStart);
@@ -4759,9 +4763,9 @@ namespace Designer.Monitor
 						case Device.DateMember.Entire:
 							DateData = new DateStruct[nDevNum];
 
+							iStart = 0;
 							for (datasu = 0; datasu < nDevNum; datasu++)
 							{
-								iStart = 0;
 								DateData[datasu].YR = BitConverter.ToInt32(byReadData, iStart);
 								iStart = iStart + sizeof(int);
 								DateData[datasu].MO = BitConverter.ToInt32(byReadData, iStart);
@@ -4811,9 +4815,9 @@ namespace Designer.Monitor
 						case Device.TimeMember.Entire:
 							TimeData = new TimeStruct[nDevNum];
 
+							iStart = 0;
 							for (datasu = 0; datasu < nDevNum; datasu++)
 							{
-								iStart = 0;
 								TimeData[datasu].HR = BitConverter.ToInt32(byReadData, iStart);
 								iStart = iStart + sizeof(int);
 								TimeData[datasu].MIN = BitConverter.ToInt32(byReadData, iStart);
@@ -4879,9 +4883,9 @@ namespace Designer.Monitor
 								dataAry = nDevNum / 16;
 							}
 							boolData = new bool[devAryNum];
-							databyte = 1;
+							databyte = 0;
 
-							for (datasu = 1; datasu <= dataAry; datasu++)
+							for (datasu = 0; datasu < dataAry; datasu++)
 							{
 								for (datasuc = 0; datasuc < 8; datasuc++)
 								{
@@ -4894,6 +4898,11 @@ namespace Designer.Monitor
 										boolData[databyte] = true;
 									}
 									databyte++;
+
+									if (boolData.Length <= databyte)
+									{
+										break;
+									}
 								}
 							}
 							ReadDataArray = new object[boolData.Length];
@@ -4905,10 +4914,10 @@ namespace Designer.Monitor
 						case Device.PIDMember.Entire:
 							PIDData = new PIDStruct[nDevNum];
 
+							iStart = 0;
 							for (datasu = 0; datasu < nDevNum; datasu++)
 							{
 								databyC = 0;
-								iStart = 0;
 								PIDData[datasu].KP = BitConverter.ToInt32(byReadData, iStart);
 								iStart = iStart + sizeof(int);
 								PIDData[datasu].TR = BitConverter.ToInt32(byReadData, iStart);
@@ -5005,9 +5014,9 @@ namespace Designer.Monitor
 					}
 
 					boolData = new bool[devAryNum];
-					databyte = 1;
+					databyte = 0;
 
-					for (datasu = 1; datasu <= dataAry; datasu++)
+					for (datasu = 0; datasu < dataAry; datasu++)
 					{
 						for (datasuc = 0; datasuc < 8; datasuc++)
 						{
@@ -5020,7 +5029,7 @@ namespace Designer.Monitor
 								boolData[databyte] = true;
 							}
 							databyte++;
-							if (boolData.Length < databyte)
+							if (boolData.Length <= databyte)
 							{
 								break;
 							}

@@ -687,6 +687,7 @@ namespace Designer.Monitor
 		public void SetCurrentValue(byte[] byCurrentValue)
 		{
 			msCurrentTable = new MemoryStream(byCurrentValue);
+			varTable.SetCurrentValue(byCurrentValue);
 		}
 
 		/// <summary>現在値テーブル情報取得</summary>
@@ -992,6 +993,7 @@ namespace Designer.Monitor
 		public void SetForceValue(byte[] byForceValue)
 		{
 			msForceTable = new MemoryStream(byForceValue);
+			varTable.SetForceValue(byForceValue);
 		}
 
 		/// <summary>設定値テーブル情報取得</summary>

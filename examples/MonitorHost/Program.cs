@@ -57,10 +57,28 @@ static class Program
 			monitor.ChangeCurrentValue(Ticket(2048, 1, 4), 66, 1, new object[] { 4321 });
 			monitor.ReadVarData(Ticket(2048, 1, 4), 66, 1, out values);
 			Console.WriteLine("D1 after write: " + values[0]);
+			monitor.ChangeCurrentValueSymbol(Ticket(256, 40, 1), (int)DataLength.DATA_SIZE_BIT, true);
+			monitor.ReadVarDataSymbol(Ticket(256, 40, 1), (int)DataLength.DATA_SIZE_BIT, out member);
+			Console.WriteLine("M40 (BOOL symbol) after writing true: " + member);
+			monitor.ChangeCurrentValueStructMember(Ticket(36608, 0, 16), 98, (int)Device.TimerMember.Q, false);
+			monitor.ReadVarDataStructMember(Ticket(36608, 0, 16), 98, (int)Device.TimerMember.Q, out member);
+			Console.WriteLine("T0.Q after writing false: " + member);
+			monitor.ChangeCurrentValue(Ticket(36608, 1, 16), 98, 2, new object[] {
+				new TimerStruct { PT = 500, ET = 20, TB = 3, Q = true }, new TimerStruct { PT = 600, ET = 30, TB = 2, TI = true, R = true } });
+			monitor.ReadVarData(Ticket(36608, 1, 16), 98, 2, out values);
+			for (int i = 0; i < values.Length; i++)
+			{
+				var t = (TimerStruct)values[i];
+				Console.WriteLine("T{0}: PT {1}, ET {2}, TB {3}, Q {4}, TI {5}, R {6}", i + 1, t.PT, t.ET, t.TB, t.Q, t.TI, t.R);
+			}
 
 			monitor.ChangeForceValue(50, 1, ForceValue.fvOn);
 			System.Threading.Thread.Sleep(600);
 			Console.WriteLine("M1 forced: {0}, {1}, forcing {2}", table.GetForceValue(50, 1), table.GetCurrentValue(50, 1), table.GetForceState());
+			byte device, bit;
+			ushort address, forceAddress, forceByte;
+			((CurrentTable)table).GetForceDeviceInfo(0, out device, out address, out forceAddress, out forceByte, out bit);
+			Console.WriteLine("first forced variable: device {0}, address {1}, force byte {2}, bit 0x{3:X2}", device, address, forceByte, bit);
 			monitor.ChangeForceValue(50, 1, ForceValue.fvInit);
 
 			monitor.ChangeCtrlState(CtrlState.Stop);

@@ -135,6 +135,35 @@ namespace Tests.Monitor
 		}
 
 		[Fact]
+		public void ReadsBackBitsFlagsAndTimerArraysAsWritten()
+		{
+			using (var s = new MonitorSession())
+			{
+				object one;
+				object[] values;
+				foreach (bool on in new[] { true, false })
+				{
+					s.Monitor.ChangeCurrentValueSymbol(Ticket(256, 40, 1), (int)DataLength.DATA_SIZE_BIT, on);
+					s.Monitor.ReadVarDataSymbol(Ticket(256, 40, 1), (int)DataLength.DATA_SIZE_BIT, out one);
+					Assert.Equal(on, one);
+					foreach (var flag in new[] { Tuple.Create(98, 36608, 16, (int)Device.TimerMember.Q), Tuple.Create(100, 44800, 12, (int)Device.CounterMember.QU),
+						Tuple.Create(106, 52736, 32, (int)Device.PIDMember.IF) })
+					{
+						s.Monitor.ChangeCurrentValueStructMember(Ticket(flag.Item2, 1, flag.Item3), (byte)flag.Item1, flag.Item4, on);
+						s.Monitor.ReadVarDataStructMember(Ticket(flag.Item2, 1, flag.Item3), (byte)flag.Item1, flag.Item4, out one);
+						Assert.Equal(on, one);
+					}
+				}
+				var timers = new object[] { new TimerStruct { PT = 500, ET = 20, ET2 = 7, TB = 3, Q = true, R = true },
+					new TimerStruct { PT = 600, ET = 30, TB = 2, TI = true } };
+				s.Monitor.ChangeCurrentValue(Ticket(36608, 2, 16), 98, 2, timers);
+				s.Monitor.ReadVarData(Ticket(36608, 2, 16), 98, 2, out values);
+				Assert.Equal(timers, values);
+				Assert.Equal(0, s.Device.Current[36608 + 4 * 16]);
+			}
+		}
+
+		[Fact]
 		public void ForcesAndReleasesABit()
 		{
 			using (var s = new MonitorSession())
@@ -146,6 +175,31 @@ namespace Tests.Monitor
 				Assert.True((bool)table.GetCurrentValue(50, 1));
 				s.Monitor.ChangeForceValueArray(50, 0, 1, ForceValue.fvInit);
 				Assert.True(MonitorSession.WaitFor(() => table.GetForceValue(50, 1) == ForceValue.fvInit && !table.GetForceState()));
+			}
+		}
+
+		[Fact]
+		public void CurrentTableAnswersFromTheDeviceTables()
+		{
+			using (var s = new MonitorSession())
+			{
+				var table = (CurrentTable)s.Monitor.StartMonitor();
+				s.Monitor.CreateMonitorThread();
+				s.Monitor.ChangeForceValue(20, 8257, ForceValue.fvOff);
+				Assert.True(MonitorSession.WaitFor(() => table.GetForceValue(20, 8257) == ForceValue.fvOff));
+				byte device, bit;
+				ushort address, forceAddress, forceByte;
+				Assert.True(table.GetForceDeviceInfo(0, out device, out address, out forceAddress, out forceByte, out bit));
+				Assert.Equal(new object[] { (byte)20, (ushort)8257, (ushort)0x200, (byte)2 }, new object[] { device, address, forceByte, bit });
+				Assert.False(table.GetForceDeviceInfo(1, out device, out address, out forceAddress, out forceByte, out bit));
+				ForceValue force;
+				int ret;
+				table.GetForceValue(20, 8257, out force, out ret);
+				Assert.Equal(Tuple.Create(ForceValue.fvOff, 0), Tuple.Create(force, ret));
+				table.GetForceValue(20, 8000, out force, out ret);
+				Assert.Equal(11, ret);
+				int badge;
+				Assert.Equal(1234, BitConverter.ToInt32(table.GetCurrentTable(out badge), 2048));
 			}
 		}
 

@@ -33,9 +33,9 @@ namespace BradeVel.Monitor.Device
 	/// force values 2048 bytes on) of the bit devices, as the device sends them.</summary>
 	public class CurrentVarTable
 	{
-		// bit devices: code, number, byte offset in the tables
-		static readonly int[,] bitDevices = { { 54, 0x400, 0x0 }, { 34, 0x100, 0x80 }, { 36, 0x100, 0xC0 }, { 50, 0x600, 0x100 },
-			{ 18, 0x100, 0x1E0 }, { 20, 0x100, 0x200 }, { 52, 0x1F40, 0x260 }, { 56, 0xC00, 0x588 }, { 114, 0x200, 0x708 } };
+		// bit devices: code, number, byte offset in the tables, first address
+		static readonly int[,] bitDevices = { { 54, 0x400, 0x0, 0 }, { 34, 0x100, 0x80, 0 }, { 36, 0x100, 0xC0, 0 }, { 50, 0x600, 0x100, 0 },
+			{ 18, 0x100, 0x1E0, 8000 }, { 20, 0x100, 0x200, 8256 }, { 52, 0x1F40, 0x260, 1536 }, { 56, 0xC00, 0x588, 1024 }, { 114, 0x200, 0x708, 0 } };
 		const int ForceStateOffset = 2048;
 		byte[] current = new byte[65536];
 		byte[] force = new byte[4096];
@@ -57,7 +57,7 @@ namespace BradeVel.Monitor.Device
 					int pos = bitDevices[d, 2] * 8 + a;
 					if ((force[pos / 8] & (1 << (pos % 8))) != 0 && index-- == 0)
 					{
-						byDevcode = (byte)bitDevices[d, 0]; uVarAddress = (ushort)a; uForceAddress = (ushort)pos;
+						byDevcode = (byte)bitDevices[d, 0]; uVarAddress = (ushort)(bitDevices[d, 3] + a); uForceAddress = (ushort)pos;
 						pForceByte = (ushort)(pos / 8); lpForceBit = (byte)(1 << (pos % 8));
 						return true;
 					}
@@ -97,8 +97,9 @@ namespace BradeVel.Monitor.Device
 			for (int d = 0; d < bitDevices.GetLength(0); d++)
 				if ((bitDevices[d, 0] | 0x80) == (byDevcode | 0x80))
 				{
-					if (wVarAddress >= bitDevices[d, 1]) return outOfRange;
-					pos = bitDevices[d, 2] * 8 + wVarAddress;
+					int a = wVarAddress - bitDevices[d, 3];
+					if (a < 0 || a >= bitDevices[d, 1]) return outOfRange;
+					pos = bitDevices[d, 2] * 8 + a;
 					return 0;
 				}
 			return -1;

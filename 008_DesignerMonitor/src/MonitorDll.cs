@@ -4083,7 +4083,7 @@ namespace Designer.Monitor
 				// タイマ
 				case 98:
 				case 226:
-					if (nStrID >= 1 && nStrID <= 2)
+					if ((nStrID >= 1 && nStrID <= 2) || (nStrID >= 6 && nStrID <= 7))
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 						nReadDataSize = sizeof(int);
@@ -4392,7 +4392,7 @@ namespace Designer.Monitor
 
 					if (nDevNum < 8)
 					{
-						devAryNum = 1;
+						devAryNum = nDevNum;
 						dataAry = 1;
 					}
 					else
@@ -4997,17 +4997,16 @@ namespace Designer.Monitor
 			switch (nDataSize)
 			{
 				case (int)DataLength.DATA_SIZE_BIT:
-					// ワードに合わせて調整
-					if (nDevNum <= 16)
+					if (nDevNum < 8)
 					{
-						devAryNum = 1;
+						devAryNum = nDevNum;
 						dataAry = 1;
 					}
 					else
 					{
 						devAryNum = nDevNum;
-						dataAry = nDevNum / 16;
-						if (nDevNum % 16 != 0)
+						dataAry = nDevNum / 8;
+						if (nDevNum % 8 != 0)
 						{
 							dataAry++;
 						}

@@ -154,6 +154,23 @@ namespace Tests.Monitor
 						Assert.Equal(on, one);
 					}
 				}
+				var bits = new object[] { true, false, true, true, false };
+				s.Monitor.ChangeCurrentValue(Ticket(256, 0, 1), 50, 5, bits);
+				s.Monitor.ReadVarData(Ticket(256, 0, 1), 50, 5, out values);
+				Assert.Equal(bits, values);
+				foreach (int count in new[] { 5, 20 })
+				{
+					bits = Enumerable.Range(0, count).Select(i => (object)(i % 3 != 1)).ToArray();
+					s.Monitor.ChangeCurrentValueSymbolArray(Ticket(256, 0, 1), (int)DataLength.DATA_SIZE_BIT, 64, 63 + count, bits);
+					s.Monitor.ReadVarDataSymbolArray(Ticket(256, 0, 1), (int)DataLength.DATA_SIZE_BIT, 64, 63 + count, out values);
+					Assert.Equal(bits, values);
+				}
+				foreach (int member in new[] { (int)Device.TimerMember.ET2, (int)Device.TimerMember.TB })
+				{
+					s.Monitor.ChangeCurrentValueStructMember(Ticket(36608, 1, 16), 98, member, 70000 + member);
+					s.Monitor.ReadVarDataStructMember(Ticket(36608, 1, 16), 98, member, out one);
+					Assert.Equal(70000 + member, one);
+				}
 				var timers = new object[] { new TimerStruct { PT = 500, ET = 20, ET2 = 7, TB = 3, Q = true, R = true },
 					new TimerStruct { PT = 600, ET = 30, TB = 2, TI = true } };
 				s.Monitor.ChangeCurrentValue(Ticket(36608, 2, 16), 98, 2, timers);

@@ -1,7 +1,9 @@
 /* Stand-in for the USB link driver that Designer.Monitor's ipcUSB (008) calls: the link is a TCP
    connection to the stand-in device on 127.0.0.1 at the port in the environment variable
    MONITOR_USB_PORT (its control port), carrying the same bytes a USB link would. */
+#include <errno.h>
 #include <stdlib.h>
+#include <time.h>
 #include <unistd.h>
 #include <poll.h>
 #include <arpa/inet.h>
@@ -34,9 +36,20 @@ int usb_write(int h, const unsigned char *buf, int len)
 int usb_read(int h, unsigned char *buf, int off, int len, int timeout_ms)
 {
 	struct pollfd p = { h, POLLIN, 0 };
-	int r = poll(&p, 1, timeout_ms);
+	struct timespec t;
+	long end;
+	int r;
+	clock_gettime(CLOCK_MONOTONIC, &t);
+	end = t.tv_sec * 1000L + t.tv_nsec / 1000000 + timeout_ms;
+	while ((r = poll(&p, 1, timeout_ms)) < 0 && errno == EINTR)
+	{
+		if (timeout_ms <= 0) continue;
+		clock_gettime(CLOCK_MONOTONIC, &t);
+		timeout_ms = (int)(end - (t.tv_sec * 1000L + t.tv_nsec / 1000000));
+		if (timeout_ms < 0) timeout_ms = 0;
+	}
 	if (r <= 0) return r;
-	r = (int)recv(h, buf + off, (size_t)len, 0);
+	while ((r = (int)recv(h, buf + off, (size_t)len, 0)) < 0 && errno == EINTR);
 	return r == 0 ? -1 : r;
 }
 

@@ -46,9 +46,12 @@ namespace BradeVel.IODriver.Library
             else
             {
                 ArrayList al = new ArrayList();
-                foreach (IOTreeNode node in GetSiblings(root, level - 1))
+                foreach (IOTreeNode node in GetSiblings(root, level - 1) ?? new IOTreeNode[0])
                 {
-                    al.AddRange(node.children);
+                    if (node.children != null)
+                    {
+                        al.AddRange(node.children);
+                    }
                 }
                 return al.ToArray(typeof(IOTreeNode)) as IOTreeNode[];
             }
@@ -75,7 +78,7 @@ namespace BradeVel.IODriver.Library
                 }
                 else
                 {
-                    foreach (IOTreeNode child in node.children)
+                    foreach (IOTreeNode child in node.children ?? new IOTreeNode[0])
                     {
                         IOTreeNode found = _Find(child, level + 1, chainOfData);
                         if (found != null)
@@ -190,6 +193,10 @@ namespace BradeVel.IODriver.Library
         }
         public bool RemoveChild(int id)
         {
+            if (this.children == null)
+            {
+                return false;
+            }
             ArrayList children = new ArrayList();
             foreach (IOTreeNode child in this.children)
             {
@@ -210,6 +217,10 @@ namespace BradeVel.IODriver.Library
         }
         public IOTreeNode FindChild(int id)
         {
+            if (this.children == null)
+            {
+                return null;
+            }
             foreach (IOTreeNode node in this.children)
             {
                 if (node.Data.ID == id)

@@ -59,13 +59,14 @@ namespace Tests.IODriver
 			var b = new IOTreeNode(root) { Data = new Data(1, 12), Tag = 2 };
 			var b0 = new IOTreeNode(b) { Data = new Data(0, 13), Tag = 3 };
 			root.AddChild(a); root.AddChild(b); b.AddChild(b0);
-			a.Children = new IOTreeNode[0]; // GetSiblings reads the children of every node above the level
 
 			Assert.Equal(2, b0.Level);
-			Assert.Equal(new[] { b0 }, IOTreeNode.GetSiblings(root, 2));
+			Assert.Equal(new[] { b0 }, IOTreeNode.GetSiblings(root, 2)); // a has no children
+			Assert.Empty(IOTreeNode.GetSiblings(b0, 2));
 			Assert.Same(b0, IOTreeNode.Find(root, new IONodeData[] { new Data(0, 0), new Data(1, 0), new Data(0, 0) }));
 			Assert.Null(IOTreeNode.Find(root, new IONodeData[] { new Data(0, 0), new Data(2, 0) }));
 			Assert.Null(IOTreeNode.Find(root, new IONodeData[] { new Data(5, 0) }));
+			Assert.Null(IOTreeNode.Find(root, new IONodeData[] { new Data(0, 0), new Data(0, 0), new Data(0, 0) }));
 			Assert.Same(b0, IOTreeNode.Find(root, 3));
 			Assert.Null(IOTreeNode.Find(root, 9));
 			Assert.Equal(new[] { 1, 2 }, root.ChildTags);
@@ -73,6 +74,8 @@ namespace Tests.IODriver
 			Assert.Equal(new[] { root, a, b, b0 }, root.DescendingNodes);
 			Assert.Null(root.FindChild(13));
 			Assert.False(root.RemoveChild(13));
+			Assert.Null(b0.FindChild(13));
+			Assert.False(b0.RemoveChild(13));
 		}
 
 		class Data : IONodeData

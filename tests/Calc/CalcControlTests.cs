@@ -157,6 +157,18 @@ namespace Tests.Calc
 		}
 
 		[Fact]
+		public void MouseHookWithNoPanelLeftShowsItsMessageAndDoesNotThrow()
+		{
+			// A failed hook call empties the panels' stack while another panel's hook stays installed.
+			EasyCalcDialog.Form.OutRangeClickPanel.stOutRangeClickPanel.Clear();
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Close(); };
+			timer.Start();
+			try { Assert.Equal(0, EasyCalcDialog.Form.OutRangeClickPanel.DelegateMouseHookProc(0, (IntPtr)0x200, IntPtr.Zero)); }
+			finally { timer.Dispose(); }
+		}
+
+		[Fact]
 		public void NodeKindsWithTheirOwnDriverPanel()
 		{
 			var agp = new byte[] { 1, 3, 33, 49, 65, 129, 0x21 + 0x40, 0x13 };

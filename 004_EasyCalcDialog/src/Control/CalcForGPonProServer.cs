@@ -1090,7 +1090,7 @@ namespace EasyCalcDialog.Control
 				string[] devicelist = list.Split(new char[] {'\t'});
 				ComboDeviceType.Items.AddRange(devicelist);
 
-				if(devicelist.Length == 1 && devicelist[0] == "")
+				if(devicelist.Length >= 1 && devicelist[0] != "")
 				{
 					ComboDeviceType.SelectedIndex = 0;
 				}

@@ -176,8 +176,8 @@ namespace EasyCalcDialog.Form
 		/// </summary>
 		public static int DelegateMouseHookProc(int nCode, IntPtr wParam, IntPtr lParam)
 		{
-			// Reads the top panel without removing it.
-			OutRangeClickPanel dummy=(OutRangeClickPanel)OutRangeClickPanel.stOutRangeClickPanel.Peek();
+			// Reads the top panel without removing it; none when a failed hook call emptied the stack.
+			OutRangeClickPanel dummy=(OutRangeClickPanel.stOutRangeClickPanel.Count > 0) ? (OutRangeClickPanel)OutRangeClickPanel.stOutRangeClickPanel.Peek() : null;
 			if(dummy!=null)
 			{
 				return dummy.MouseHookProc(nCode,wParam,lParam);

@@ -320,17 +320,14 @@ namespace EasyCalcDialog.Managed
 
 		public static DeviceTypeNumber GetDeviceType(UInt16 DataType)
 		{
-			// Traced examples: 1 gives BIT, 14 gives BIT_8, 20 gives BIT_64 and 19 gives BIT_32;
-			// codes in no list, such as 2, fall through to BIT_16.
+			// Traced examples: 1 gives BIT, 12 gives BIT_8, 20 gives BIT_64 and 16 or 19 gives BIT_32;
+			// codes in no list, such as 2 or 14, fall through to BIT_16.
 			if( DataType == 1 )
 			{
 				return DeviceTypeNumber.BIT;
 			}
 			else if(  ( DataType == 12 ) || 
-					  ( DataType == 13 ) || 
-					  ( DataType == 14 ) || 
-					  ( DataType == 15 ) || 
-					  ( DataType == 16 ) )
+					  ( DataType == 13 ) )
 			{
 				return DeviceTypeNumber.BIT_8;
 			}
@@ -344,6 +341,7 @@ namespace EasyCalcDialog.Managed
 					 ( DataType == 8 ) || 
 					 ( DataType == 9 ) || 
 					 ( DataType == 10 ) || 
+					 ( DataType == 16 ) || 
 					 ( DataType == 17 ) || 
 					 ( DataType == 18 ) || 
 					 ( DataType == 19 ) )

@@ -466,6 +466,7 @@ namespace ProEasyDotNet
         private static void QueuingStart(IntPtr hProServer)
         {
             QueuingStatusCard pCard;
+            Monitor.Enter(m_pQueuingTable);
             byte bStatus = QueuingCheck(hProServer);
 
             if (bStatus == (byte)eQueingStatus.InitialStatus)
@@ -474,7 +475,6 @@ namespace ProEasyDotNet
                 pCard = new QueuingStatusCard();
                 pCard.CellArray = new ArrayList();
                 pCard.STATUS = eQueingStatus.ReadQuing;
-                Monitor.Enter(m_pQueuingTable);
                 m_pQueuingTable.Add(hProServer, pCard);
                 Monitor.Exit(m_pQueuingTable);
                 return;
@@ -491,6 +491,7 @@ namespace ProEasyDotNet
                 QueuingEnd(hProServer);
                 QueuingStart(hProServer);
             }
+            Monitor.Exit(m_pQueuingTable);
         }
         private static void QueuingStart()
         {

@@ -153,7 +153,11 @@ namespace CalcControl
 			dlg = new EasyCalcDialog.EasyMultiCalcDialog();
 			// Node
 			uint ret = dlg.SetParameter(Node,MachineName,AppKind,InitDevName);
-			if(ret != 0) return ret;
+			if(ret != 0)
+			{
+				dlg.Dispose();
+				return ret;
+			}
 			if(easyCalcDialogState != null)
 			{
 				dlg.start_pos_X = easyCalcDialogState.Start_Position_X;

@@ -376,6 +376,7 @@ namespace Designer.Monitor
 			byte[] bySendCmd = CreateSendCmd(byMonitorLogic);
 			byte[] byData = new byte[8];
 			int nReadSize;
+			bool runState;
 
 			if (gbThreadCreate && monitoringThread != null)
 			{
@@ -396,83 +397,89 @@ namespace Designer.Monitor
 					throw exception;
 				}
 			}
-			MemoryStream mstr;
 			try
 			{
-				mstr = parse(bySendCmd.Length, bySendCmd, 14, out nReadSize, 10);
-			}
-			catch (MonitorDllException)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-				throw exception;
-			}
+				MemoryStream mstr;
+				try
+				{
+					mstr = parse(bySendCmd.Length, bySendCmd, 14, out nReadSize, 10);
+				}
+				catch (MonitorDllException)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+					throw exception;
+				}
 
-			if (mstr == null)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-				throw exception;
-			}
+				if (mstr == null)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+					throw exception;
+				}
 
-			BinaryReader br_mst = new BinaryReader(mstr);
+				BinaryReader br_mst = new BinaryReader(mstr);
 
-			ushort wSum = GetCheckSum(mstr, nReadSize - 4);
-			int nCmdNo = br_mst.ReadByte();
+				ushort wSum = GetCheckSum(mstr, nReadSize - 4);
+				int nCmdNo = br_mst.ReadByte();
 
-			if (!CheckCmdNo((int)CmdNo.MonitorLogic, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-				throw exception;
-			}
+				if (!CheckCmdNo((int)CmdNo.MonitorLogic, nCmdNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+					throw exception;
+				}
 
-			if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-				throw exception;
-			}
+				if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+					throw exception;
+				}
 
-			byData = br_mst.ReadBytes(8);
-			//RunState
-			MemoryStream mstDataBuf = new MemoryStream(byData);
-			BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
-			brDataBuf.ReadInt16();	// 論理ID
-			brDataBuf.ReadInt16(); // 編集ID
-			brDataBuf.ReadByte();
-			bool runState = (brDataBuf.ReadByte() & 0x01) == 0x01 ? true : false;
+				byData = br_mst.ReadBytes(8);
+				//RunState
+				MemoryStream mstDataBuf = new MemoryStream(byData);
+				BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
+				brDataBuf.ReadInt16();	// 論理ID
+				brDataBuf.ReadInt16(); // 編集ID
+				brDataBuf.ReadByte();
+				runState = (brDataBuf.ReadByte() & 0x01) == 0x01 ? true : false;
 
-			if (wSum != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-				throw exception;
-			}
+				if (wSum != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+					throw exception;
+				}
 
 
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-				throw exception;
-			}
+				if (br_mst.ReadByte() != MonitorConst.CR)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+					throw exception;
+				}
 
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-				throw exception;
-			}
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (br_mst.ReadByte() != MonitorConst.LF)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
+						throw exception;
+					}
 				}
 			}
 
@@ -508,90 +515,95 @@ namespace Designer.Monitor
 					throw exception;
 				}
 			}
-			MemoryStream mstr;
-
 			try
 			{
-				mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
-			}
-			catch (MonitorDllException e)
-			{
-				e.uErrorCode = (ushort)ErrorCode.RES_ERR_OTHER;
-				throw e;
-			}
+				MemoryStream mstr;
 
-			if (mstr == null)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
-				throw exception;
-			}
+				try
+				{
+					mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
+				}
+				catch (MonitorDllException e)
+				{
+					e.uErrorCode = (ushort)ErrorCode.RES_ERR_OTHER;
+					throw e;
+				}
 
-			BinaryReader br_mst = new BinaryReader(mstr);
+				if (mstr == null)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
+					throw exception;
+				}
 
-			ushort wSum = GetCheckSum(mstr, nReadSize - 4);
-			int nCmdNo = br_mst.ReadByte();
+				BinaryReader br_mst = new BinaryReader(mstr);
 
-			if (!CheckCmdNo((int)CmdNo.PasswordState, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
-				throw exception;
-			}
+				ushort wSum = GetCheckSum(mstr, nReadSize - 4);
+				int nCmdNo = br_mst.ReadByte();
 
-			if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
-				throw exception;
-			}
+				if (!CheckCmdNo((int)CmdNo.PasswordState, nCmdNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
+					throw exception;
+				}
 
-			br_mst.ReadBytes(8);
+				if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
+					throw exception;
+				}
 
-			nCmdNo = br_mst.ReadByte();
+				br_mst.ReadBytes(8);
 
-			if ((nCmdNo & 0x7f) == 0x00)
-			{
-				pwState = PasswordState.None;
-			}
-			else if ((nCmdNo & 0x80) == 0x80)
-			{
-				pwState = PasswordState.Level2;
-			}
-			else
-			{
-				pwState = PasswordState.Level1;
-			}
+				nCmdNo = br_mst.ReadByte();
 
-			if (wSum != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
-				throw exception;
-			}
+				if ((nCmdNo & 0x7f) == 0x00)
+				{
+					pwState = PasswordState.None;
+				}
+				else if ((nCmdNo & 0x80) == 0x80)
+				{
+					pwState = PasswordState.Level2;
+				}
+				else
+				{
+					pwState = PasswordState.Level1;
+				}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (wSum != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.CR)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.LF)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_OTHER);
+						throw exception;
+					}
 				}
 			}
 
@@ -657,115 +669,120 @@ namespace Designer.Monitor
 					throw exception;
 				}
 			}
-			MemoryStream mstr;
 			try
 			{
-				mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
-			}
-			catch (MonitorDllException e)
-			{
-				e.uErrorCode = (ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL;
-				throw e;
-			}
+				MemoryStream mstr;
+				try
+				{
+					mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
+				}
+				catch (MonitorDllException e)
+				{
+					e.uErrorCode = (ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL;
+					throw e;
+				}
 
-			if (mstr == null)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
-				throw exception;
-			}
+				if (mstr == null)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
+					throw exception;
+				}
 
-			BinaryReader br_mst = new BinaryReader(mstr);
+				BinaryReader br_mst = new BinaryReader(mstr);
 
-			ushort wSum = GetCheckSum(mstr, nReadSize - 4);
-			int nCmdNo = br_mst.ReadByte();
+				ushort wSum = GetCheckSum(mstr, nReadSize - 4);
+				int nCmdNo = br_mst.ReadByte();
 
-			if (!CheckCmdNo((int)CmdNo.PasswordState, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
-				throw exception;
-			}
+				if (!CheckCmdNo((int)CmdNo.PasswordState, nCmdNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
+					throw exception;
+				}
 
-			if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
-				throw exception;
-			}
+				if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
+					throw exception;
+				}
 
-			bySet = br_mst.ReadBytes(8);
+				bySet = br_mst.ReadBytes(8);
 
-			nCmdNo = br_mst.ReadByte();
+				nCmdNo = br_mst.ReadByte();
 
-			if ((nCmdNo & 0x7f) == 0x00)
-			{
-				pwLevel = PasswordLevel.None;
-			}
-			else if ((nCmdNo & 0x7f) == 0x01)
-			{
-				pwLevel = PasswordLevel.Level1;
-			}
-			else if ((nCmdNo & 0x7f) == 0x02)
-			{
-				pwLevel = PasswordLevel.Level2;
-			}
-			else
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
-				throw exception;
-			}
-
-			if (wSum != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
-				throw exception;
-			}
-
-			if (CheckInstall)
-			{
-				// 本番機チェック
-				MemoryStream mstBuf = new MemoryStream(bySet);
-				BinaryReader brBuf = new BinaryReader(mstBuf);
-				brBuf.ReadInt16(); // 論理ID
-				brBuf.ReadInt16(); // 編集ID
-				brBuf.ReadByte();
-				int nSysState = brBuf.ReadByte();
-
-				//インストール用ユーザーIDは認めない
-				if ((nSysState & 0x02) == 0x02)
+				if ((nCmdNo & 0x7f) == 0x00)
+				{
+					pwLevel = PasswordLevel.None;
+				}
+				else if ((nCmdNo & 0x7f) == 0x01)
+				{
+					pwLevel = PasswordLevel.Level1;
+				}
+				else if ((nCmdNo & 0x7f) == 0x02)
 				{
 					pwLevel = PasswordLevel.Level2;
 				}
 				else
 				{
-					pwLevel = PasswordLevel.Level1;
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
+					throw exception;
 				}
-			}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (wSum != br_mst.ReadUInt16())
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (br_mst.ReadByte() != MonitorConst.CR)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
 					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.LF)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
+					throw exception;
+				}
+
+				if (CheckInstall)
+				{
+					// 本番機チェック
+					MemoryStream mstBuf = new MemoryStream(bySet);
+					BinaryReader brBuf = new BinaryReader(mstBuf);
+					brBuf.ReadInt16(); // 論理ID
+					brBuf.ReadInt16(); // 編集ID
+					brBuf.ReadByte();
+					int nSysState = brBuf.ReadByte();
+
+					//インストール用ユーザーIDは認めない
+					if ((nSysState & 0x02) == 0x02)
+					{
+						pwLevel = PasswordLevel.Level2;
+					}
+					else
+					{
+						pwLevel = PasswordLevel.Level1;
+					}
+				}
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_PASSWORD_LEVEL);
+						throw exception;
+					}
 				}
 			}
 
@@ -805,98 +822,103 @@ namespace Designer.Monitor
 					throw exception;
 				}
 			}
-			MemoryStream mstr;
 			try
 			{
-				mstr = parse(bySendCmd.Length, bySendCmd, 37, out nReadSize, 10);
-			}
-			catch (MonitorDllException e)
-			{
-				e.uErrorCode = (ushort)ErrorCode.RES_ERR_GET_VERSIONS;
-				throw e;
-			}
+				MemoryStream mstr;
+				try
+				{
+					mstr = parse(bySendCmd.Length, bySendCmd, 37, out nReadSize, 10);
+				}
+				catch (MonitorDllException e)
+				{
+					e.uErrorCode = (ushort)ErrorCode.RES_ERR_GET_VERSIONS;
+					throw e;
+				}
 
-			if (mstr == null)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
-				throw exception;
-			}
+				if (mstr == null)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
+					throw exception;
+				}
 
-			BinaryReader br_mst = new BinaryReader(mstr);
+				BinaryReader br_mst = new BinaryReader(mstr);
 
-			ushort wSum = GetCheckSum(mstr, nReadSize - 4);
-			int nCmdNo = br_mst.ReadByte();
+				ushort wSum = GetCheckSum(mstr, nReadSize - 4);
+				int nCmdNo = br_mst.ReadByte();
 
-			if (!CheckCmdNo((int)CmdNo.Versions, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
-				throw exception;
-			}
+				if (!CheckCmdNo((int)CmdNo.Versions, nCmdNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
+					throw exception;
+				}
 
-			if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
-				throw exception;
-			}
+				if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
+					throw exception;
+				}
 
-			br_mst.ReadBytes(8);
+				br_mst.ReadBytes(8);
 
-			br_mst.ReadByte();		// 格納データ型
+				br_mst.ReadByte();		// 格納データ型
 
-			// CPU ID
-			nCmdNo = br_mst.ReadInt16();
-			strID = nCmdNo.ToString("X4");
+				// CPU ID
+				nCmdNo = br_mst.ReadInt16();
+				strID = nCmdNo.ToString("X4");
 
-			// CPU バージョン
-			nCmdNo = br_mst.ReadInt16();
-			char[] temp = br_mst.ReadChars(8);
-			strVersion = "";
+				// CPU バージョン
+				nCmdNo = br_mst.ReadInt16();
+				char[] temp = br_mst.ReadChars(8);
+				strVersion = "";
 
-			for (int i = 0; i < 8; i++)
-			{
-				strVersion = strVersion + temp[i].ToString();
-			}
+				for (int i = 0; i < 8; i++)
+				{
+					strVersion = strVersion + temp[i].ToString();
+				}
 
-			// 予約領域
-			nCmdNo = br_mst.ReadInt16();
-			nCmdNo = br_mst.ReadInt16();
-			nCmdNo = br_mst.ReadInt16();
-			nCmdNo = br_mst.ReadInt16();
-			nCmdNo = br_mst.ReadInt16();
+				// 予約領域
+				nCmdNo = br_mst.ReadInt16();
+				nCmdNo = br_mst.ReadInt16();
+				nCmdNo = br_mst.ReadInt16();
+				nCmdNo = br_mst.ReadInt16();
+				nCmdNo = br_mst.ReadInt16();
 
 
-			if (wSum != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
-				throw exception;
-			}
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (wSum != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.CR)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.LF)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VERSIONS);
+						throw exception;
+					}
 				}
 			}
 		}
@@ -928,79 +950,85 @@ namespace Designer.Monitor
 				}
 			}
 
-			int nAllSize = 0;
-			for (int i = 0; i < screenInfoArray.Length; i++)
+			try
 			{
-				nAllSize = nAllSize + (screenInfoArray[i].usScreenEndNo - (screenInfoArray[i].usScreenStartNo) + 1);
-			}
-			byPrjDataArray = new byte[nAllSize][];
-			byte[] byLogicData = null;
-			long lPos;
-			ushort usSize;
-			uint ulTimeStamp;
-			ushort usAttribute, usNo;
-			int nCntRead = 0;
-
-			for (int i = 0; i < screenInfoArray.Length; i++)
-			{
-				try
+				int nAllSize = 0;
+				for (int i = 0; i < screenInfoArray.Length; i++)
 				{
-					if ((screenInfoArray[i].usAttribute & 0xFFF0) == 0x0B00 ||
-						(screenInfoArray[i].usAttribute & 0xFFF0) == 0x0100)
-					{
-						byPrjDataArray[i] = GetLogicData(screenInfoArray[i].usAttribute, screenInfoArray[i].usScreenStartNo, screenInfoArray[i].usScreenEndNo);
-					}
-					else
-					{
-						byLogicData = GetLogicData(screenInfoArray[i].usAttribute, screenInfoArray[i].usScreenStartNo, screenInfoArray[i].usScreenEndNo);
-						if (byLogicData == null) continue;
-						MemoryStream mst = new MemoryStream(byLogicData);
-						BinaryReader br = new BinaryReader(mst);
-						while (br.BaseStream.Position < br.BaseStream.Length)
-						{
-							lPos = br.BaseStream.Position;
-							br.BaseStream.Position = lPos + sizeof(ushort);
-							usSize = br.ReadUInt16();
-							ulTimeStamp = br.ReadUInt32();
-							usAttribute = br.ReadUInt16();
-							usNo = br.ReadUInt16();
+					nAllSize = nAllSize + (screenInfoArray[i].usScreenEndNo - (screenInfoArray[i].usScreenStartNo) + 1);
+				}
+				byPrjDataArray = new byte[nAllSize][];
+				byte[] byLogicData = null;
+				long lPos;
+				ushort usSize;
+				uint ulTimeStamp;
+				ushort usAttribute, usNo;
+				int nCntRead = 0;
 
-							if ((usAttribute & 0xFFF0) == screenInfoArray[i].usAttribute &&
-								usNo >= screenInfoArray[i].usScreenStartNo && usNo <= screenInfoArray[i].usScreenEndNo)
+				for (int i = 0; i < screenInfoArray.Length; i++)
+				{
+					try
+					{
+						if ((screenInfoArray[i].usAttribute & 0xFFF0) == 0x0B00 ||
+							(screenInfoArray[i].usAttribute & 0xFFF0) == 0x0100)
+						{
+							byPrjDataArray[i] = GetLogicData(screenInfoArray[i].usAttribute, screenInfoArray[i].usScreenStartNo, screenInfoArray[i].usScreenEndNo);
+						}
+						else
+						{
+							byLogicData = GetLogicData(screenInfoArray[i].usAttribute, screenInfoArray[i].usScreenStartNo, screenInfoArray[i].usScreenEndNo);
+							if (byLogicData == null) continue;
+							MemoryStream mst = new MemoryStream(byLogicData);
+							BinaryReader br = new BinaryReader(mst);
+							while (br.BaseStream.Position < br.BaseStream.Length)
 							{
-								br.BaseStream.Position = lPos;
-								byPrjDataArray[usNo - screenInfoArray[i].usScreenStartNo + nCntRead] = br.ReadBytes(usSize + (int)ulTimeStamp + sizeof(ushort) + sizeof(uint) + sizeof(ushort));
-							}
-							else
-							{
-								br.BaseStream.Position = br.BaseStream.Position + usSize + ulTimeStamp;
+								lPos = br.BaseStream.Position;
+								br.BaseStream.Position = lPos + sizeof(ushort);
+								usSize = br.ReadUInt16();
+								ulTimeStamp = br.ReadUInt32();
+								usAttribute = br.ReadUInt16();
+								usNo = br.ReadUInt16();
+
+								if ((usAttribute & 0xFFF0) == screenInfoArray[i].usAttribute &&
+									usNo >= screenInfoArray[i].usScreenStartNo && usNo <= screenInfoArray[i].usScreenEndNo)
+								{
+									br.BaseStream.Position = lPos;
+									byPrjDataArray[usNo - screenInfoArray[i].usScreenStartNo + nCntRead] = br.ReadBytes(usSize + (int)ulTimeStamp + sizeof(ushort) + sizeof(uint) + sizeof(ushort));
+								}
+								else
+								{
+									br.BaseStream.Position = br.BaseStream.Position + usSize + ulTimeStamp;
+								}
 							}
 						}
+						nCntRead = nCntRead + screenInfoArray[i].usScreenEndNo - (screenInfoArray[i].usScreenStartNo) + 1; //その都度読んでゆくので
 					}
-					nCntRead = nCntRead + screenInfoArray[i].usScreenEndNo - (screenInfoArray[i].usScreenStartNo) + 1; //その都度読んでゆくので
-				}
-				catch (MonitorDllException)
-				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_RUNFILE);
-					throw exception;
-				}
-			}
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
-				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_RUNFILE);
-					throw exception;
+					catch (MonitorDllException)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_RUNFILE);
+						throw exception;
+					}
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_RUNFILE);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_RUNFILE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_RUNFILE);
+						throw exception;
+					}
 				}
 			}
 
@@ -1484,48 +1512,53 @@ namespace Designer.Monitor
 				}
 			}
 
-			//変数テーブル受信
-			byGetBlockNum = 1;
-			int nCnt = 0;
-			while (true)
+			try
 			{
-				if (!ReceiveVarTable(byGetBlockNum, out byBlockNum, out byAllBlockNum, out nDataSize,
-								out byStatus, out byGetLogicData, 30))
+				//変数テーブル受信
+				byGetBlockNum = 1;
+				int nCnt = 0;
+				while (true)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
-					throw exception;
+					if (!ReceiveVarTable(byGetBlockNum, out byBlockNum, out byAllBlockNum, out nDataSize,
+									out byStatus, out byGetLogicData, 30))
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
+						throw exception;
+					}
+
+					if (byGetBlockNum != byBlockNum)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
+						throw exception;
+					}
+
+					if (byGetTable.Length >= (nCnt + nDataSize))
+					{
+						byGetLogicData.CopyTo(byGetTable, nCnt);
+					}
+					else
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
+						throw exception;
+					}
+					if (byBlockNum == byAllBlockNum) break;
+					byGetBlockNum++;
+					nCnt = nCnt + nDataSize;
 				}
 
-				if (byGetBlockNum != byBlockNum)
-				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
-					throw exception;
-				}
-
-				if (byGetTable.Length >= (nCnt + nDataSize))
-				{
-					byGetLogicData.CopyTo(byGetTable, nCnt);
-				}
-				else
-				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
-					throw exception;
-				}
-				if (byBlockNum == byAllBlockNum) break;
-				byGetBlockNum++;
-				nCnt = nCnt + nDataSize;
+				//カレントテーブルに値を設定する
+				SetVarTable(ref gCurrentTable, byGetTable, byStatus);
 			}
-
-			//カレントテーブルに値を設定する
-			SetVarTable(ref gCurrentTable, byGetTable, byStatus);
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+			finally
 			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
+						throw exception;
+					}
 				}
 			}
 
@@ -1926,37 +1959,42 @@ namespace Designer.Monitor
 				}
 			}
 
-			if (!ConvertCurrentData(byDevcode, nDevNum, WriteDataArray, out byDataSize, out byData))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
 			try
 			{
-				SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (!ConvertCurrentData(byDevcode, nDevNum, WriteDataArray, out byDataSize, out byData))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+
+				try
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-					throw exception;
+					SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
 				}
 			}
 		}
@@ -1994,44 +2032,49 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo + 1;
-			if (!ConvertAccessTicketArray(ref byAccessTicket, byDevcode, nStartArrayNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
-			if (!ConvertCurrentData(byDevcode, nDevNum, WriteDataArray, out byDataSize, out byData))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
 			try
 			{
-				SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				nDevNum = nEndArrayNo - nStartArrayNo + 1;
+				if (!ConvertAccessTicketArray(ref byAccessTicket, byDevcode, nStartArrayNo))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+
+				if (!ConvertCurrentData(byDevcode, nDevNum, WriteDataArray, out byDataSize, out byData))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
+				}
+
+				try
+				{
+					SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
 				}
 			}
 		}
@@ -2068,43 +2111,48 @@ namespace Designer.Monitor
 			}
 
 
-			if (!ConvertAccessTicketStruct(ref byAccessTicket, byDevcode, nStrID))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
-			if (!ConvertCurrentDataStructMember(byDevcode, nStrID, WriteData, out byDataSize, out byData))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
 			try
 			{
-				SendCurrentValue(byAccessTicket, byDataSize, 1, byData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (!ConvertAccessTicketStruct(ref byAccessTicket, byDevcode, nStrID))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+
+				if (!ConvertCurrentDataStructMember(byDevcode, nStrID, WriteData, out byDataSize, out byData))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
+				}
+
+				try
+				{
+					SendCurrentValue(byAccessTicket, byDataSize, 1, byData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
 				}
 			}
 		}
@@ -2141,51 +2189,56 @@ namespace Designer.Monitor
 				}
 			}
 
-			/**********************************************/
-			/* 16bitタイマの場合は特別に32bit→16bitに変換*/
-			/**********************************************/
-			if (nDataSize == (int)DataLength.DATA_SIZE_32BIT &&
-				(byAccessTicket[1] & 0x07) == 0x03)
-			{
-				nDataSize = (int)DataLength.DATA_SIZE_16BIT;
-				int nTemp = (int)WriteData;
-				Int16 Temp = (Int16)nTemp;
-				WriteData = Temp;
-			}
-
-			objWriteData[0] = WriteData;
-
-			if (!ConvertCurrentDataSymbol(nDataSize, nDevNum, objWriteData, out byDataSize, out byData))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
 			try
 			{
-				SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
+				/**********************************************/
+				/* 16bitタイマの場合は特別に32bit→16bitに変換*/
+				/**********************************************/
+				if (nDataSize == (int)DataLength.DATA_SIZE_32BIT &&
+					(byAccessTicket[1] & 0x07) == 0x03)
+				{
+					nDataSize = (int)DataLength.DATA_SIZE_16BIT;
+					int nTemp = (int)WriteData;
+					Int16 Temp = (Int16)nTemp;
+					WriteData = Temp;
+				}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				objWriteData[0] = WriteData;
+
+				if (!ConvertCurrentDataSymbol(nDataSize, nDevNum, objWriteData, out byDataSize, out byData))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+
+				try
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-					throw exception;
+					SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
 				}
 			}
 
@@ -2225,62 +2278,68 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo + 1;
-
-			/**********************************************/
-			/* 16bitタイマの場合は特別に32bit→16bitに変換*/
-			/**********************************************/
-			if (nDataSize == (int)DataLength.DATA_SIZE_32BIT &&
-				(byAccessTicket[1] & 0x07) == 0x03)
-			{
-				int[] nTemp = new int[WriteDataArray.Length];
-				Int16[] Temp = new Int16[WriteDataArray.Length];
-				nDataSize = (int)DataLength.DATA_SIZE_16BIT;
-
-				for (int i = 0; i < WriteDataArray.Length; i++)
-				{
-					nTemp[i] = (int)WriteDataArray[i];
-					Temp[i] = (Int16)nTemp[i];
-					WriteDataArray[i] = Temp[i];
-				}
-			}
-
-			if (!ConvertAccessTicketArraySymbol(ref byAccessTicket, nStartArrayNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
-			if (!ConvertCurrentDataSymbol(nDataSize, nDevNum, WriteDataArray, out byDataSize, out byData))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
-				throw exception;
-			}
-
 			try
 			{
-				SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				nDevNum = nEndArrayNo - nStartArrayNo + 1;
+
+				/**********************************************/
+				/* 16bitタイマの場合は特別に32bit→16bitに変換*/
+				/**********************************************/
+				if (nDataSize == (int)DataLength.DATA_SIZE_32BIT &&
+					(byAccessTicket[1] & 0x07) == 0x03)
+				{
+					int[] nTemp = new int[WriteDataArray.Length];
+					Int16[] Temp = new Int16[WriteDataArray.Length];
+					nDataSize = (int)DataLength.DATA_SIZE_16BIT;
+
+					for (int i = 0; i < WriteDataArray.Length; i++)
+					{
+						nTemp[i] = (int)WriteDataArray[i];
+						Temp[i] = (Int16)nTemp[i];
+						WriteDataArray[i] = Temp[i];
+					}
+				}
+
+				if (!ConvertAccessTicketArraySymbol(ref byAccessTicket, nStartArrayNo))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+
+				if (!ConvertCurrentDataSymbol(nDataSize, nDevNum, WriteDataArray, out byDataSize, out byData))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
 					throw exception;
+				}
+
+				try
+				{
+					SendCurrentValue(byAccessTicket, byDataSize, nDevNum, byData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CURRENT_VALUE);
+						throw exception;
+					}
 				}
 			}
 
@@ -3354,100 +3413,105 @@ namespace Designer.Monitor
 				}
 			}
 
-			byte[] bySendCmd;
-			byte[] byChangeForceValue = new byte[1 + sizeof(short) + sizeof(short) + sizeof(byte)];
-
-			int iStar = 0;
-			byChangeForceValue[iStar] = (byte)CmdNo.ForceValueSet;
-			iStar = iStar + Marshal.SizeOf((byte)CmdNo.ForceValueSet);
-
-			ushort sDevcode = byDevCode;
-			byte[] byTmp = new byte[2];
-			byTmp = BitConverter.GetBytes(sDevcode);
-			Array.Copy(byTmp, 0, byChangeForceValue, iStar, byTmp.Length);
-			iStar = iStar + byTmp.Length;
-
-			byte[] bAddress = new byte[2];
-			bAddress = BitConverter.GetBytes(uAddress);
-			Array.Copy(bAddress, 0, byChangeForceValue, iStar, bAddress.Length);
-			iStar = iStar + bAddress.Length;
-
-			byChangeForceValue[iStar] = (byte)force;
-			iStar = iStar + Marshal.SizeOf((byte)force);
-
-			bySendCmd = CreateSendCmd(byChangeForceValue);
-
-			int nReceiveCmdSize;
-			MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 18, out nReceiveCmdSize, 10);
-
-			if (mst == null)
+			try
 			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
+				byte[] bySendCmd;
+				byte[] byChangeForceValue = new byte[1 + sizeof(short) + sizeof(short) + sizeof(byte)];
 
-			BinaryReader br_mst = new BinaryReader(mst);
+				int iStar = 0;
+				byChangeForceValue[iStar] = (byte)CmdNo.ForceValueSet;
+				iStar = iStar + Marshal.SizeOf((byte)CmdNo.ForceValueSet);
 
-			ushort wSum = GetCheckSum(mst, nReceiveCmdSize - 4);
-			int nCmdNo;
+				ushort sDevcode = byDevCode;
+				byte[] byTmp = new byte[2];
+				byTmp = BitConverter.GetBytes(sDevcode);
+				Array.Copy(byTmp, 0, byChangeForceValue, iStar, byTmp.Length);
+				iStar = iStar + byTmp.Length;
 
-			nCmdNo = br_mst.ReadByte();
-			if (!CheckCmdNo((int)CmdNo.ForceValueSet, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
+				byte[] bAddress = new byte[2];
+				bAddress = BitConverter.GetBytes(uAddress);
+				Array.Copy(bAddress, 0, byChangeForceValue, iStar, bAddress.Length);
+				iStar = iStar + bAddress.Length;
 
-			if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
+				byChangeForceValue[iStar] = (byte)force;
+				iStar = iStar + Marshal.SizeOf((byte)force);
 
-			br_mst.ReadBytes(8);
+				bySendCmd = CreateSendCmd(byChangeForceValue);
 
-			if (byDevCode != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
-			if (uAddress != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
-			if (wSum != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-				throw exception;
-			}
+				int nReceiveCmdSize;
+				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 18, out nReceiveCmdSize, 10);
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (mst == null)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+					throw exception;
+				}
+
+				BinaryReader br_mst = new BinaryReader(mst);
+
+				ushort wSum = GetCheckSum(mst, nReceiveCmdSize - 4);
+				int nCmdNo;
+
+				nCmdNo = br_mst.ReadByte();
+				if (!CheckCmdNo((int)CmdNo.ForceValueSet, nCmdNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+					throw exception;
+				}
+
+				if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+					throw exception;
+				}
+
+				br_mst.ReadBytes(8);
+
+				if (byDevCode != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+					throw exception;
+				}
+				if (uAddress != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+					throw exception;
+				}
+				if (wSum != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.CR)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.LF)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_FORCE_VALUE);
+						throw exception;
+					}
 				}
 			}
 		}
@@ -3478,72 +3542,77 @@ namespace Designer.Monitor
 			}
 
 
-			byte[] byChangeCtrlState = { (byte)CmdNo.CtrlStateCh, (byte)state };
-			byte[] bySendCmd;
-
-			bySendCmd = CreateSendCmd(byChangeCtrlState);
-
-			int nReceiveCmdSize;
-			MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
-
-			if (mst == null)
+			try
 			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
-				throw exception;
-			}
+				byte[] byChangeCtrlState = { (byte)CmdNo.CtrlStateCh, (byte)state };
+				byte[] bySendCmd;
 
-			BinaryReader br_mst = new BinaryReader(mst);
+				bySendCmd = CreateSendCmd(byChangeCtrlState);
 
-			ushort wSum = GetCheckSum(mst, nReceiveCmdSize - 4);
-			int nCmdNo;
+				int nReceiveCmdSize;
+				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
 
-			nCmdNo = br_mst.ReadByte();
-			if (!CheckCmdNo((int)CmdNo.CtrlStateCh, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
-				throw exception;
-			}
+				if (mst == null)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
+					throw exception;
+				}
 
-			if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
-				throw exception;
-			}
+				BinaryReader br_mst = new BinaryReader(mst);
 
-			br_mst.ReadBytes(8);
+				ushort wSum = GetCheckSum(mst, nReceiveCmdSize - 4);
+				int nCmdNo;
 
-			if (wSum != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
-				throw exception;
-			}
+				nCmdNo = br_mst.ReadByte();
+				if (!CheckCmdNo((int)CmdNo.CtrlStateCh, nCmdNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
+					throw exception;
+				}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
+					throw exception;
+				}
+
+				br_mst.ReadBytes(8);
+
+				if (wSum != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.CR)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.LF)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CHANGE_CTRL_STATE);
+						throw exception;
+					}
 				}
 			}
 
@@ -3582,43 +3651,48 @@ namespace Designer.Monitor
 				}
 			}
 
-			if (!GetDataSize(byDevcode, nDevNum, out byDataSize, out nReadDataSize))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
 			try
 			{
-				ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
+				if (!GetDataSize(byDevcode, nDevNum, out byDataSize, out nReadDataSize))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+					throw exception;
+				}
 
-			if (!ConvertReadData(byDevcode, nDevNum, 0, byReadData, out ReadDataArray))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
+				try
+				{
+					ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (!ConvertReadData(byDevcode, nDevNum, 0, byReadData, out ReadDataArray))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
 				}
 			}
 
@@ -3658,50 +3732,55 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo + 1;
-			if (!ConvertAccessTicketArray(ref byAccessTicket, byDevcode, nStartArrayNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
-			if (!GetDataSize(byDevcode, nDevNum, out byDataSize, out nReadDataSize))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
 			try
 			{
-				ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
+				nDevNum = nEndArrayNo - nStartArrayNo + 1;
+				if (!ConvertAccessTicketArray(ref byAccessTicket, byDevcode, nStartArrayNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+					throw exception;
+				}
 
-			if (!ConvertReadData(byDevcode, nDevNum, 0, byReadData, out ReadDataArray))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
+				if (!GetDataSize(byDevcode, nDevNum, out byDataSize, out nReadDataSize))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+					throw exception;
+				}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				try
+				{
+					ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+
+				if (!ConvertReadData(byDevcode, nDevNum, 0, byReadData, out ReadDataArray))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
 				}
 			}
 
@@ -3746,50 +3825,55 @@ namespace Designer.Monitor
 			}
 
 
-			if (!ConvertAccessTicketStruct(ref byAccessTicket, byDevcode, nStrID))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
-			if (!GetDataSizeStructMember(byDevcode, nStrID, out byDataSize, out nReadDataSize))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
 			try
 			{
-				ReadCurrentValue(byAccessTicket, byDataSize, 1, nReadDataSize, out byReadData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
-
-			if (!ConvertReadData(byDevcode, nDevNum, nStrID, byReadData, out objReadData))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-			ReadData = objReadData[0];
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (!ConvertAccessTicketStruct(ref byAccessTicket, byDevcode, nStrID))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+
+				if (!GetDataSizeStructMember(byDevcode, nStrID, out byDataSize, out nReadDataSize))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
+				}
+
+				try
+				{
+					ReadCurrentValue(byAccessTicket, byDataSize, 1, nReadDataSize, out byReadData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+
+				if (!ConvertReadData(byDevcode, nDevNum, nStrID, byReadData, out objReadData))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+					throw exception;
+				}
+				ReadData = objReadData[0];
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
 				}
 			}
 		}
@@ -3831,44 +3915,49 @@ namespace Designer.Monitor
 				}
 			}
 
-			if (!GetDataSizeSymbol(nDataSize, nDevNum, out byDataSize, out nReadDataSize))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
 			try
 			{
-				ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
-			if (!ConvertReadDataSymbol(nDataSize, nDevNum, byReadData, out objReadData))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
-
-			ReadData = objReadData[0];
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (!GetDataSizeSymbol(nDataSize, nDevNum, out byDataSize, out nReadDataSize))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				try
+				{
+					ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+				if (!ConvertReadDataSymbol(nDataSize, nDevNum, byReadData, out objReadData))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
+				}
+
+
+				ReadData = objReadData[0];
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
 				}
 			}
 
@@ -3908,50 +3997,55 @@ namespace Designer.Monitor
 				}
 			}
 
-			nDevNum = nEndArrayNo - nStartArrayNo + 1;
-			if (!ConvertAccessTicketArraySymbol(ref byAccessTicket, nStartArrayNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
-			if (!GetDataSizeSymbol(nDataSize, nDevNum, out byDataSize, out nReadDataSize))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
 			try
 			{
-				ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
-			}
-			catch (MonitorDllException e)
-			{
-				throw e;
-			}
+				nDevNum = nEndArrayNo - nStartArrayNo + 1;
+				if (!ConvertAccessTicketArraySymbol(ref byAccessTicket, nStartArrayNo))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+					throw exception;
+				}
 
-			if (!ConvertReadDataSymbol(nDataSize, nDevNum, byReadData, out ReadDataArray))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
+				if (!GetDataSizeSymbol(nDataSize, nDevNum, out byDataSize, out nReadDataSize))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+					throw exception;
+				}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				try
+				{
+					ReadCurrentValue(byAccessTicket, byDataSize, nDevNum, nReadDataSize, out byReadData);
+				}
+				catch (MonitorDllException e)
+				{
+					throw e;
+				}
+
+				if (!ConvertReadDataSymbol(nDataSize, nDevNum, byReadData, out ReadDataArray))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
 				}
 			}
 
@@ -5113,72 +5207,77 @@ namespace Designer.Monitor
 				}
 			}
 
-			if (!GetDeviceNum(byDevcode, out nDevNum))
+			try
 			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
-			if (!GetDataSize(byDevcode, nDevNum, out byDataSize, out nAll))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
-
-			byWriteData = new byte[nAll];
-
-
-			nAllSize = 0;
-			byGetBlockNum = 1;
-
-			while (true)
-			{
-				try
-				{
-					ReceiveVarBlock(byDevcode, byGetBlockNum, out byBlockNum, out byAllBlockNum,
-						out nGetSize, out byVarData, 10);
-				}
-				catch (MonitorDllException e)
-				{
-					e.uErrorCode = (ushort)ErrorCode.RES_ERR_READ_VAR_DATA;
-					throw e;
-				}
-
-				if (byGetBlockNum != byBlockNum)
+				if (!GetDeviceNum(byDevcode, out nDevNum))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
 				}
 
-				byVarData.CopyTo(byWriteData, nAllSize);
+				if (!GetDataSize(byDevcode, nDevNum, out byDataSize, out nAll))
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+					throw exception;
+				}
 
-				if (byBlockNum == byAllBlockNum) break;
-				byGetBlockNum++;
-				nAllSize = nAllSize + nGetSize;
-			}
+				byWriteData = new byte[nAll];
 
-			if (!ConvertReadData(byDevcode, nDevNum, 0, byWriteData, out ReadDataBlock))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-				throw exception;
-			}
 
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				nAllSize = 0;
+				byGetBlockNum = 1;
+
+				while (true)
+				{
+					try
+					{
+						ReceiveVarBlock(byDevcode, byGetBlockNum, out byBlockNum, out byAllBlockNum,
+							out nGetSize, out byVarData, 10);
+					}
+					catch (MonitorDllException e)
+					{
+						e.uErrorCode = (ushort)ErrorCode.RES_ERR_READ_VAR_DATA;
+						throw e;
+					}
+
+					if (byGetBlockNum != byBlockNum)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
+
+					byVarData.CopyTo(byWriteData, nAllSize);
+
+					if (byBlockNum == byAllBlockNum) break;
+					byGetBlockNum++;
+					nAllSize = nAllSize + nGetSize;
+				}
+
+				if (!ConvertReadData(byDevcode, nDevNum, 0, byWriteData, out ReadDataBlock))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
 					throw exception;
 				}
 			}
-			if (gbThreadCreate && monitoringThread != null)
+			finally
 			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
-					throw exception;
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_READ_VAR_DATA);
+						throw exception;
+					}
 				}
 			}
 
@@ -5406,117 +5505,123 @@ namespace Designer.Monitor
 				}
 			}
 
-			byte[] bySendCmd;
-			byte[] byOnlineEdit = { (byte)CmdNo.OnlineEdit };
-			byte[] byData = new byte[8];
-
-			bySendCmd = CreateSendCmd(byOnlineEdit);
-			int nReceiveCmdSize;
-
-			MemoryStream mst;
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
-			}
-			catch (MonitorDllException e)
-			{
-				e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START;
-				throw e;
-			}
-			if (mst == null)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
-				throw exception;
-			}
+				byte[] bySendCmd;
+				byte[] byOnlineEdit = { (byte)CmdNo.OnlineEdit };
+				byte[] byData = new byte[8];
 
-			BinaryReader br_mst = new BinaryReader(mst);
+				bySendCmd = CreateSendCmd(byOnlineEdit);
+				int nReceiveCmdSize;
 
-			ushort wSumCalc;
-
-			wSumCalc = GetCheckSum(mst, nReceiveCmdSize - 4);
-
-			int nCmdNo;
-
-			nCmdNo = br_mst.ReadByte();
-			if (!CheckCmdNo((int)CmdNo.OnlineEdit, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
-				throw exception;
-			}
-
-			byte byRes;
-			byRes = br_mst.ReadByte();
-			if (byRes == 14)
-			{
-				bResult = OnlineEditState.Running;
-			}
-			else if (byRes != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
-				throw exception;
-			}
-
-			byData = br_mst.ReadBytes(8);
-
-			MemoryStream mstDataBuf = new MemoryStream(byData);
-			BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
-
-			int nID;
-			int nEditID;
-
-			nID = brDataBuf.ReadInt16();
-			nEditID = brDataBuf.ReadInt16();
-
-			byte byTemp;
-			byTemp = brDataBuf.ReadByte();
-			if (nID != gCurrentTable.nLogicID ||						// 論理IDが違っている
-				 nEditID != gCurrentTable.nEditCount)					// 編集回数が違っている
-			{
-				bResult = OnlineEditState.LogicMissmatch;
-			}
-			if ((byTemp & 0x01) != 0x01)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
-				throw exception;
-			}
-
-			if (wSumCalc != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
-				throw exception;
-			}
-
-			if (bResult != OnlineEditState.Running)
-			{
-				gbStartOnlineEdit = true;
-				gCurrentTable.bEditFlag = true;
-			}
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				MemoryStream mst;
+				try
+				{
+					mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+				}
+				catch (MonitorDllException e)
+				{
+					e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START;
+					throw e;
+				}
+				if (mst == null)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+
+				BinaryReader br_mst = new BinaryReader(mst);
+
+				ushort wSumCalc;
+
+				wSumCalc = GetCheckSum(mst, nReceiveCmdSize - 4);
+
+				int nCmdNo;
+
+				nCmdNo = br_mst.ReadByte();
+				if (!CheckCmdNo((int)CmdNo.OnlineEdit, nCmdNo))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
 					throw exception;
+				}
+
+				byte byRes;
+				byRes = br_mst.ReadByte();
+				if (byRes == 14)
+				{
+					bResult = OnlineEditState.Running;
+				}
+				else if (byRes != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
+					throw exception;
+				}
+
+				byData = br_mst.ReadBytes(8);
+
+				MemoryStream mstDataBuf = new MemoryStream(byData);
+				BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
+
+				int nID;
+				int nEditID;
+
+				nID = brDataBuf.ReadInt16();
+				nEditID = brDataBuf.ReadInt16();
+
+				byte byTemp;
+				byTemp = brDataBuf.ReadByte();
+				if (nID != gCurrentTable.nLogicID ||						// 論理IDが違っている
+					 nEditID != gCurrentTable.nEditCount)					// 編集回数が違っている
+				{
+					bResult = OnlineEditState.LogicMissmatch;
+				}
+				if ((byTemp & 0x01) != 0x01)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
+					throw exception;
+				}
+
+				if (wSumCalc != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.CR)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.LF)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
+					throw exception;
+				}
+
+				if (bResult != OnlineEditState.Running)
+				{
+					gbStartOnlineEdit = true;
+					gCurrentTable.bEditFlag = true;
+				}
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_START);
+						throw exception;
+					}
 				}
 			}
 
@@ -5553,99 +5658,104 @@ namespace Designer.Monitor
 				}
 			}
 
-			if (byVarTableData != null)
+			try
 			{
+				if (byVarTableData != null)
+				{
+					try
+					{
+						WriteDataPacket(2, byVarTableData);		// 変数テーブル
+					}
+					catch (MonitorDllException e)
+					{
+						e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE_VAR_TABLE;
+						throw e;
+					}
+				}
+				if (byLogicData != null)
+				{
+
+					if (byInitialTableData != null)
+					{
+						byWriteData = new byte[byLogicData.Length + byInitialTableData.Length];
+
+						Array.Copy(byLogicData, 0, byWriteData, 0, byLogicData.Length);
+						Array.Copy(byInitialTableData, 0, byWriteData, byLogicData.Length, byInitialTableData.Length);
+					}
+					else
+					{
+						byWriteData = new byte[byLogicData.Length];
+
+						Array.Copy(byLogicData, byWriteData, byWriteData.Length);
+					}
+					try
+					{
+						WriteDataPacket(1, byWriteData);		// 論理データ
+					}
+					catch (MonitorDllException e)
+					{
+						e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE;
+						throw e;
+					}
+				}
+
+				gCurrentTable.nEditCount++;
+
 				try
 				{
-					WriteDataPacket(2, byVarTableData);		// 変数テーブル
-				}
-				catch (MonitorDllException e)
-				{
-					e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE_VAR_TABLE;
-					throw e;
-				}
-			}
-			if (byLogicData != null)
-			{
+					OnlineEditState nRet;
+					int dwTimeOut;
+					int dwTickCount;
+					dwTickCount = Environment.TickCount;
+					dwTimeOut = 2000 * gnMonitorRetry;
+					if (dwTimeOut < 5000) dwTimeOut = 5000;
 
-				if (byInitialTableData != null)
-				{
-					byWriteData = new byte[byLogicData.Length + byInitialTableData.Length];
-
-					Array.Copy(byLogicData, 0, byWriteData, 0, byLogicData.Length);
-					Array.Copy(byInitialTableData, 0, byWriteData, byLogicData.Length, byInitialTableData.Length);
-				}
-				else
-				{
-					byWriteData = new byte[byLogicData.Length];
-
-					Array.Copy(byLogicData, byWriteData, byWriteData.Length);
-				}
-				try
-				{
-					WriteDataPacket(1, byWriteData);		// 論理データ
+					while (true)
+					{
+						Thread.Sleep(gnMonitorCycle);
+						nRet = CheckWriteCompleted();
+						if (!OnlineEditState.Sucseed.Equals(nRet))
+						{
+							if ((Environment.TickCount - dwTickCount) > dwTimeOut)
+							{
+								exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE);
+								throw exception;
+							}
+						}
+						else
+						{
+							break;
+						}
+					}
 				}
 				catch (MonitorDllException e)
 				{
 					e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE;
 					throw e;
 				}
+
+				gbStartOnlineEdit = false;
+				gCurrentTable.bEditFlag = false;
 			}
-
-			gCurrentTable.nEditCount++;
-
-			try
+			finally
 			{
-				OnlineEditState nRet;
-				int dwTimeOut;
-				int dwTickCount;
-				dwTickCount = Environment.TickCount;
-				dwTimeOut = 2000 * gnMonitorRetry;
-				if (dwTimeOut < 5000) dwTimeOut = 5000;
-
-				while (true)
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
 				{
-					Thread.Sleep(gnMonitorCycle);
-					nRet = CheckWriteCompleted();
-					if (!OnlineEditState.Sucseed.Equals(nRet))
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
 					{
-						if ((Environment.TickCount - dwTickCount) > dwTimeOut)
-						{
-							exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE);
-							throw exception;
-						}
-					}
-					else
-					{
-						break;
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE);
+						throw exception;
 					}
 				}
-			}
-			catch (MonitorDllException e)
-			{
-				e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE;
-				throw e;
-			}
-
-			gbStartOnlineEdit = false;
-			gCurrentTable.bEditFlag = false;
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				if (gbThreadCreate && monitoringThread != null)
 				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE);
-					throw exception;
-				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
-				{
-					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE);
-					throw exception;
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_WRITE);
+						throw exception;
+					}
 				}
 			}
 
@@ -5949,85 +6059,90 @@ namespace Designer.Monitor
 				}
 			}
 
-			byte[] bySendCmd;
-			byte[] byCheckWriteCompled = { (byte)CmdNo.OnlineEditExe };
-
-			bySendCmd = CreateSendCmd(byCheckWriteCompled);
-
-			int nReceiveCmdSize;
-			MemoryStream mst;
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
-			}
-			catch (MonitorDllException e)
-			{
-				e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL;
-				throw e;
-			}
-			if (mst == null)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
-				throw exception;
-			}
-			BinaryReader br_mst = new BinaryReader(mst);
+				byte[] bySendCmd;
+				byte[] byCheckWriteCompled = { (byte)CmdNo.OnlineEditExe };
 
-			ushort wSumCalc;
+				bySendCmd = CreateSendCmd(byCheckWriteCompled);
 
-			wSumCalc = GetCheckSum(mst, nReceiveCmdSize - 4);
-
-			int nCmdNo;
-
-			nCmdNo = br_mst.ReadByte();
-			if (!CheckCmdNo((int)CmdNo.OnlineEditExe, nCmdNo))
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
-				throw exception;
-			}
-
-			if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
-				throw exception;
-			}
-
-			br_mst.ReadBytes(8);
-
-			if (wSumCalc != br_mst.ReadUInt16())
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.CR)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
-				throw exception;
-			}
-			if (br_mst.ReadByte() != MonitorConst.LF)
-			{
-				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
-				throw exception;
-			}
-
-			gbStartOnlineEdit = false;
-			gCurrentTable.bEditFlag = false;
-
-			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
-			{
-				bool bRet = monitoringKeepAliveThread.Resume();
-				if (!bRet)
+				int nReceiveCmdSize;
+				MemoryStream mst;
+				try
+				{
+					mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+				}
+				catch (MonitorDllException e)
+				{
+					e.uErrorCode = (ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL;
+					throw e;
+				}
+				if (mst == null)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
 					throw exception;
 				}
-			}
-			if (gbThreadCreate && monitoringThread != null)
-			{
-				bool bRet = monitoringThread.Resume();
-				if (!bRet)
+				BinaryReader br_mst = new BinaryReader(mst);
+
+				ushort wSumCalc;
+
+				wSumCalc = GetCheckSum(mst, nReceiveCmdSize - 4);
+
+				int nCmdNo;
+
+				nCmdNo = br_mst.ReadByte();
+				if (!CheckCmdNo((int)CmdNo.OnlineEditExe, nCmdNo))
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
 					throw exception;
+				}
+
+				if (br_mst.ReadByte() != (byte)ErrorCode.RES_NORMAL)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
+					throw exception;
+				}
+
+				br_mst.ReadBytes(8);
+
+				if (wSumCalc != br_mst.ReadUInt16())
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.CR)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
+					throw exception;
+				}
+				if (br_mst.ReadByte() != MonitorConst.LF)
+				{
+					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
+					throw exception;
+				}
+
+				gbStartOnlineEdit = false;
+				gCurrentTable.bEditFlag = false;
+			}
+			finally
+			{
+				if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
+				{
+					bool bRet = monitoringKeepAliveThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
+						throw exception;
+					}
+				}
+				if (gbThreadCreate && monitoringThread != null)
+				{
+					bool bRet = monitoringThread.Resume();
+					if (!bRet)
+					{
+						exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ONLINE_EDIT_CANCEL);
+						throw exception;
+					}
 				}
 			}
 

@@ -92,6 +92,7 @@ namespace Tests.Monitor
 				Assert.Equal(1234, table.GetCurrentValue(66, 0));
 				Assert.Equal(CtrlState.Run, table.GetCtrlState());
 				s.Monitor.CreateMonitorThread();
+				Assert.Throws<MonitorDllException>(() => s.Monitor.ChangeCtrlState((CtrlState)0));	// the threads run on after a failed operation
 				lock (s.Device) { BitConverter.GetBytes(77).CopyTo(s.Device.Current, 2048); s.Device.IOManual = true; }
 				Assert.True(MonitorSession.WaitFor(() => 77.Equals(table.GetCurrentValue(66, 0)) && table.GetIOState()));
 			}

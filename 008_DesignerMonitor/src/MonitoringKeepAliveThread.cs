@@ -175,6 +175,7 @@ namespace Designer.Monitor
 
 		public void Start()
 		{
+			gThreadError = false;
 			gThreadRun = true;
 		}
 
@@ -205,6 +206,7 @@ namespace Designer.Monitor
 		{
 			int	TimeTick;
 			TimeTick	= Environment.TickCount;
+			gThreadError	= false;
 			gThreadRun	= true;
 			while( true )
 			{
@@ -272,9 +274,9 @@ namespace Designer.Monitor
 			return nEditCount;
 		}
 
-		private bool			gThreadRun;
-		private bool			gThreadState;
-		private bool			gThreadError;
+		private volatile bool	gThreadRun;
+		private volatile bool	gThreadState;
+		private volatile bool	gThreadError;
 
 		private MonitorDll monitor;
 		private ThreadStart		threadKeepStart;

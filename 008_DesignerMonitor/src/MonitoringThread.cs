@@ -276,6 +276,12 @@ namespace Designer.Monitor
 
 						Thread.Sleep(Cycle);
 					}
+
+					// エラーで停止した場合も監視KeepAlive通信再開
+					if ((gThreadError == true) && (monitor.monitoringKeepAliveThread != null))
+					{
+						monitor.monitoringKeepAliveThread.Resume();
+					}
 				}
 				else
 				{
@@ -531,6 +537,7 @@ namespace Designer.Monitor
 
 		public void Start()
 		{
+			gThreadError = false;
 			gThreadRun = true;
 			if (MainThread.IsAlive != true)
 			{
@@ -568,6 +575,7 @@ namespace Designer.Monitor
 		{
 			int nStartTime = System.Environment.TickCount;
 
+			gThreadError = false;
 			gThreadRun = true;
 			do
 			{

@@ -334,6 +334,10 @@ namespace Tests.Monitor
 				Assert.True(s.WaitForError((ulong)MonitorDll.ExceptionCode.ERR_READ_EDITSTATE));
 				lock (s.Device) s.Device.CtrlBits = 0;
 				Assert.True(s.WaitForError((ulong)MonitorDll.ExceptionCode.ERR_GET_CURRENT));
+				lock (s.Device) s.Device.CtrlBits = 0xC0;
+				Assert.True(s.Monitor.monitoringThread.Resume());
+				string id, version;
+				s.Monitor.GetVersions(out id, out version);
 			}
 		}
 	}

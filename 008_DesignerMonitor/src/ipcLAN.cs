@@ -231,7 +231,7 @@ namespace Designer.Monitor
 					Thread.Sleep(nWait);
 				}
 			}
-			while (socket.Available != 0 || buffer[nTotalSize - 2] != 13 || buffer[nTotalSize - 1] != 10);
+			while (socket.Available != 0 || nTotalSize < 2 || buffer[nTotalSize - 2] != 13 || buffer[nTotalSize - 1] != 10);
 			nRetSize = (int)memoryStream.Position;
 			memoryStream.Position = 0L;
 			return memoryStream;

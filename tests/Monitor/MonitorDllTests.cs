@@ -265,6 +265,20 @@ namespace Tests.Monitor
 			Assert.True(m.CheckCmdNo(0x0F, 0x0F));
 			Assert.False(m.CheckCmdNo(0x0F, 0x0E));
 			Assert.False(m.CheckCmdNo(0xFF, (int)ErrorCode.RES_UNKNOWN));
+			var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);	// a frame whose first byte comes alone
+			l.Start();
+			var lan = new ipcLAN();
+			lan.connect("127.0.0.1", ((System.Net.IPEndPoint)l.LocalEndpoint).Port, 0);
+			using (var peer = l.AcceptSocket())
+			{
+				l.Stop();
+				peer.Send(new byte[] { 7 });
+				System.Threading.Tasks.Task.Delay(300).ContinueWith(_ => peer.Send(new byte[] { 8, 13, 10 }));
+				int n;
+				lan.receive(0, 16, out n, 0);
+				Assert.Equal(4, n);
+			}
+			lan.disconnect();
 		}
 
 		[Fact]

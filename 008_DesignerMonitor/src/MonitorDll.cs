@@ -972,12 +972,12 @@ namespace Designer.Monitor
 						if ((screenInfoArray[i].usAttribute & 0xFFF0) == 0x0B00 ||
 							(screenInfoArray[i].usAttribute & 0xFFF0) == 0x0100)
 						{
-							byPrjDataArray[i] = GetLogicData(screenInfoArray[i].usAttribute, screenInfoArray[i].usScreenStartNo, screenInfoArray[i].usScreenEndNo);
+							byPrjDataArray[nCntRead] = GetLogicData(screenInfoArray[i].usAttribute, screenInfoArray[i].usScreenStartNo, screenInfoArray[i].usScreenEndNo);
 						}
 						else
 						{
 							byLogicData = GetLogicData(screenInfoArray[i].usAttribute, screenInfoArray[i].usScreenStartNo, screenInfoArray[i].usScreenEndNo);
-							if (byLogicData == null) continue;
+							if (byLogicData == null) byLogicData = new byte[0];	// 該当なしでも格納位置は進める
 							MemoryStream mst = new MemoryStream(byLogicData);
 							BinaryReader br = new BinaryReader(mst);
 							while (br.BaseStream.Position < br.BaseStream.Length)
@@ -2291,6 +2291,7 @@ namespace Designer.Monitor
 					int[] nTemp = new int[WriteDataArray.Length];
 					Int16[] Temp = new Int16[WriteDataArray.Length];
 					nDataSize = (int)DataLength.DATA_SIZE_16BIT;
+					WriteDataArray = (object[])WriteDataArray.Clone();
 
 					for (int i = 0; i < WriteDataArray.Length; i++)
 					{
@@ -2355,6 +2356,7 @@ namespace Designer.Monitor
 		private bool ConvertAccessTicketArray(ref byte[] byTicket, byte byDevCode, int nStartArrayNo)
 		{
 			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			byTicket = (byte[])byTicket.Clone();
 
 			ushort nElSize;
 			byte[] byTmp = new byte[2];
@@ -2385,7 +2387,7 @@ namespace Designer.Monitor
 					lowACheck = byTicket[0];
 					lowACheck &= 0x3f;
 					lowACheck = (byte)((lowACheck + (byte)nStartArrayNo) % 16);
-					byTicket[0] |= lowACheck;
+					byTicket[0] = (byte)((byTicket[0] & 0xc0) | lowACheck);
 					break;
 				default:
 					break;
@@ -2404,6 +2406,7 @@ namespace Designer.Monitor
 		private bool ConvertAccessTicketStruct(ref byte[] byTicket, byte byCode, int nStrID)
 		{
 			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			byTicket = (byte[])byTicket.Clone();
 
 			byte res;
 
@@ -2547,6 +2550,7 @@ namespace Designer.Monitor
 		private bool ConvertAccessTicketArraySymbol(ref byte[] byTicket, int nStartArrayNo)
 		{
 			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			byTicket = (byte[])byTicket.Clone();
 
 			//配列エレメントサイズ
 			ushort nElSize;

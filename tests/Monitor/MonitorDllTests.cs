@@ -80,6 +80,10 @@ namespace Tests.Monitor
 				Assert.Equal(s.Device.Files["/LOGIC/LGProg.dat"], files[0]);
 				Assert.Null(files[1]);
 				Assert.Equal("screen 2", Encoding.ASCII.GetString(files[2], 12, files[2].Length - 12));
+				s.Monitor.GetRUNFile(new[] {
+					new ScreenStruct { usAttribute = 0x0200, usScreenStartNo = 5, usScreenEndNo = 6 },
+					new ScreenStruct { usAttribute = 0x0B00, usScreenStartNo = 2, usScreenEndNo = 2 } }, out files);
+				Assert.Equal(s.Device.Files["/LOGIC/LGProg.dat"], files[2]);
 			}
 		}
 
@@ -113,6 +117,13 @@ namespace Tests.Monitor
 				Assert.Equal(new object[] { -5, 100000 }, values);
 				s.Monitor.ReadVarDataStructMember(Ticket(36608, 0, 16), 98, 2, out one);
 				Assert.Equal(40, one);
+				byte[] d0 = Ticket(2048, 0, 4), t0 = Ticket(36608, 0, 16);	// a ticket used again reads the same place
+				s.Monitor.ReadVarDataArray(d0, 66, 1, 2, out values);
+				s.Monitor.ReadVarDataArray(d0, 66, 1, 2, out values);
+				Assert.Equal(new object[] { -5, 100000 }, values);
+				s.Monitor.ReadVarDataStructMember(t0, 98, (int)Device.TimerMember.Q, out one);
+				s.Monitor.ReadVarDataStructMember(t0, 98, 2, out one);
+				Assert.Equal(40, one);
 				s.Monitor.ReadVarDataSymbol(Ticket(35584, 0, 8), (int)DataLength.DATA_SIZE_32BIT, out one);
 				Assert.Equal(BitConverter.ToInt32(BitConverter.GetBytes(2.25), 0), one);
 				s.Monitor.ReadVarBlock(82, out values);
@@ -132,6 +143,12 @@ namespace Tests.Monitor
 				s.Monitor.ChangeCurrentValueArray(Ticket(256, 0, 1), 50, 8, 9, new object[] { true, true });
 				Assert.Equal(4321, BitConverter.ToInt32(s.Device.Current, 2052));
 				Assert.Equal(0x03, s.Device.Current[257]);
+				var words = new object[] { 7, 8 };
+				byte[] timer16 = Ticket(2048, 10, 4);
+				timer16[1] = 3;
+				s.Monitor.ChangeCurrentValueSymbolArray(timer16, (int)DataLength.DATA_SIZE_32BIT, 0, 1, words);
+				s.Monitor.ChangeCurrentValueSymbolArray(timer16, (int)DataLength.DATA_SIZE_32BIT, 0, 1, words);
+				Assert.Equal(new object[] { 7, 8 }, words);
 			}
 		}
 

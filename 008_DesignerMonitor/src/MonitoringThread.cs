@@ -740,7 +740,7 @@ namespace Designer.Monitor
 
 				case 52:
 				case 180:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), 0x1F40, 0x260);
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
 					break;
 
 				case 56:
@@ -846,7 +846,7 @@ namespace Designer.Monitor
 		{
 			bool bRetValue;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -882,7 +882,7 @@ namespace Designer.Monitor
 		{
 			Int32 nRetValue;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -909,7 +909,7 @@ namespace Designer.Monitor
 		{
 			float fRetValue = 0;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -936,7 +936,7 @@ namespace Designer.Monitor
 		{
 			double dbRetValue = 0;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -964,7 +964,7 @@ namespace Designer.Monitor
 			byte[] byStructData = new byte[nStructSize];
 			object[] objData;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -1043,7 +1043,7 @@ namespace Designer.Monitor
 
 				case 52:
 				case 180:
-					obRetValue = CheckForceValue((ushort)(uAddress - 1536), 0x1F40, 0x260);
+					obRetValue = CheckForceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
 					break;
 
 				case 56:
@@ -1096,7 +1096,7 @@ namespace Designer.Monitor
 			ForceValue fvRetValue = ForceValue.fvInit;
 
 			//格納データサイズオーバーのチェック
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];

@@ -35,7 +35,7 @@ namespace BradeVel.Monitor.Device
 	{
 		// bit devices: code, number, byte offset in the tables, first address
 		static readonly int[,] bitDevices = { { 54, 0x400, 0x0, 0 }, { 34, 0x100, 0x80, 0 }, { 36, 0x100, 0xC0, 0 }, { 50, 0x600, 0x100, 0 },
-			{ 18, 0x100, 0x1E0, 8000 }, { 20, 0x100, 0x200, 8256 }, { 52, 0x1F40, 0x260, 1536 }, { 56, 0xC00, 0x588, 1024 }, { 114, 0x200, 0x708, 0 } };
+			{ 18, 0x100, 0x1E0, 8000 }, { 20, 0x100, 0x200, 8256 }, { 52, 0x1940, 0x260, 1536 }, { 56, 0xC00, 0x588, 1024 }, { 114, 0x200, 0x708, 0 } };
 		const int ForceStateOffset = 2048;
 		byte[] current = new byte[65536];
 		byte[] force = new byte[4096];

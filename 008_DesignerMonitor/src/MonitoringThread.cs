@@ -276,6 +276,12 @@ namespace Designer.Monitor
 
 						Thread.Sleep(Cycle);
 					}
+
+					// エラーで停止した場合も監視KeepAlive通信再開
+					if ((gThreadError == true) && (monitor.monitoringKeepAliveThread != null))
+					{
+						monitor.monitoringKeepAliveThread.Resume();
+					}
 				}
 				else
 				{
@@ -531,6 +537,7 @@ namespace Designer.Monitor
 
 		public void Start()
 		{
+			gThreadError = false;
 			gThreadRun = true;
 			if (MainThread.IsAlive != true)
 			{
@@ -568,6 +575,7 @@ namespace Designer.Monitor
 		{
 			int nStartTime = System.Environment.TickCount;
 
+			gThreadError = false;
 			gThreadRun = true;
 			do
 			{
@@ -732,7 +740,7 @@ namespace Designer.Monitor
 
 				case 52:
 				case 180:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), 0x1F40, 0x260);
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
 					break;
 
 				case 56:
@@ -838,7 +846,7 @@ namespace Designer.Monitor
 		{
 			bool bRetValue;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -874,7 +882,7 @@ namespace Designer.Monitor
 		{
 			Int32 nRetValue;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -901,7 +909,7 @@ namespace Designer.Monitor
 		{
 			float fRetValue = 0;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -928,7 +936,7 @@ namespace Designer.Monitor
 		{
 			double dbRetValue = 0;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -956,7 +964,7 @@ namespace Designer.Monitor
 			byte[] byStructData = new byte[nStructSize];
 			object[] objData;
 
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];
@@ -1035,7 +1043,7 @@ namespace Designer.Monitor
 
 				case 52:
 				case 180:
-					obRetValue = CheckForceValue((ushort)(uAddress - 1536), 0x1F40, 0x260);
+					obRetValue = CheckForceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
 					break;
 
 				case 56:
@@ -1088,7 +1096,7 @@ namespace Designer.Monitor
 			ForceValue fvRetValue = ForceValue.fvInit;
 
 			//格納データサイズオーバーのチェック
-			if (uAddress > nDeviceNum)
+			if (uAddress >= nDeviceNum)
 			{
 				UInt64 tmpRetStatus = (ulong)(MonitorDll.ExceptionCode.NO_ERROR);
 				object[] objErrMsg = new object[1];

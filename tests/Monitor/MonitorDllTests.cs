@@ -80,6 +80,10 @@ namespace Tests.Monitor
 				Assert.Equal(s.Device.Files["/LOGIC/LGProg.dat"], files[0]);
 				Assert.Null(files[1]);
 				Assert.Equal("screen 2", Encoding.ASCII.GetString(files[2], 12, files[2].Length - 12));
+				s.Monitor.GetRUNFile(new[] {
+					new ScreenStruct { usAttribute = 0x0200, usScreenStartNo = 5, usScreenEndNo = 6 },
+					new ScreenStruct { usAttribute = 0x0B00, usScreenStartNo = 2, usScreenEndNo = 2 } }, out files);
+				Assert.Equal(s.Device.Files["/LOGIC/LGProg.dat"], files[2]);
 			}
 		}
 
@@ -92,6 +96,7 @@ namespace Tests.Monitor
 				Assert.Equal(1234, table.GetCurrentValue(66, 0));
 				Assert.Equal(CtrlState.Run, table.GetCtrlState());
 				s.Monitor.CreateMonitorThread();
+				Assert.Throws<MonitorDllException>(() => s.Monitor.ChangeCtrlState((CtrlState)0));	// the threads run on after a failed operation
 				lock (s.Device) { BitConverter.GetBytes(77).CopyTo(s.Device.Current, 2048); s.Device.IOManual = true; }
 				Assert.True(MonitorSession.WaitFor(() => 77.Equals(table.GetCurrentValue(66, 0)) && table.GetIOState()));
 			}
@@ -112,6 +117,13 @@ namespace Tests.Monitor
 				Assert.Equal(new object[] { -5, 100000 }, values);
 				s.Monitor.ReadVarDataStructMember(Ticket(36608, 0, 16), 98, 2, out one);
 				Assert.Equal(40, one);
+				byte[] d0 = Ticket(2048, 0, 4), t0 = Ticket(36608, 0, 16);	// a ticket used again reads the same place
+				s.Monitor.ReadVarDataArray(d0, 66, 1, 2, out values);
+				s.Monitor.ReadVarDataArray(d0, 66, 1, 2, out values);
+				Assert.Equal(new object[] { -5, 100000 }, values);
+				s.Monitor.ReadVarDataStructMember(t0, 98, (int)Device.TimerMember.Q, out one);
+				s.Monitor.ReadVarDataStructMember(t0, 98, 2, out one);
+				Assert.Equal(40, one);
 				s.Monitor.ReadVarDataSymbol(Ticket(35584, 0, 8), (int)DataLength.DATA_SIZE_32BIT, out one);
 				Assert.Equal(BitConverter.ToInt32(BitConverter.GetBytes(2.25), 0), one);
 				s.Monitor.ReadVarBlock(82, out values);
@@ -131,6 +143,12 @@ namespace Tests.Monitor
 				s.Monitor.ChangeCurrentValueArray(Ticket(256, 0, 1), 50, 8, 9, new object[] { true, true });
 				Assert.Equal(4321, BitConverter.ToInt32(s.Device.Current, 2052));
 				Assert.Equal(0x03, s.Device.Current[257]);
+				var words = new object[] { 7, 8 };
+				byte[] timer16 = Ticket(2048, 10, 4);
+				timer16[1] = 3;
+				s.Monitor.ChangeCurrentValueSymbolArray(timer16, (int)DataLength.DATA_SIZE_32BIT, 0, 1, words);
+				s.Monitor.ChangeCurrentValueSymbolArray(timer16, (int)DataLength.DATA_SIZE_32BIT, 0, 1, words);
+				Assert.Equal(new object[] { 7, 8 }, words);
 			}
 		}
 
@@ -264,6 +282,20 @@ namespace Tests.Monitor
 			Assert.True(m.CheckCmdNo(0x0F, 0x0F));
 			Assert.False(m.CheckCmdNo(0x0F, 0x0E));
 			Assert.False(m.CheckCmdNo(0xFF, (int)ErrorCode.RES_UNKNOWN));
+			var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);	// a frame whose first byte comes alone
+			l.Start();
+			var lan = new ipcLAN();
+			lan.connect("127.0.0.1", ((System.Net.IPEndPoint)l.LocalEndpoint).Port, 0);
+			using (var peer = l.AcceptSocket())
+			{
+				l.Stop();
+				peer.Send(new byte[] { 7 });
+				System.Threading.Tasks.Task.Delay(300).ContinueWith(_ => peer.Send(new byte[] { 8, 13, 10 }));
+				int n;
+				lan.receive(0, 16, out n, 0);
+				Assert.Equal(4, n);
+			}
+			lan.disconnect();
 		}
 
 		[Fact]
@@ -333,6 +365,10 @@ namespace Tests.Monitor
 				Assert.True(s.WaitForError((ulong)MonitorDll.ExceptionCode.ERR_READ_EDITSTATE));
 				lock (s.Device) s.Device.CtrlBits = 0;
 				Assert.True(s.WaitForError((ulong)MonitorDll.ExceptionCode.ERR_GET_CURRENT));
+				lock (s.Device) s.Device.CtrlBits = 0xC0;
+				Assert.True(s.Monitor.monitoringThread.Resume());
+				string id, version;
+				s.Monitor.GetVersions(out id, out version);
 			}
 		}
 	}

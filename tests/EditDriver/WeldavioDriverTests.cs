@@ -257,6 +257,13 @@ namespace Tests.EditDriver
 			Assert.Equal(0u, _dm.GetDefaultAddress(Id, 0, 2, out byte[] word));
 			Assert.Equal("T_0000.ALL", Text(word, 0));
 			Assert.NotEqual(0u, _dm.GetDefaultAddress(Id, 0, 3, out _));
+			// EditDriver's own address control, its types filled as a driver's control fills them.
+			foreach (var (group, def) in new[] { ("4", "F_0000.ALL"), ("8", "R_0000.ALL") })
+			{
+				_dm[Id, "dev,address"] = null;
+				new DeviceControl { m_Tbl = new System.Collections.Hashtable { [82] = "F_", [84] = "R_" }, DriverAPIs = Apis }.Group = group;
+				Assert.Equal(def, _dm[Id, "dev,address"]);
+			}
 		}
 	}
 }

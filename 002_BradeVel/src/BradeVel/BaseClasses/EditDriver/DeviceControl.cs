@@ -1014,31 +1014,31 @@ namespace BradeVel.BaseClasses.EditDriver
 					{
 						sbHold |= 3;
 					}
-					if( ( nGroup & 4 ) != 0 )
+					if( ( nGroup & 8 ) != 0 )
 					{
 						sbHold |= 4;
 					}
-					if( ( nGroup & 4 ) != 0 )
+					if( ( nGroup & 16 ) != 0 )
 					{
 						sbHold |= 5;
 					}
-					if( ( nGroup & 4 ) != 0 )
+					if( ( nGroup & 32 ) != 0 )
 					{
 						sbHold |= 6;
 					}
-					if( ( nGroup & 4 ) != 0 )
+					if( ( nGroup & 64 ) != 0 )
 					{
 						sbHold |= 7;
 					}
-					if( ( nGroup & 4 ) != 0 )
+					if( ( nGroup & 128 ) != 0 )
 					{
 						sbHold |= 8;
 					}
-					if( ( nGroup & 4 ) != 0 )
+					if( ( nGroup & 256 ) != 0 )
 					{
 						sbHold |= 9;
 					}
-					if( ( nGroup & 4 ) != 0 )
+					if( ( nGroup & 512 ) != 0 )
 					{
 						sbHold |= 10;
 					}

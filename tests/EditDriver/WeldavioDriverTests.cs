@@ -183,6 +183,25 @@ namespace Tests.EditDriver
 			Assert.Equal("19200", speed.Text);
 		}
 
+		// DTR flow follows the flag of the interface type chosen; a negative spin value keeps its
+		// minus sign before the padding zeros.
+		[Fact]
+		public void SerialPortPanelDtrFlagPerTypeAndNegativeSpinValue()
+		{
+			_dm[Id, "@bool@enablers232cdtr"] = "False";
+			var panel = Show(new PortSIOControl { DriverAPIs = Apis });
+			var dtr = Find<RadioButton>(panel, "rdFlowEr");
+			Assert.False(dtr.Enabled);
+			Find<RadioButton>(panel, "rdRS422_2").Checked = true;
+			Assert.True(dtr.Enabled);
+
+			var wait = Find<NumericUpDown>(panel, "udTxWait");
+			wait.Minimum = -100;
+			wait.Value = -5;
+			Assert.Equal(0u, panel.UpdateData(true));
+			Assert.Equal("-005", _dm[Id, "[sio],txwait"]);
+		}
+
 		// Job 7
 		[Fact]
 		public void IpControlTakesTextGivesOctetsAndClampsOver255()

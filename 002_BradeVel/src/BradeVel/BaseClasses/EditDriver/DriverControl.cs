@@ -367,13 +367,18 @@ namespace BradeVel.BaseClasses.EditDriver
                             }
 
                             // The padding counts the characters of Value.ToString(), so a minus
-                            // sign or a decimal point in the value takes up pad width.
+                            // sign or a decimal point in the value takes up pad width; a minus
+                            // sign goes before the zeros: -5 in range -100..100 is stored as "-005".
                             int CurLen = spnCtl.Value.ToString().Length;
+                            if (spnCtl.Value < 0)
+                            {
+                                strVal = "-";
+                            }
                             for (; CurLen < MaxLen; CurLen++)
                             {
                                 strVal += "0";
                             }
-                            strVal += spnCtl.Value.ToString();
+                            strVal += Math.Abs(spnCtl.Value).ToString();
                         }
 
 

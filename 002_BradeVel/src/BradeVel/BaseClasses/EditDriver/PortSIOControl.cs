@@ -1133,6 +1133,8 @@ namespace BradeVel.BaseClasses.EditDriver {
 			if ( m_api == null ) return;
 
 			bool bReset = false;
+			// DTRの可否はRS232CとRS422で別なので、種別を切り替えるたびに一旦有効に戻す
+			rdFlowEr.Enabled = true;
 
 			if ( rdRS232c.Checked )
 			{

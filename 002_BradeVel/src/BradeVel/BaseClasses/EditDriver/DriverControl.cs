@@ -261,7 +261,8 @@ namespace BradeVel.BaseClasses.EditDriver
         }
         /// <summary>
         /// Searches depth-first, looking into each child's own children before testing the child
-        /// itself, so a focused nested control is found inside its containers.
+        /// itself, so a focused nested control is found inside its containers. A spin box is
+        /// returned itself when its own edit field has the focus, so that it is validated.
         /// </summary>
         protected Control GetActiveControlHelper(Control.ControlCollection ctls)
         {
@@ -270,7 +271,7 @@ namespace BradeVel.BaseClasses.EditDriver
                 Control ctl = GetActiveControlHelper(ctls[i].Controls);
                 if (ctl != null)
                 {
-                    return ctl;
+                    return (ctls[i] is NumericUpDown) ? ctls[i] : ctl;
                 }
 
                 if (ctls[i].Focused == true)

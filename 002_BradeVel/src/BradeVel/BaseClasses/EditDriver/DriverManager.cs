@@ -203,41 +203,46 @@ namespace BradeVel.BaseClasses.EditDriver
 				return 0xffffffff;
 			string sPrevDir = Directory.GetCurrentDirectory();
 			Directory.SetCurrentDirectory(sPathDrv);
-			string sPath = Path.Combine(sPathDrv, DriverName + "GUI.dll");
-
-			// パスを小文字に変換
-			string sPathLower = sPath.ToLower(CultureInfo.InvariantCulture);
-
-			// ドライバIDが既にハッシュテーブルにある場合は、処理終了
-			if (true == m_htDriverID.Contains(DriverID))
+			try
 			{
+				string sPath = Path.Combine(sPathDrv, DriverName + "GUI.dll");
+
+				// パスを小文字に変換
+				string sPathLower = sPath.ToLower(CultureInfo.InvariantCulture);
+
+				// ドライバIDが既にハッシュテーブルにある場合は、処理終了
+				if (true == m_htDriverID.Contains(DriverID))
+				{
+					return 0;
+				}
+
+				IDriverProperty iDrv;
+
+				// ハッシュテーブルにドライバが含まれていないならば 
+				if (false == m_htDllName.Contains(sPathLower))
+				{
+					Assembly asm = Assembly.LoadFrom(sPath);
+					Type type = asm.GetType("BradeVel.Drivers." + DriverName + ".DriverProperty");
+
+					// ドライバIDに対応するインターフェースをハッシュテーブルに登録
+					m_htDllName[sPathLower] = Activator.CreateInstance(type);
+				}
+
+				// 指定のドライバを取り出す
+				iDrv = (IDriverProperty)m_htDllName[sPathLower];
+				uint uRet = iDrv.CreateDriver(DriverID, sPath);
+				if (0 == uRet)
+				{
+					m_htDriverID[DriverID] = iDrv;
+				}
+
+				return uRet;
+			}
+			finally
+			{
+				// 読み込みに失敗しても、カレントディレクトリを元に戻す
 				Directory.SetCurrentDirectory(sPrevDir);
-				return 0;
 			}
-
-			IDriverProperty iDrv;
-
-			// ハッシュテーブルにドライバが含まれていないならば 
-			if (false == m_htDllName.Contains(sPathLower))
-			{
-				Assembly asm = Assembly.LoadFrom(sPath);
-				Type type = asm.GetType("BradeVel.Drivers." + DriverName + ".DriverProperty");
-
-				// ドライバIDに対応するインターフェースをハッシュテーブルに登録
-				m_htDllName[sPathLower] = Activator.CreateInstance(type);
-			}
-
-			// 指定のドライバを取り出す
-			iDrv = (IDriverProperty)m_htDllName[sPathLower];
-			uint uRet = iDrv.CreateDriver(DriverID, sPath);
-			if (0 == uRet)
-			{
-				m_htDriverID[DriverID] = iDrv;
-			}
-
-			Directory.SetCurrentDirectory(sPrevDir);
-
-			return uRet;
 		}
 
 		/// <summary>

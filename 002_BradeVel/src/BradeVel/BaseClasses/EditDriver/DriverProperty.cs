@@ -107,7 +107,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				// build
 				if( !Build( (ModuleBuilder)(m_htModule[strLow]), strBuild ) )
 				{
-					m_htModule.Remove( strBuild );
+					m_htModule.Remove( strLow );
 					return UInt32.MaxValue;
 				}
 			}

@@ -183,6 +183,25 @@ namespace Tests.EditDriver
 			Assert.Equal("19200", speed.Text);
 		}
 
+		// DTR flow follows the flag of the interface type chosen; a negative spin value keeps its
+		// minus sign before the padding zeros.
+		[Fact]
+		public void SerialPortPanelDtrFlagPerTypeAndNegativeSpinValue()
+		{
+			_dm[Id, "@bool@enablers232cdtr"] = "False";
+			var panel = Show(new PortSIOControl { DriverAPIs = Apis });
+			var dtr = Find<RadioButton>(panel, "rdFlowEr");
+			Assert.False(dtr.Enabled);
+			Find<RadioButton>(panel, "rdRS422_2").Checked = true;
+			Assert.True(dtr.Enabled);
+
+			var wait = Find<NumericUpDown>(panel, "udTxWait");
+			wait.Minimum = -100;
+			wait.Value = -5;
+			Assert.Equal(0u, panel.UpdateData(true));
+			Assert.Equal("-005", _dm[Id, "[sio],txwait"]);
+		}
+
 		// Job 7
 		[Fact]
 		public void IpControlTakesTextGivesOctetsAndClampsOver255()
@@ -257,6 +276,13 @@ namespace Tests.EditDriver
 			Assert.Equal(0u, _dm.GetDefaultAddress(Id, 0, 2, out byte[] word));
 			Assert.Equal("T_0000.ALL", Text(word, 0));
 			Assert.NotEqual(0u, _dm.GetDefaultAddress(Id, 0, 3, out _));
+			// EditDriver's own address control, its types filled as a driver's control fills them.
+			foreach (var (group, def) in new[] { ("4", "F_0000.ALL"), ("8", "R_0000.ALL") })
+			{
+				_dm[Id, "dev,address"] = null;
+				new DeviceControl { m_Tbl = new System.Collections.Hashtable { [82] = "F_", [84] = "R_" }, DriverAPIs = Apis }.Group = group;
+				Assert.Equal(def, _dm[Id, "dev,address"]);
+			}
 		}
 	}
 }

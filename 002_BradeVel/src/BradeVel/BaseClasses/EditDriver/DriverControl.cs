@@ -261,7 +261,8 @@ namespace BradeVel.BaseClasses.EditDriver
         }
         /// <summary>
         /// Searches depth-first, looking into each child's own children before testing the child
-        /// itself, so a focused nested control is found inside its containers.
+        /// itself, so a focused nested control is found inside its containers. A spin box is
+        /// returned itself when its own edit field has the focus, so that it is validated.
         /// </summary>
         protected Control GetActiveControlHelper(Control.ControlCollection ctls)
         {
@@ -270,7 +271,7 @@ namespace BradeVel.BaseClasses.EditDriver
                 Control ctl = GetActiveControlHelper(ctls[i].Controls);
                 if (ctl != null)
                 {
-                    return ctl;
+                    return (ctls[i] is NumericUpDown) ? ctls[i] : ctl;
                 }
 
                 if (ctls[i].Focused == true)
@@ -367,13 +368,18 @@ namespace BradeVel.BaseClasses.EditDriver
                             }
 
                             // The padding counts the characters of Value.ToString(), so a minus
-                            // sign or a decimal point in the value takes up pad width.
+                            // sign or a decimal point in the value takes up pad width; a minus
+                            // sign goes before the zeros: -5 in range -100..100 is stored as "-005".
                             int CurLen = spnCtl.Value.ToString().Length;
+                            if (spnCtl.Value < 0)
+                            {
+                                strVal = "-";
+                            }
                             for (; CurLen < MaxLen; CurLen++)
                             {
                                 strVal += "0";
                             }
-                            strVal += spnCtl.Value.ToString();
+                            strVal += Math.Abs(spnCtl.Value).ToString();
                         }
 
 

@@ -376,19 +376,19 @@ namespace UpdatePlcInfo
 			stDllName = driver.SelectSingleNode("@dllName").Value;
 			stVendorName = driver.SelectSingleNode("@vendorName").Value;
 			stVersion = driver.SelectSingleNode("@version").Value;
-			stRunTimeVersion = driver.SelectSingleNode("Property[@name='RunTimeVersion']").ChildNodes.Item(0).Value;
-			stAttestationKey = driver.SelectSingleNode("Property[@name='AttestationKey']").ChildNodes.Item(0).Value;
-			stStringMode = driver.SelectSingleNode("Property[@name='StringMode']").ChildNodes.Item(0).Value;
-			stDeviceItemSize = driver.SelectSingleNode("Property[@name='DeviceItemSize']").ChildNodes.Item(0).Value;
-			stDeviceInfo = driver.SelectSingleNode("Property[@name='DeviceInfo']").ChildNodes.Item(0).Value;
-			stPortSIO = driver.SelectSingleNode("Property[@name='PortSIO']").ChildNodes.Item(0).Value;
-			stPortUDP = driver.SelectSingleNode("Property[@name='PortUDP']").ChildNodes.Item(0).Value;
-			stPortTCP = driver.SelectSingleNode("Property[@name='PortTCP']").ChildNodes.Item(0).Value;
-			stPortGMU = driver.SelectSingleNode("Property[@name='PortGMU']").ChildNodes.Item(0).Value;
+			stRunTimeVersion = driver.SelectSingleNode("Property[@name='RunTimeVersion']").InnerText;
+			stAttestationKey = driver.SelectSingleNode("Property[@name='AttestationKey']").InnerText;
+			stStringMode = driver.SelectSingleNode("Property[@name='StringMode']").InnerText;
+			stDeviceItemSize = driver.SelectSingleNode("Property[@name='DeviceItemSize']").InnerText;
+			stDeviceInfo = driver.SelectSingleNode("Property[@name='DeviceInfo']").InnerText;
+			stPortSIO = driver.SelectSingleNode("Property[@name='PortSIO']").InnerText;
+			stPortUDP = driver.SelectSingleNode("Property[@name='PortUDP']").InnerText;
+			stPortTCP = driver.SelectSingleNode("Property[@name='PortTCP']").InnerText;
+			stPortGMU = driver.SelectSingleNode("Property[@name='PortGMU']").InnerText;
 			XmlNode node = driver.SelectSingleNode("Property[@name='PortUSB']");
-			stPortUSB = node != null ? node.ChildNodes.Item(0).Value : string.Empty;
+			stPortUSB = node != null ? node.InnerText : string.Empty;
 			node = driver.SelectSingleNode("Property[@name='SoftwarePLC']");
-			stIsSoftPlcType = node != null ? node.ChildNodes.Item(0).Value : string.Empty;
+			stIsSoftPlcType = node != null ? node.InnerText : string.Empty;
 			node = driver.SelectSingleNode("Property[@name='Platform']");
 			ushort tmpHmiPlatform = (ushort)1;
 			if (node != null)
@@ -655,8 +655,14 @@ namespace UpdatePlcInfo
 		private void UpdatePropertyNode(XmlNode driver, string propName, string propValue)
 		{
 			XmlNode nd;
-			nd = driver.SelectSingleNode(string.Format("Property[@name='{0}']", propName)).ChildNodes.Item(0);
-			nd.Value = propValue;
+			nd = driver.SelectSingleNode(string.Format("Property[@name='{0}']", propName));
+			if (nd == null)
+			{
+				// 古いエントリーにないプロパティは追加する
+				NewPropertyNode((XmlElement)driver, propName, propValue);
+				return;
+			}
+			nd.InnerText = propValue;
 			_isChanged = true;
 		}
 	}

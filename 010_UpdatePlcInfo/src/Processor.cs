@@ -77,10 +77,13 @@ namespace UpdatePlcInfo
 						if (makerNode.ChildNodes.Count > 1)
 						{
 							//昔に登録されたto-be-deletedを変更すべきエントリ
-							driverNode = plcInfo.FindDriverNode(prop.MakerID, prop.DllName);
-							//To-be-deletedのmanufacturerエントリから消去する
-							makerNode.RemoveChild(driverNode);
-							_logger.Put( string.Format( Resources.ConstValue.RemoveDriverEntry, prop.MakerID.ToString("X04"), prop.TypeID.ToString("X04"), prop.DllName, lang ) );
+							driverNode = makerNode.SelectSingleNode(string.Format("Driver[@dllName='{0}']", prop.DllName));
+							//To-be-deletedのmanufacturerエントリにあれば消去する
+							if (driverNode != null)
+							{
+								makerNode.RemoveChild(driverNode);
+								_logger.Put( string.Format( Resources.ConstValue.RemoveDriverEntry, prop.MakerID.ToString("X04"), prop.TypeID.ToString("X04"), prop.DllName, lang ) );
+							}
 
 							//プロトコルドライバの中にもうひとつ作る
 							plcInfo.NewMaker(prop);

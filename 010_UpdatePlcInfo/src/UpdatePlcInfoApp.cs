@@ -198,6 +198,13 @@ namespace UpdatePlcInfo
 							// 終了値
 							exitStatus = ExitStatusCode.CERTIFIED_ERROR;
 
+							// ドライバを読めずプロパティが無い場合は、消す登録分を特定できないのでNGのみ出力
+							if (prop == null)
+							{
+								logger.PutStatus(dllName, StatusCode.NG);
+								continue;
+							}
+
 							// 異常のため登録分を消す処理
 							foreach (string lang in loopCountList)
 							{

@@ -91,18 +91,20 @@ namespace Tests.UpdatePlcInfo
 			Assert.False(File.Exists(Log) || File.Exists(Sts));
 		}
 
-		// Job 2: a name in the list whose folder is missing has its entries removed.
+		// Job 2: a name in the list whose folder is missing has its entries removed; a driver that
+		// doesn't load (BROKEN, a folder without a driver) is NG and the run goes on to the next.
 		[Fact]
 		public void FileModeRemovesTheEntriesOfAMissingDriver()
 		{
 			File.WriteAllText(PlcInfoFile, Seed);
+			Directory.CreateDirectory(Path.Combine(_proto, "BROKEN"));
 			string list = Path.Combine(_dir, "list.txt");
-			File.WriteAllLines(list, new[] { "WELDAVIO", "GONE" });
+			File.WriteAllLines(list, new[] { "BROKEN", "WELDAVIO", "GONE" });
 			Assert.Equal(1, Run(_proto, "-f", list));
 			XmlDocument doc = PlcInfo();
 			Assert.Null(doc.SelectSingleNode("//Driver[@dllName='GONE']"));
 			Assert.NotNull(doc.SelectSingleNode("//Driver[@dllName='OTHER']"));
-			Assert.Equal("WELDAVIO,NG", File.ReadAllText(Sts).Trim());
+			Assert.Equal(new[] { "BROKEN,NG", "WELDAVIO,NG" }, File.ReadAllLines(Sts));
 		}
 
 		// Job 3: only folders holding <name>.w32 and <name>GUI.dll are processed.
@@ -173,6 +175,27 @@ namespace Tests.UpdatePlcInfo
 			Assert.Equal(1, doc.SelectNodes("/PlcInfo/Maker").Count);
 			Assert.Equal(prop.MakerName, doc.SelectSingleNode(makerPath + "/@name").Value);
 			Assert.NotNull(doc.SelectSingleNode(driverPath));
+
+			// An entry from before PortUSB, or with a value saved empty, is filled in.
+			driver = doc.SelectSingleNode(driverPath);
+			driver.RemoveChild(driver.SelectSingleNode("Property[@name='PortUSB']"));
+			driver.SelectSingleNode("Property[@name='DeviceItemSize']").InnerText = "";
+			doc.Save(PlcInfoFile);
+			Assert.Equal(ProcessStatusCode.UPDATE_END, Update());
+			driver = PlcInfo().SelectSingleNode(driverPath);
+			Assert.Equal(prop.PortUSB, driver.SelectSingleNode("Property[@name='PortUSB']").InnerText);
+			Assert.Equal("16", driver.SelectSingleNode("Property[@name='DeviceItemSize']").InnerText);
+
+			// The renamed maker holds other drivers but not this one, which is under an older name:
+			// a new maker entry takes it, the older one goes.
+			File.WriteAllText(PlcInfoFile, "<PlcInfo lang=\"en\"><Maker id=\"66\" name=\"Old Maker Name\">" +
+				"<Driver id=\"" + prop.PLCID + "\" dllName=\"OLD1\" /><Driver id=\"1\" dllName=\"OLD2\" /></Maker>" +
+				"<Maker id=\"66\" name=\"Older Name\"><Driver id=\"2\" dllName=\"WELDAVIO\" /></Maker></PlcInfo>");
+			Assert.Equal(ProcessStatusCode.UPDATE_END, Update());
+			doc = PlcInfo();
+			Assert.Equal(2, doc.SelectNodes("/PlcInfo/Maker").Count);
+			Assert.Equal(2, doc.SelectNodes("/PlcInfo/Maker[@name='Old Maker Name']/Driver").Count);
+			Assert.Equal(prop.MakerName, doc.SelectSingleNode("//Driver[@dllName='WELDAVIO']/../@name").Value);
 			logger.Close();
 		}
 	}

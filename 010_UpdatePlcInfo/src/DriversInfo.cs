@@ -82,6 +82,11 @@ namespace UpdatePlcInfo
 				while ( sr.Peek() > -1 )
 				{
 					string driverName = sr.ReadLine();
+					// 空行は飛ばす
+					if ( driverName.Length == 0 )
+					{
+						continue;
+					}
 
 					// ドライバーが作成されているかチェック
 					string driverDir = String.Format( "{0}\\{1}", protocolDir, driverName );
@@ -95,6 +100,7 @@ namespace UpdatePlcInfo
 						_driverList.Add( driverName );
 					}
 				}
+				sr.Close();
 
 				if ( _driverList.Count == 0 )
 				{

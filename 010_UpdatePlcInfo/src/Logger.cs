@@ -93,7 +93,7 @@ namespace UpdatePlcInfo
 		{
 			get
 			{
-				return string.Format( "{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now );
+				return string.Format( "{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now );
 			}
 		}
 

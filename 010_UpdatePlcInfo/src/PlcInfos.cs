@@ -274,15 +274,16 @@ namespace UpdatePlcInfo
 				if (_isChanged)
 				{
 					// 変更ありの場合
-					XmlTextWriter writer = new XmlTextWriter(_xmlFileName, System.Text.Encoding.GetEncoding("utf-8"));
-					//フォーマットを改行とインデント付きに設定する
-					writer.Formatting = Formatting.Indented;
-					//インデントは4つ分にする
-					writer.Indentation = 4;
-					//XMLドキュメントを書き込む
-					_xmlDoc.Save(writer);
-					//XmlTextWriterのクローズ
-					writer.Close();
+					//XmlTextWriterは例外時もクローズする
+					using (XmlTextWriter writer = new XmlTextWriter(_xmlFileName, System.Text.Encoding.GetEncoding("utf-8")))
+					{
+						//フォーマットを改行とインデント付きに設定する
+						writer.Formatting = Formatting.Indented;
+						//インデントは4つ分にする
+						writer.Indentation = 4;
+						//XMLドキュメントを書き込む
+						_xmlDoc.Save(writer);
+					}
 				}
 			}
 			catch (Exception exp)

@@ -182,7 +182,10 @@ namespace UpdatePlcInfo
 			}
 
 			plcInfo.RemoveEntry( lang, prop );
-			plcInfo.Write();
+			if ( !plcInfo.Write() )
+			{
+				return ProcessStatusCode.PROCESS_ERROR;
+			}
 
 			return ProcessStatusCode.NORMAL_END;
 

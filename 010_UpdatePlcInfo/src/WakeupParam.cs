@@ -124,8 +124,16 @@ namespace UpdatePlcInfo
         {
           if( arg.ToLower().StartsWith( "-rebuild" ) )
           {
-            _options.Add( "r", true );
-            _options["q"] = true;
+            if( !_options.Contains( "r" ) )
+            {
+              _options.Add( "r", true );
+              _options["q"] = true;
+            }
+            else
+            {
+              _errArg = UpdatePlcInfo.Resources.ConstValue.Argument_R_Overlap;
+              return false;
+            }
           }
           else
           {
@@ -289,6 +297,12 @@ namespace UpdatePlcInfo
           if( _fileName == null )
           {
             _errArg = UpdatePlcInfo.Resources.ConstValue.NothingFileName;
+            return false;
+          }
+          // ファイル名の後にドライバ名指定有り
+          if( _driverName != null )
+          {
+            _errArg = UpdatePlcInfo.Resources.ConstValue.ExistDriverNameOnFileMode;
             return false;
           }
         }

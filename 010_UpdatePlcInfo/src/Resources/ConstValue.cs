@@ -115,6 +115,11 @@ namespace UpdatePlcInfo.Resources
 			get { return GetStr("Argument_NS_Overlap"); }
 		}
 
+		internal static string Argument_R_Overlap
+		{
+			get { return GetStr("Argument_R_Overlap"); }
+		}
+
 		internal static string IllegalArgument
 		{
 			get { return GetStr("IllegalArgument"); }

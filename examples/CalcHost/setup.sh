@@ -7,4 +7,4 @@ D=$(cd "$1" && pwd)
 K="$D/registry/LocalMachine/software/peltetro/pro-server ex/environment"
 mkdir -p "$K" "$D/server"
 printf '<values>\n<value name="Dir" type="string">%s/server/</value>\n</values>\n' "$D" > "$K/values.xml"
-cp -r 010_UpdatePlcInfo/bin/Debug/net48/Protocol "$D/server/"
+cp -r UpdatePlcInfo/bin/Debug/net48/Protocol "$D/server/"

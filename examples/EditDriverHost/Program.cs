@@ -13,7 +13,7 @@ static class Program
 	[STAThread]
 	static int Main(string[] args)
 	{
-		string dir = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine("010_UpdatePlcInfo", "bin", "Debug", "net48", "Protocol"));
+		string dir = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine("UpdatePlcInfo", "bin", "Debug", "net48", "Protocol"));
 		int seconds = args.Length > 1 ? int.Parse(args[1]) : 0;
 		Assembly asm = Assembly.LoadFrom(Path.Combine(dir, "EditDriver.dll"));
 		var dm = (IDriverManager)Activator.CreateInstance(asm.GetType("BradeVel.BaseClasses.EditDriver.DriverManager"));

@@ -13,7 +13,7 @@ namespace Tests.EditDriver
 	public class WeldavioDriverTests : IDisposable
 	{
 		static readonly string Proto = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-			"..", "..", "..", "..", "010_UpdatePlcInfo", "bin",
+			"..", "..", "..", "..", "UpdatePlcInfo", "bin",
 			Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'))), "net48", "Protocol"));
 		const uint Id = 501;
 		const ushort Model = 2;

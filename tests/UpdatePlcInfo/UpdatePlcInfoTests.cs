@@ -13,7 +13,7 @@ namespace Tests.UpdatePlcInfo
 	public class UpdatePlcInfoTests : IDisposable
 	{
 		static readonly string ExeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-			"..", "..", "..", "..", "010_UpdatePlcInfo", "bin",
+			"..", "..", "..", "..", "UpdatePlcInfo", "bin",
 			Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'))), "net48"));
 
 		// A registered WELDAVIO entry, and another maker with a driver whose folder is gone.

@@ -67,32 +67,28 @@ namespace BradeVel.IODriver.Library
             Type type = GetIodManagerType(filename);
             MethodInfo method = type.GetMethod("_CheckDriver", BindingFlags.Static | BindingFlags.Public, System.Type.DefaultBinder, new System.Type[0], null);
             if (method == null) { throw new ArgumentException("A necessary method is not defined. (_CheckDriver)", filename); }
-            object answer = method.Invoke(null, new object[0]);
-            return (bool)answer;
+            return (bool)method.Invoke(null, new object[0]);
         }
         public static string GetDriverName(string filename, CultureInfo ci)
         {
             Type type = GetIodManagerType(filename);
             MethodInfo method = type.GetMethod("_GetDriverName", BindingFlags.Static | BindingFlags.Public, System.Type.DefaultBinder, new System.Type[] { typeof(CultureInfo) }, null);
             if (method == null) { throw new ArgumentException("A necessary method is not defined. (_GetDriverName)", filename); }
-            object answer = method.Invoke(null, new object[] { ci });
-            return answer as string;
+            return method.Invoke(null, new object[] { ci }) as string;
         }
         public static IODriverIdentity GetDriverIdentity(string filename)
         {
             Type type = GetIodManagerType(filename);
             MethodInfo method = type.GetMethod("_GetDriverIdentity", BindingFlags.Static | BindingFlags.Public, System.Type.DefaultBinder, new System.Type[0], null);
             if (method == null) { throw new ArgumentException("A necessary method is not defined. (_GetDriverIdentity)", filename); }
-            object answer = method.Invoke(null, null);
-            return (IODriverIdentity)answer;
+            return (IODriverIdentity)method.Invoke(null, null);
         }
         public static IODriverInstructionInfo[] GetInstructionInfo(string filename, CultureInfo ci)
         {
             Type type = GetIodManagerType(filename);
             MethodInfo method = type.GetMethod("GetInstructionInfo", BindingFlags.Static | BindingFlags.Public, System.Type.DefaultBinder, new Type[] { typeof(CultureInfo) }, null);
             if (method == null) { throw new ArgumentException("A necessary method is not defined. (GetInstructionInfo)", filename); }
-            object answer = method.Invoke(null, new object[] { ci });
-            return (IODriverInstructionInfo[])answer;
+            return (IODriverInstructionInfo[])method.Invoke(null, new object[] { ci });
         }
 
         public static IodManagerBase Load(string filename)

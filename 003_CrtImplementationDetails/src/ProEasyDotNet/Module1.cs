@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace ProEasyDotNet
 {
     //Global functions of ProEasy.dll
-    internal static unsafe class Module1
+    internal static unsafe class NativeMethods
     {
         //Cancel the queued access of the common server
         [DllImport("ProEasy.dll")]

@@ -529,13 +529,13 @@ namespace ProEasyDotNet
         private static unsafe void QueingDelete(IntPtr hProServer)
         {
             int iResult;
-            if (hProServer == (IntPtr)COMMON_HANDLE_NO)
+            if (hProServer == COMMON_HANDLE_NO)
             {
-                iResult = Module1.CancelQueuingAccess();
+                iResult = NativeMethods.CancelQueuingAccess();
             }
             else
             {
-                iResult = Module1.CancelQueuingAccessM(((void*)(hProServer)));
+                iResult = NativeMethods.CancelQueuingAccessM((void*)hProServer);
             }
 
             if (iResult == 0)
@@ -546,7 +546,7 @@ namespace ProEasyDotNet
 
         private static void QueingDelete()
         {
-            if (Module1.CancelQueuingAccess() == 0)
+            if (NativeMethods.CancelQueuingAccess() == 0)
             {
                 QueuingEnd(COMMON_HANDLE_NO);
             }

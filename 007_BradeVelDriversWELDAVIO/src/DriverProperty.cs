@@ -16,37 +16,37 @@ namespace BradeVel.Drivers.WELDAVIO
 
         public override IDriverControl NewGUI(uint DriverID, string Group)
         {
-            BradeVel.BaseClasses.EditDriver.IDriverControl m_Deviceform = null;
+            BradeVel.BaseClasses.EditDriver.IDriverControl deviceForm = null;
 
-            UInt32 strGP = 0;
+            UInt32 nGroup = 0;
             // The hosts name the bit and word groups (Def); the control takes its decimal group bits.
             Group = Group == Def.EDIT_GP_GUIBITDEVICE ? "1" : Group == Def.EDIT_GP_GUIWORDDEVICE ? "2" : Group;
 
             try
             {
-                strGP = Convert.ToUInt32(Group);
+                nGroup = Convert.ToUInt32(Group);
 
-                if ((strGP == 0) || (strGP > 0x3FF))
+                if ((nGroup == 0) || (nGroup > 0x3FF))
                 {
                     return null;
                 }
 
-                m_Deviceform = new BradeVel.Drivers.WELDAVIO.DeviceControl() as IDriverControl;
+                deviceForm = new BradeVel.Drivers.WELDAVIO.DeviceControl();
             }
             catch (System.Exception)
             {
                 return null;
             }
 
-            if (m_Deviceform == null)
+            if (deviceForm == null)
             {
                 return null;
             }
 
-            ((BradeVel.BaseClasses.EditDriver.DriverControl)m_Deviceform).DriverAPIs = this.DriverAPIs(DriverID);
-            ((BradeVel.BaseClasses.EditDriver.DriverControl)m_Deviceform).Group = Group;
+            ((BradeVel.BaseClasses.EditDriver.DriverControl)deviceForm).DriverAPIs = this.DriverAPIs(DriverID);
+            ((BradeVel.BaseClasses.EditDriver.DriverControl)deviceForm).Group = Group;
 
-            return m_Deviceform;
+            return deviceForm;
         }
 
         public override UInt32 InQuiry(UInt32 DriverID, string Key)

@@ -853,39 +853,39 @@ namespace BradeVel.Drivers.WELDAVIO
 					ComboDeviceType.Items.Add("X_");
 					// Several keys can map to one prefix, so whichever of them a conversion yields
 					// selects the same entry.
-					m_Tbl[34] = (object)"X_";
+					m_Tbl[34] = "X_";
 
 					ComboDeviceType.Items.Add("Y_");
-					m_Tbl[36] = (object)"Y_";
+					m_Tbl[36] = "Y_";
 
 					ComboDeviceType.Items.Add("M_");
-					m_Tbl[50]  = (object)"M_";
-					m_Tbl[52]  = (object)"M_";
-					m_Tbl[180] = (object)"M_";
+					m_Tbl[50]  = "M_";
+					m_Tbl[52]  = "M_";
+					m_Tbl[180] = "M_";
 				}
 				else
 				{
 					if (!this.ComboDeviceType.Items.Contains("T_"))
 					{
 						ComboDeviceType.Items.Add("T_");
-						m_Tbl[98]  = (object)"T_";
-						m_Tbl[226] = (object)"T_";
+						m_Tbl[98]  = "T_";
+						m_Tbl[226] = "T_";
 					}
 					if (!this.ComboDeviceType.Items.Contains("C_"))
 					{
 						ComboDeviceType.Items.Add("C_");
-						m_Tbl[100] = (object)"C_";
-						m_Tbl[228] = (object)"C_";
+						m_Tbl[100] = "C_";
+						m_Tbl[228] = "C_";
 					}
 					if (!this.ComboDeviceType.Items.Contains("U_"))
 					{
 						ComboDeviceType.Items.Add("U_");
-						m_Tbl[106] = (object)"U_";
-						m_Tbl[234] = (object)"U_";
+						m_Tbl[106] = "U_";
+						m_Tbl[234] = "U_";
 					}
 					ComboDeviceType.Items.Add("D_");
-					m_Tbl[66]  = (object)"D_";
-					m_Tbl[194] = (object)"D_";
+					m_Tbl[66]  = "D_";
+					m_Tbl[194] = "D_";
 				}
 				// Passing null always hides BtnSep.
 				this.SetSeparator(null);
@@ -896,38 +896,38 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("I_");
-					m_Tbl[38] = (object)"I_";
+					m_Tbl[38] = "I_";
 					ComboDeviceType.Items.Add("Q_");
-					m_Tbl[40] = (object)"Q_";
+					m_Tbl[40] = "Q_";
 					ComboDeviceType.Items.Add("D_");
-					m_Tbl[66]  = (object)"D_";
-					m_Tbl[194] = (object)"D_";
+					m_Tbl[66]  = "D_";
+					m_Tbl[194] = "D_";
 				}
 				else
 				{
 					if (!this.ComboDeviceType.Items.Contains("T_"))
 					{
 						ComboDeviceType.Items.Add("T_");
-						m_Tbl[98]  = (object)"T_";
-						m_Tbl[226] = (object)"T_";
+						m_Tbl[98]  = "T_";
+						m_Tbl[226] = "T_";
 					}
 					if (!this.ComboDeviceType.Items.Contains("C_"))
 					{
 						ComboDeviceType.Items.Add("C_");
-						m_Tbl[100] = (object)"C_";
-						m_Tbl[228] = (object)"C_";
+						m_Tbl[100] = "C_";
+						m_Tbl[228] = "C_";
 					}
 					ComboDeviceType.Items.Add("N_");
-					m_Tbl[102] = (object)"N_";
-					m_Tbl[230] = (object)"N_";
+					m_Tbl[102] = "N_";
+					m_Tbl[230] = "N_";
 					ComboDeviceType.Items.Add("J_");
-					m_Tbl[104] = (object)"J_";
-					m_Tbl[232] = (object)"J_";
+					m_Tbl[104] = "J_";
+					m_Tbl[232] = "J_";
 					if (!this.ComboDeviceType.Items.Contains("U_"))
 					{
 						ComboDeviceType.Items.Add("U_");
-						m_Tbl[106] = (object)"U_";
-						m_Tbl[234] = (object)"U_";
+						m_Tbl[106] = "U_";
+						m_Tbl[234] = "U_";
 					}
 				}
 				this.SetSeparator(null);
@@ -937,8 +937,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("F_");
-					m_Tbl[82]  = (object)"F_";
-					m_Tbl[210] = (object)"F_";
+					m_Tbl[82]  = "F_";
+					m_Tbl[210] = "F_";
 				}
 				this.SetSeparator(null);
 			}
@@ -947,8 +947,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("R_");
-					m_Tbl[84]  = (object)"R_";
-					m_Tbl[212] = (object)"R_";
+					m_Tbl[84]  = "R_";
+					m_Tbl[212] = "R_";
 				}
 				this.SetSeparator(null);
 			}
@@ -957,8 +957,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("T_");
-					m_Tbl[98]  = (object)"T_";
-					m_Tbl[226] = (object)"T_";
+					m_Tbl[98]  = "T_";
+					m_Tbl[226] = "T_";
 				}
 				this.SetSeparator(null);
 			}
@@ -967,8 +967,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("C_");
-					m_Tbl[100] = (object)"C_";
-					m_Tbl[228] = (object)"C_";
+					m_Tbl[100] = "C_";
+					m_Tbl[228] = "C_";
 				}
 				this.SetSeparator(null);
 			}
@@ -977,8 +977,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("N_");
-					m_Tbl[102] = (object)"N_";
-					m_Tbl[230] = (object)"N_";
+					m_Tbl[102] = "N_";
+					m_Tbl[230] = "N_";
 				}
 				this.SetSeparator(null);
 			}
@@ -987,8 +987,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("J_");
-					m_Tbl[104] = (object)"J_";
-					m_Tbl[232] = (object)"J_";
+					m_Tbl[104] = "J_";
+					m_Tbl[232] = "J_";
 				}
 				this.SetSeparator(null);
 			}
@@ -997,8 +997,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("U_");
-					m_Tbl[106] = (object)"U_";
-					m_Tbl[234] = (object)"U_";
+					m_Tbl[106] = "U_";
+					m_Tbl[234] = "U_";
 				}
 				this.SetSeparator(null);
 			}
@@ -1007,8 +1007,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				if ((usModel & 0x0002) != 0)
 				{
 					ComboDeviceType.Items.Add("A_");
-					m_Tbl[110] = (object)"A_";
-					m_Tbl[238] = (object)"A_";
+					m_Tbl[110] = "A_";
+					m_Tbl[238] = "A_";
 				}
 				this.SetSeparator(null);
 			}
@@ -1052,9 +1052,8 @@ namespace BradeVel.Drivers.WELDAVIO
 				ushort		usModel;
 				string		strAddress;
 
-				string strModel = (string)m_api["dev,model"];
 				// The model must be decimal text, or Convert throws out of the setter.
-				usModel = System.Convert.ToUInt16(strModel, 10);
+				usModel = System.Convert.ToUInt16((string)m_api["dev,model"], 10);
 				strAddress = (string)m_api["dev,address"];
 				ControlInitialize(value, usModel, strAddress);
 				base.Group = value;
@@ -1070,35 +1069,34 @@ namespace BradeVel.Drivers.WELDAVIO
 			}
 			byte[]	byObjID = null;
 
-			object objModel = this.m_api["dev,model"];
-			ushort  usModel = Convert.ToUInt16(objModel);
+			ushort  usModel = Convert.ToUInt16(this.m_api["dev,model"]);
 
 			if (bSave) // 変検の値を、装置に一時格納
 			{				   
-				bool strSwap = false;
+				bool bIsBit = false;
 				// Joins prefix, address and suffix: T_ with 0012 and member ET gives T_0012.ET,
 				// and X_ with 0012 gives X_0012.ALL.
 				string strObjID = GetStrObjID(ComboDeviceType.Text);
 				string strDevItem = ComboDeviceType.Text + EditAddress.Text + strObjID;
 
 				// デバイスの文法チェック
-				if (m_api.StringToDeviceItem(usModel, strDevItem, out byObjID, strSwap, false) == 0 &&
-					m_api.DeviceItemToString(usModel, byObjID, out strDevItem, strSwap) == 0)
+				if (m_api.StringToDeviceItem(usModel, strDevItem, out byObjID, bIsBit, false) == 0 &&
+					m_api.DeviceItemToString(usModel, byObjID, out strDevItem, bIsBit) == 0)
 				{
 					// 新しいコンボボックスに選択をセット
-					ushort iszKey = byObjID[2];
+					ushort usKey = byObjID[2];
 					// The key is little-endian from bytes 2 and 3; bytes 0x62 and 0x00 give 98,
 					// which maps to T_. It is cast to int because m_Tbl holds int keys, and a
 					// boxed ushort would not match them.
-					iszKey |= (ushort)(byObjID[3] << 8);
-					string str = (string)m_Tbl[(int)iszKey];
-					if (str != null && str != "")
+					usKey |= (ushort)(byObjID[3] << 8);
+					string strDev = (string)m_Tbl[(int)usKey];
+					if (strDev != null && strDev != "")
 					{
-						ComboDeviceType.Text = str;
+						ComboDeviceType.Text = strDev;
 						// Shows the four characters after the prefix in the form produced by the
 						// round trip; the converted string must be at least the prefix length plus
 						// four characters long.
-						EditAddress.Text = strDevItem.Substring(str.Length, 4);
+						EditAddress.Text = strDevItem.Substring(strDev.Length, 4);
 						// Only a string that passed both conversions and has a known key is
 						// stored; every other case falls through to the final failure return.
 						m_api["dev,address"] = strDevItem;
@@ -1181,30 +1179,30 @@ namespace BradeVel.Drivers.WELDAVIO
 				{
 					uiType = 2;
 				}
-				bool               strSwap = false;
+				bool               bIsBit = false;
 
 				// デバイス項目を文法チェック
 				//文字列、byte配列へ変換可否をチェック
-				string str = (string)this.m_api["dev,address"];
+				string strAddress = (string)this.m_api["dev,address"];
                 byte[]                 byDevItem = null;
 
 				// If the stored address converts, it is normalized and split into prefix,
 				// four-character address and member suffix for display.
-				if (m_api.StringToDeviceItem(usModel, str, out byDevItem, strSwap, false) == 0)
+				if (m_api.StringToDeviceItem(usModel, strAddress, out byDevItem, bIsBit, false) == 0)
 				{
-					m_api.DeviceItemToString(usModel, byDevItem, out str, strSwap);
+					m_api.DeviceItemToString(usModel, byDevItem, out strAddress, bIsBit);
 
-					ushort iszKey = byDevItem[2];
-					iszKey |= (ushort)(byDevItem[3] << 8);
-					string strDev = (string)m_Tbl[(int)iszKey];
+					ushort usKey = byDevItem[2];
+					usKey |= (ushort)(byDevItem[3] << 8);
+					string strDev = (string)m_Tbl[(int)usKey];
 					if (strDev != null && strDev != "")
 					{
 						////おおもとのTextBoxを更新
 						ComboDeviceType.Text = strDev;
-						EditAddress.Text = str.Substring(strDev.Length, 4);
+						EditAddress.Text = strAddress.Substring(strDev.Length, 4);
 						// Everything after prefix and address, such as .ET or .ALL, either selects
 						// a member or hides the member list.
-						UpdateMemberInfo(strDev, str.Substring(strDev.Length + 4));
+						UpdateMemberInfo(strDev, strAddress.Substring(strDev.Length + 4));
 						return 0;
 					}
 					// An address that converts but whose key is not in m_Tbl fails here, without
@@ -1216,10 +1214,9 @@ namespace BradeVel.Drivers.WELDAVIO
                 if (m_api.GetDefaultAddress(usModel, (byte)uiType, out byDevItem) == 0)
 				{
 					// アドレスをデフォルトに設定して、再度文法チェック
-					ushort iszKey = byDevItem[2];
-					iszKey |= (ushort)(byDevItem[3] << 8);
-					object objKey = m_Tbl[(int)iszKey];
-					switch((string)objKey)
+					ushort usKey = byDevItem[2];
+					usKey |= (ushort)(byDevItem[3] << 8);
+					switch((string)m_Tbl[(int)usKey])
 					{
 						case "X_":
 						case "Y_":
@@ -1237,10 +1234,10 @@ namespace BradeVel.Drivers.WELDAVIO
 							break;
 					}
 				}
-				m_api.DeviceItemToString(usModel, byDevItem, out str, strSwap); // 再度文法チェック
+				m_api.DeviceItemToString(usModel, byDevItem, out strAddress, bIsBit); // 再度文法チェック
 				// The default is written into m_api, and the method calls itself so that the first
 				// branch loads it.
-				m_api["dev,address"] = str;
+				m_api["dev,address"] = strAddress;
 
 				return DoDataExchange(bSave);
 			}

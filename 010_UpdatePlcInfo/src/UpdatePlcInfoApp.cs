@@ -64,11 +64,10 @@ namespace UpdatePlcInfo
 			//パラメータ不正の場合（開発者エラー）
 			if (!wp.IsValid)
 			{
-				string errMsg = string.Format(wp.ErrorArg);
-				Console.WriteLine(errMsg);
+				Console.WriteLine(string.Format(wp.ErrorArg));
 
 				ShowConsoleOut(sw, tw, wp);
-				return -1;
+				return (int)ExitStatusCode.OPTION_ERROR;
 			}
 
 			try
@@ -144,7 +143,7 @@ namespace UpdatePlcInfo
 								Console.WriteLine(string.Format(Resources.ConstValue.ErrorTextFileDontWrite, plcInfos.XmlFileName));
 								logger.Put(string.Format(Resources.ConstValue.ErrorTextFileDontWrite, plcInfos.XmlFileName));
 								logger.Close();
-								return -9;
+								return (int)ExitStatusCode.SYSTEM_ERROR;
 							}
 						}
 					}
@@ -442,13 +441,13 @@ namespace UpdatePlcInfo
 			tw.Close();
 			
 			//終わったらファイルを削除する
-			if (File.Exists("UpdatePlcInfo.out"))
+			if (File.Exists(SOUTFILE))
 			{
 				// 出力ファイルをｽﾄﾘｰﾑで開く
-				StreamReader sr = new StreamReader("UpdatePlcInfo.out");
+				StreamReader sr = new StreamReader(SOUTFILE);
 				string consoleOutput = sr.ReadToEnd();
 				sr.Close();
-				File.Delete("UpdatePlcInfo.out");
+				File.Delete(SOUTFILE);
 
 				if (consoleOutput.Length > 0 && !wp.IsQuietMode)
 				{

@@ -7,41 +7,41 @@ namespace UpdatePlcInfo
 	{
 		private int _numIndent;
 
-		private bool _logMode = true;
-		private bool _stsMode = true;
+		private bool _noLog = true;
+		private bool _noStatus = true;
 
 		private StreamWriter _writer;
-		private StreamWriter _writer2;
+		private StreamWriter _statusWriter;
 
-		public Logger( string dir, bool logMode, bool stsMode )
+		public Logger( string dir, bool noLog, bool noStatus )
 		{
-			_logMode =  logMode;
-			_stsMode =  stsMode;
-			if ( !logMode )
+			_noLog =  noLog;
+			_noStatus =  noStatus;
+			if ( !noLog )
 			{
 				string logName = string.Format( @"{0}\{1}.log", dir, GetType().Namespace );
 				FileStream fs = File.Open( logName, FileMode.Create );
 				_writer = new StreamWriter( fs );
 			}
 
-			if ( !stsMode )
+			if ( !noStatus )
 			{
-				string logName2 = string.Format( @"{0}\{1}.sts", dir, GetType().Namespace );
-				FileStream fs2 = File.Open( logName2, FileMode.Create );
-				_writer2 = new StreamWriter( fs2 );
+				string statusName = string.Format( @"{0}\{1}.sts", dir, GetType().Namespace );
+				FileStream statusStream = File.Open( statusName, FileMode.Create );
+				_statusWriter = new StreamWriter( statusStream );
 			}
 
 		}
 
 		public void Close()
 		{
-			if ( !_logMode ) _writer.Close();
-			if ( !_stsMode ) _writer2.Close();
+			if ( !_noLog ) _writer.Close();
+			if ( !_noStatus ) _statusWriter.Close();
 		}
 
 		public void StartLanguage( string langName )
 		{
-			if ( !_logMode )
+			if ( !_noLog )
 			{
 				Put( string.Format( "{0}={1}", Resources.ConstValue.CaptionLanguage, langName ) );
 				_numIndent = 2;
@@ -50,7 +50,7 @@ namespace UpdatePlcInfo
 
 		public void StartDriver( string driverName )
 		{
-			if ( !_logMode )
+			if ( !_noLog )
 			{
 				Put( string.Format( "{0}={1}", Resources.ConstValue.CaptionDriver, driverName ) );
 				_numIndent = 1;
@@ -59,7 +59,7 @@ namespace UpdatePlcInfo
 
 		public void EndLanguage()
 		{
-			if ( !_logMode )
+			if ( !_noLog )
 			{
 				_numIndent = 1;
 			}
@@ -67,7 +67,7 @@ namespace UpdatePlcInfo
 
 		public void EndDriver()
 		{
-			if ( !_logMode )
+			if ( !_noLog )
 			{
 				_numIndent = 0;
 			}
@@ -75,7 +75,7 @@ namespace UpdatePlcInfo
 
 		public void Put( string text )
 		{
-			if ( !_logMode )
+			if ( !_noLog )
 			{
 				_writer.WriteLine( string.Format( "{0} {1}{2}", DateAndTime, Indent, text ) );
 			}
@@ -83,9 +83,9 @@ namespace UpdatePlcInfo
 
 		public void PutStatus( string driverName, StatusCode status )
 		{
-			if ( !_stsMode )
+			if ( !_noStatus )
 			{
-				_writer2.WriteLine( string.Format( "{0},{1}", driverName, status.ToString() ) );
+				_statusWriter.WriteLine( string.Format( "{0},{1}", driverName, status.ToString() ) );
 			}
 		}
 

@@ -211,7 +211,7 @@ namespace UpdatePlcInfo
           uint result = _drvMgr.EnumConnectType( 1, ui, out s, out uiPort );
           if( result == 0 )
           {
-            ht.Add( s, (Object)uiPort );
+            ht.Add( s, uiPort );
           }
         }
       }

@@ -52,13 +52,13 @@ namespace UpdatePlcInfo
 					XML_FILE_DIR,
 					lang,
 					XML_FILE_NAME);
-				string pn = string.Format("{0}\\{1}\\{2}",
+				string langDir = string.Format("{0}\\{1}\\{2}",
 					protocolDir,
 					XML_FILE_DIR,
 					lang);
-				if (!Directory.Exists(pn))
+				if (!Directory.Exists(langDir))
 				{
-					Directory.CreateDirectory(pn);
+					Directory.CreateDirectory(langDir);
 				}
 			}
 
@@ -391,7 +391,7 @@ namespace UpdatePlcInfo
 			node = driver.SelectSingleNode("Property[@name='SoftwarePLC']");
 			stIsSoftPlcType = node != null ? node.InnerText : string.Empty;
 			node = driver.SelectSingleNode("Property[@name='Platform']");
-			ushort tmpHmiPlatform = (ushort)1;
+			ushort tmpHmiPlatform = 1;
 			if (node != null)
 			{
 				try

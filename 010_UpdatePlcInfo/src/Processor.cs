@@ -39,8 +39,7 @@ namespace UpdatePlcInfo
 			{
 				// プロトコルドライバの情報エントリーを見るため
 				// プロトコルドライバのインスタンスの生成
-				bool rebuild = _wakeupParam.IsRebuild;
-				PlcInfos plcInfo = new PlcInfos( _logger, _wakeupParam.ProtocolDir, lang, rebuild );
+				PlcInfos plcInfo = new PlcInfos( _logger, _wakeupParam.ProtocolDir, lang, _wakeupParam.IsRebuild );
 
 				// xmlのDocumentがないときはエラーなので、processをストップする
 				if ( plcInfo.Document == null )

@@ -106,12 +106,12 @@ namespace UpdatePlcInfo
 				// ループ用に対象言語保持リストを作成する
 				//	・指定なし・・・対応言語
 				//	・指定あり・・・指定言語
-				ArrayList loopCountList = new ArrayList();
+				ArrayList targetLangList = new ArrayList();
 
 				if (wp.IsSelectLang && wp.LanguageName.Length > 0)
 				{
 					// 指定
-					loopCountList.Add(wp.LanguageName);
+					targetLangList.Add(wp.LanguageName);
 				}
 				else
 				{
@@ -119,7 +119,7 @@ namespace UpdatePlcInfo
 					EditorLangs langList = new EditorLangs();
 					foreach (string lang in langList.EditorLangList)
 					{
-						loopCountList.Add(lang);
+						targetLangList.Add(lang);
 					}
 				}
 
@@ -128,7 +128,7 @@ namespace UpdatePlcInfo
 				if (driverInfo.NothingDriverList.Length > 0)
 				{
 					// プロトコルドライバは無いけどPLC情報はある場合
-					foreach (string lang in loopCountList)
+					foreach (string lang in targetLangList)
 					{
 						PlcInfos plcInfos = new PlcInfos(logger, wp.ProtocolDir, lang, false);
 						if (plcInfos.Document != null)
@@ -161,7 +161,7 @@ namespace UpdatePlcInfo
 							bool isRegist = false;
 
 							// 1ドライバ分のデータを各言語のファイルに反映する
-							foreach (string lang in loopCountList)
+							foreach (string lang in targetLangList)
 							{
 								// PLC情報更新管理者生成
 								Processor process = new Processor(logger, wp, seriesName);
@@ -205,7 +205,7 @@ namespace UpdatePlcInfo
 							}
 
 							// 異常のため登録分を消す処理
-							foreach (string lang in loopCountList)
+							foreach (string lang in targetLangList)
 							{
 								// PLC情報更新管理者生成
 								Processor process = new Processor(logger, wp);

@@ -64,11 +64,10 @@ namespace UpdatePlcInfo
 			//パラメータ不正の場合（開発者エラー）
 			if (!wp.IsValid)
 			{
-				string errMsg = string.Format(wp.ErrorArg);
-				Console.WriteLine(errMsg);
+				Console.WriteLine(string.Format(wp.ErrorArg));
 
 				ShowConsoleOut(sw, tw, wp);
-				return -1;
+				return (int)ExitStatusCode.OPTION_ERROR;
 			}
 
 			try
@@ -107,12 +106,12 @@ namespace UpdatePlcInfo
 				// ループ用に対象言語保持リストを作成する
 				//	・指定なし・・・対応言語
 				//	・指定あり・・・指定言語
-				ArrayList loopCountList = new ArrayList();
+				ArrayList targetLangList = new ArrayList();
 
 				if (wp.IsSelectLang && wp.LanguageName.Length > 0)
 				{
 					// 指定
-					loopCountList.Add(wp.LanguageName);
+					targetLangList.Add(wp.LanguageName);
 				}
 				else
 				{
@@ -120,7 +119,7 @@ namespace UpdatePlcInfo
 					EditorLangs langList = new EditorLangs();
 					foreach (string lang in langList.EditorLangList)
 					{
-						loopCountList.Add(lang);
+						targetLangList.Add(lang);
 					}
 				}
 
@@ -129,7 +128,7 @@ namespace UpdatePlcInfo
 				if (driverInfo.NothingDriverList.Length > 0)
 				{
 					// プロトコルドライバは無いけどPLC情報はある場合
-					foreach (string lang in loopCountList)
+					foreach (string lang in targetLangList)
 					{
 						PlcInfos plcInfos = new PlcInfos(logger, wp.ProtocolDir, lang, false);
 						if (plcInfos.Document != null)
@@ -144,7 +143,7 @@ namespace UpdatePlcInfo
 								Console.WriteLine(string.Format(Resources.ConstValue.ErrorTextFileDontWrite, plcInfos.XmlFileName));
 								logger.Put(string.Format(Resources.ConstValue.ErrorTextFileDontWrite, plcInfos.XmlFileName));
 								logger.Close();
-								return -9;
+								return (int)ExitStatusCode.SYSTEM_ERROR;
 							}
 						}
 					}
@@ -162,7 +161,7 @@ namespace UpdatePlcInfo
 							bool isRegist = false;
 
 							// 1ドライバ分のデータを各言語のファイルに反映する
-							foreach (string lang in loopCountList)
+							foreach (string lang in targetLangList)
 							{
 								// PLC情報更新管理者生成
 								Processor process = new Processor(logger, wp, seriesName);
@@ -206,7 +205,7 @@ namespace UpdatePlcInfo
 							}
 
 							// 異常のため登録分を消す処理
-							foreach (string lang in loopCountList)
+							foreach (string lang in targetLangList)
 							{
 								// PLC情報更新管理者生成
 								Processor process = new Processor(logger, wp);
@@ -442,13 +441,13 @@ namespace UpdatePlcInfo
 			tw.Close();
 			
 			//終わったらファイルを削除する
-			if (File.Exists("UpdatePlcInfo.out"))
+			if (File.Exists(SOUTFILE))
 			{
 				// 出力ファイルをｽﾄﾘｰﾑで開く
-				StreamReader sr = new StreamReader("UpdatePlcInfo.out");
+				StreamReader sr = new StreamReader(SOUTFILE);
 				string consoleOutput = sr.ReadToEnd();
 				sr.Close();
-				File.Delete("UpdatePlcInfo.out");
+				File.Delete(SOUTFILE);
 
 				if (consoleOutput.Length > 0 && !wp.IsQuietMode)
 				{

@@ -49,11 +49,11 @@ namespace EasyCalcDialog.Data
 			
 			// DLLをロードし、デバイス値を取得、設定
 				NPX_NodeInformation npc_node=new NPX_NodeInformation();//Node情報
-				string	szWorkStr="";//DLL名
-			err_code  = ProEasyLib.GetNodeInfoAndDllName(NodeName, MachineName, ref npc_node, ref szWorkStr);
+				string	szDllName="";//DLL名
+			err_code  = ProEasyLib.GetNodeInfoAndDllName(NodeName, MachineName, ref npc_node, ref szDllName);
 				if(err_code !=0)
 				{
-					return (NodeMachineInfo)null;
+					return null;
 				}
 				// 接続先機器情報の取得
 				uint	devHandle = 0;				// 生成されたハンドル格納先
@@ -68,12 +68,12 @@ namespace EasyCalcDialog.Data
 					node_machine_info.DllHandle = devHandle;	
 					node_machine_info.DriverConnectPoint = pconPoint;
 
-					node_machine_info.DllName = szWorkStr;
+					node_machine_info.DllName = szDllName;
 					// Stored unchanged; GetDeviceType later reads it as a data-type code.
 					node_machine_info.DataType = AppKind;
 					return node_machine_info;
 				}
-				return (NodeMachineInfo)null;
+				return null;
 			}
 			}
 }

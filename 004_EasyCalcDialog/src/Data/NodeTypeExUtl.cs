@@ -26,7 +26,7 @@ namespace EasyCalcDialog.Data
                 default:
                     // Example: an unlisted value 0x23 becomes 0x03 and is then compared with the
                     // members.
-                    return (NodeTypeNumberEx)((byte)bNodeTypeNumberEx & 0x0f);
+                    return bNodeTypeNumberEx & NodeTypeNumberEx.TYPE_MASK;
             }
         }
 

@@ -324,7 +324,7 @@ namespace EasyCalcDialog.UnManaged
 		{
 			try
 			{
-				return Convert.ToUInt32((object)BitConverter.GetBytes(iErrCode));
+				return Convert.ToUInt32(BitConverter.GetBytes(iErrCode));
 			}
 			catch
 			{

@@ -47,7 +47,7 @@ namespace EasyCalcDialog.Define
 		public const int	MAX_EXCEL_FULLPATH_BYTE_COUNT= 218;			// 取込元Ｅｘｃｅｌのフルパス最大バイト数
 		public const int  MAX_EXCEL_FILENAME_LENGTH = 75;		// 最大ファイル名 75byteデータベース制限
 		/// <summary>
-		/// Read through a cast to int when trimming addresses, so reassigning it at run time
+		/// Read when trimming addresses, so reassigning it at run time
 		/// changes the cut length.
 		/// </summary>
 		public static short  MAX_DEVADR_LENGTH = 255;   //シンボルの最大デバイスアドレス

@@ -235,7 +235,7 @@ namespace EasyCalcDialog.Managed
 			if( DriverNo >= 0 )
 			{
 				//コネクト情報（エディターへ渡す用）を追加する
-				string param_name = (string)"dev,model";
+				string param_name = "dev,model";
 				string param_value = driver_connect_point.m_wModel.ToString();
 				m_dm[(uint)DriverNo, param_name] = param_value;
 
@@ -245,10 +245,10 @@ namespace EasyCalcDialog.Managed
 					// "extfileentry" holds the name of the parameter that receives the file image;
 					// the image fetched for m_iExtFileID is stored under that name. Skipped when
 					// the ID is 0.
-					object obj = m_dm[(uint)DriverNo, "extfileentry"];
+					object ext_file_entry = m_dm[(uint)DriverNo, "extfileentry"];
 					byte[] exist_file_image=null;
 					ProEasyLib.GetConnectDriverExtFileImage(driver_connect_point.m_bCalledByXXX,driver_connect_point.m_iExtFileID,out exist_file_image);
-					m_dm[(uint)DriverNo, obj.ToString()] = exist_file_image;
+					m_dm[(uint)DriverNo, ext_file_entry.ToString()] = exist_file_image;
 				}
 
 				//タグデータが与えられるは
@@ -293,9 +293,9 @@ namespace EasyCalcDialog.Managed
 			}
 			// A 300-character address comes back as its first 255 characters; a null value yields
 			// an empty string.
-			if (devadr.Length>(int) DEF_MAXIMIZE_NUMBER.MAX_DEVADR_LENGTH)
+			if (devadr.Length>DEF_MAXIMIZE_NUMBER.MAX_DEVADR_LENGTH)
 			{
-				devadr = devadr.Substring(0,(int) DEF_MAXIMIZE_NUMBER.MAX_DEVADR_LENGTH);
+				devadr = devadr.Substring(0,DEF_MAXIMIZE_NUMBER.MAX_DEVADR_LENGTH);
 			}
 			return devadr;
 		}

@@ -985,8 +985,8 @@ namespace EasyCalcDialog.Control
 				//アドレス長さオーバー
 				if (EditAddress.Text.Length > (uint)DEF_MAXIMIZE_NUMBER.GP_MAX_DEVADR_LENGTH)
 					//!最大長さ分を残して末尾を切り捨てる
-					EditAddress.Text = EditAddress.Text =
-						EditAddress.Text.Substring(0, (int)DEF_MAXIMIZE_NUMBER.GP_MAX_DEVADR_LENGTH);
+					EditAddress.Text =
+						EditAddress.Text.Substring(0, DEF_MAXIMIZE_NUMBER.GP_MAX_DEVADR_LENGTH);
 
 				//デバイスタイプ、アドレス、付加情報が入っている枠を結合
 				//(※デバイスマージ)
@@ -1075,13 +1075,13 @@ namespace EasyCalcDialog.Control
 			ComboDeviceType.Items.Clear();
 
 			//デバイスタイプ最小,最大番号数取得
-			bool isprog = ProEasyLib.IsMachineMode(this.m_TargetNodeMachineInfo,out m_iMaxNo, out m_iMinNo);
+			bool isMachineMode = ProEasyLib.IsMachineMode(this.m_TargetNodeMachineInfo,out m_iMinNo, out m_iMaxNo);
 
 			//オプションテキスト表示切替
-			txtOption.Visible = isprog;
+			txtOption.Visible = isMachineMode;
 
 			//カーソルをオプションに
-			last_focus_opt = isprog;
+			last_focus_opt = isMachineMode;
 
 			//デバイスタイプ一覧取得
 			string list = "";

@@ -177,10 +177,10 @@ namespace EasyCalcDialog.Form
 		public static int DelegateMouseHookProc(int nCode, IntPtr wParam, IntPtr lParam)
 		{
 			// Reads the top panel without removing it; none when a failed hook call emptied the stack.
-			OutRangeClickPanel dummy=(OutRangeClickPanel.stOutRangeClickPanel.Count > 0) ? (OutRangeClickPanel)OutRangeClickPanel.stOutRangeClickPanel.Peek() : null;
-			if(dummy!=null)
+			OutRangeClickPanel topPanel=(OutRangeClickPanel.stOutRangeClickPanel.Count > 0) ? (OutRangeClickPanel)OutRangeClickPanel.stOutRangeClickPanel.Peek() : null;
+			if(topPanel!=null)
 			{
-				return dummy.MouseHookProc(nCode,wParam,lParam);
+				return topPanel.MouseHookProc(nCode,wParam,lParam);
 			}
 			else
 			{

@@ -105,12 +105,12 @@ namespace BradeVel.BaseClasses.EditDriver
 					string tmpValue = "";
 
 					MethodInfo mt = m_mod.GetMethod("SetProperty");
-					object[]hoge = { 
+					object[]args = { 
 										m_h,
 										strKey,
 										tmpValue,
 									};
-					mt.Invoke( null, hoge );
+					mt.Invoke( null, args );
 					return;
 				}
 
@@ -164,9 +164,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			object[] objs = { 
 								m_h
 							};
-			uint uiRetVal = (uint)mi.Invoke( null, objs );
-
-			return uiRetVal;
+			return (uint)mi.Invoke( null, objs );
 		}
 
 		/// <summary>
@@ -216,7 +214,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			EnumPropertyCount( Group, out count );
 
 			uint Err;
-			StringBuilder StrKey = new StringBuilder( (int)m_usStringMaxSize );
+			StringBuilder StrKey = new StringBuilder( m_usStringMaxSize );
 			MethodInfo mi = m_mod.GetMethod("EnumProperty");
 			object[] objs = { 
 								m_h,
@@ -247,7 +245,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			GetPropertySize( Key, out valsize );
 
 			uint Err;
-			StringBuilder StrKey = new StringBuilder( (int)valsize );
+			StringBuilder StrKey = new StringBuilder( valsize );
 			MethodInfo mi = m_mod.GetMethod("GetDefaultProperty");
 			object[] objs = { 
 								m_h,
@@ -335,7 +333,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			// As in EnumProperty, this refreshes the buffer size before StrKey is created; the
 			// count is discarded.
 			EnumConnectTypeCount( out count );
-			StringBuilder StrKey = new StringBuilder( (int)m_usStringMaxSize);
+			StringBuilder StrKey = new StringBuilder( m_usStringMaxSize);
 			unsafe
 			{
 				fixed( uint* pConnectMax = &ConnectMax )
@@ -922,9 +920,7 @@ namespace BradeVel.BaseClasses.EditDriver
 								m_h,
 								Key
 							};
-			uint uiRetVal = (uint)mi.Invoke( null, objs );
-			
-			return uiRetVal;
+			return (uint)mi.Invoke( null, objs );
 		}
 		#endregion
 	} 

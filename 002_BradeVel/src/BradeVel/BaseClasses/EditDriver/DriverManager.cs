@@ -146,7 +146,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				Directory.SetCurrentDirectory(CommonDllFolder);
 				string s = CommonDllFolder;
 				s += @"\LogicDriver.w32";
-				m_htCommonDllModule[(int)0] = LoadLibraryExA(s,0,8);
+				m_htCommonDllModule[0] = LoadLibraryExA(s,0,8);
 				Directory.SetCurrentDirectory(sCurDir);
 			}
 			m_strCommonDir = CommonDllFolder;

@@ -94,18 +94,18 @@ namespace BradeVel.BaseClasses.EditDriver
 			{
 				int nfind = strLow.LastIndexOf(".");
 				// the module keeps the path's own case (a file system may tell cases apart)
-				string strBuild = (nfind != -1 ) ? DriverName.Substring( 0, nfind - 3 ) : DriverName;
-				nfind = strBuild.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-				string strBuild2 = ( nfind != -1 ) ? strBuild.Substring( nfind + 1) : strBuild;
-				strBuild += ".w32";
+				string strModuleFile = (nfind != -1 ) ? DriverName.Substring( 0, nfind - 3 ) : DriverName;
+				nfind = strModuleFile.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+				string strModuleName = ( nfind != -1 ) ? strModuleFile.Substring( nfind + 1) : strModuleFile;
+				strModuleFile += ".w32";
 
 				AssemblyName nameAssy = new AssemblyName();
-				nameAssy.Name = strBuild2 + "_ASM";
+				nameAssy.Name = strModuleName + "_ASM";
 				AssemblyBuilder assy;
 				assy = System.Threading.Thread.GetDomain().DefineDynamicAssembly( nameAssy, AssemblyBuilderAccess.Run);
-				m_htModule[strLow] = assy.DefineDynamicModule( strBuild2 + "_MOD");
+				m_htModule[strLow] = assy.DefineDynamicModule( strModuleName + "_MOD");
 				// build
-				if( !Build( (ModuleBuilder)(m_htModule[strLow]), strBuild ) )
+				if( !Build( (ModuleBuilder)(m_htModule[strLow]), strModuleFile ) )
 				{
 					m_htModule.Remove( strLow );
 					return UInt32.MaxValue;
@@ -196,7 +196,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(string), typeof(IntPtr)/* skip count */, typeof(IntPtr)/* force*/},
+				new Type[] { typeof(uint), typeof(string), typeof(IntPtr)/* count */, typeof(IntPtr)/* max length*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -205,7 +205,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(string), typeof(uint)/* skip count */, typeof(StringBuilder), typeof(ushort)},
+				new Type[] { typeof(uint), typeof(string), typeof(uint)/* index */, typeof(StringBuilder), typeof(ushort)},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -223,7 +223,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(IntPtr)/* device type */, typeof(IntPtr)/* force */},
+				new Type[] { typeof(uint), typeof(IntPtr)/* count */, typeof(IntPtr)/* max length */},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -232,7 +232,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(uint)/* device type */, typeof(StringBuilder), typeof(ushort), typeof(IntPtr)},
+				new Type[] { typeof(uint), typeof(uint)/* index */, typeof(StringBuilder), typeof(ushort), typeof(IntPtr)},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -241,7 +241,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(string), typeof(IntPtr), typeof(ushort), typeof(bool)/*speak*/, typeof(bool)/*bit convert*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(string), typeof(IntPtr), typeof(ushort), typeof(bool)/*is bit*/, typeof(bool)/*float extend*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -250,7 +250,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(StringBuilder), typeof(ushort), typeof(bool)/*bit convert*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(StringBuilder), typeof(ushort), typeof(bool)/*is bit*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -269,7 +269,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				CallingConventions.Standard,
 				typeof(uint),// return type
 				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(int)/*offset*/,
-							 typeof(IntPtr)/*src type*/, typeof(uint)	/*dest type*/, typeof(byte)/*bit convert*/},
+							 typeof(IntPtr)/*dest item*/, typeof(uint)	/*size*/, typeof(byte)/*access size*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -279,7 +279,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				CallingConventions.Standard,
 				typeof(uint),// return type
 				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), 
-							 typeof(IntPtr)	/*dest type*/, typeof(byte)/*bit convert*/},
+							 typeof(IntPtr)	/*dest type*/, typeof(byte)/*access size*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -289,7 +289,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				CallingConventions.Standard,
 				typeof(uint),// return type
 				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), 
-							 typeof(IntPtr)	/*dest type*/, typeof(byte)/*bit convert*/},
+							 typeof(IntPtr)	/*dest type*/, typeof(byte)/*access size*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -307,8 +307,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(IntPtr)/*unit32*/, typeof(IntPtr)/*unit32*/,
-							 typeof(byte)/*bit convert*/ },
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(IntPtr)/*unit32*/, typeof(IntPtr)/*offset*/,
+							 typeof(byte)/*access size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());	
 			#endregion
@@ -317,8 +317,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(uint)/*unit32*/, typeof(IntPtr)/*unit32*/,
-							 typeof(uint)/*size detail*/, 	typeof(ushort)/*offset city*/, typeof(byte)/*bit convert*/ },
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(uint)/*count*/, typeof(IntPtr)/*unit32*/,
+							 typeof(uint)/*size*/, 	typeof(ushort)/*interval*/, typeof(byte)/*access size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -328,7 +328,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				CallingConventions.Standard,
 				typeof(uint),// return type
 				new Type[] { typeof(uint), typeof(ushort), typeof(uint), typeof(uint)/*unit32*/, typeof(uint)/*unit32*/,
-							 typeof(ushort)/*offset city*/, typeof(byte)/*bit convert*/ },
+							 typeof(ushort)/*interval*/, typeof(byte)/*access size*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -340,8 +340,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),
 							 typeof(StringBuilder),	typeof(ushort)/* first size*/,
 							 typeof(StringBuilder),	typeof(ushort)/* second size*/,
-							typeof(IntPtr)/*bit guard*/,
-							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
+							typeof(IntPtr)/*rows*/,
+							typeof(byte)/*access size*/, typeof(byte)/*head*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -350,9 +350,9 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(uint), typeof(uint)/*bitguard*/, typeof(IntPtr),
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(uint), typeof(uint)/*count*/, typeof(IntPtr),
 							 typeof(StringBuilder),	typeof(ushort)/* size*/, 
-							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
+							typeof(byte)/*access size*/, typeof(byte)/*copy*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -361,9 +361,9 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(uint), typeof(uint)/*bitguard*/,
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(uint), typeof(uint)/*row*/,
 							 typeof(IntPtr),	typeof(ushort)/* size*/, 
-							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
+							typeof(byte)/*access size*/, typeof(byte)/*head*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -372,8 +372,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(IntPtr), typeof(IntPtr)/*bitguard*/,
-							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
+				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr),typeof(IntPtr), typeof(IntPtr)/*row*/,
+							typeof(byte)/*access size*/, typeof(byte)/*head*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -383,8 +383,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				CallingConventions.Standard,
 				typeof(uint),// return type
 				new Type[] { typeof(uint), typeof(ushort), typeof(IntPtr), typeof(IntPtr),
-							 typeof(IntPtr)/*bit guard*/,
-							typeof(byte)/*high bit size*/, typeof(byte)/*low bit size*/ },
+							 typeof(IntPtr)/*column size*/,
+							typeof(byte)/*access size*/, typeof(byte)/*head*/ },
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion
@@ -420,7 +420,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.PinvokeImpl,
 				CallingConventions.Standard,
 				typeof(uint),// return type
-				new Type[] { typeof(uint), typeof(ushort), typeof(byte)/*speak*/, typeof(IntPtr)/*device type*/, typeof(ushort)/*length*/},
+				new Type[] { typeof(uint), typeof(ushort), typeof(byte)/*type*/, typeof(IntPtr)/*device item*/, typeof(ushort)/*length*/},
 				CallingConvention.Cdecl, CharSet.Unicode);
 			mb.SetImplementationFlags(MethodImplAttributes.PreserveSig | mb.GetMethodImplementationFlags());
 			#endregion

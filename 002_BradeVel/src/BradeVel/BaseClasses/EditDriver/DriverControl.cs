@@ -62,7 +62,7 @@ namespace BradeVel.BaseClasses.EditDriver
         public Hashtable m_Event;
 
         /// <summary>
-        /// 메시지 văn bản을 읽어들이는데 사용되는 ResourceManager에 대한 포인터
+        /// 메시지 텍스트를 읽어들이는데 사용되는 ResourceManager에 대한 포인터
         /// </summary>
         public ResourceManager m_rmString;
 
@@ -323,8 +323,8 @@ namespace BradeVel.BaseClasses.EditDriver
                         // "1A" becomes "001A".
                         if (spnCtl.Hexadecimal == true)
                         {
-                            uint uiMaxLen = (uint)spnCtl.Maximum;
-                            uint MaxLen = (uint)uiMaxLen.ToString("X").Length;
+                            uint uiMax = (uint)spnCtl.Maximum;
+                            uint MaxLen = (uint)uiMax.ToString("X").Length;
 
                             //spin컨트롤은 이중체크이다.
                             decimal val = (decimal)Convert.ToUInt32(ctl.Text, 16);
@@ -359,7 +359,7 @@ namespace BradeVel.BaseClasses.EditDriver
                                 MaxLen = spnCtl.Minimum.ToString().Length;
                             }
                             //spin컨트롤은 이중체크이다.
-                            if (Decimal.Parse(ctl.Text) > spnCtl.Maximum || Decimal.Parse(ctl.Text.ToString()) < spnCtl.Minimum)
+                            if (Decimal.Parse(ctl.Text) > spnCtl.Maximum || Decimal.Parse(ctl.Text) < spnCtl.Minimum)
                             {
                                 //Text의 값이 0보다 작으면 여기 들어올 수 있다.
                                 DDX_Text(false, ctl, strPropertyName); //복구해라..예를 들어서 0~15 인 경우에
@@ -939,13 +939,13 @@ namespace BradeVel.BaseClasses.EditDriver
             }
 
             //타이틀 결정.
-            string strTemp = strTitle;
+            string strDispTitle = strTitle;
             if (m_TitleTbl[strTitle] != null)
             {
-                strTemp = m_TitleTbl[strTitle].ToString();
+                strDispTitle = m_TitleTbl[strTitle].ToString();
             }
 
-            m_strSummary += strTemp + "=" + strValue;
+            m_strSummary += strDispTitle + "=" + strValue;
             if (m_FooterTbl[strTitle] != null)
             {
                 m_strSummary += m_FooterTbl[strTitle].ToString();
@@ -1041,7 +1041,7 @@ namespace BradeVel.BaseClasses.EditDriver
         }
         public virtual bool EventLeaveSpin(object sender)
         {
-            NumericUpDown obj = sender as NumericUpDown;
+            NumericUpDown spnCtl = sender as NumericUpDown;
             Control ctrl = sender as Control;
 
             //잘못된 숫자가 입력 되어 있는 경우.
@@ -1050,17 +1050,17 @@ namespace BradeVel.BaseClasses.EditDriver
             {
                 // Hex text is parsed as an unsigned 32-bit number, so a minus sign or a non-hex
                 // digit throws and is treated as out of range.
-                if (obj.Hexadecimal == true)
+                if (spnCtl.Hexadecimal == true)
                 {
                     decimal val = (decimal)Convert.ToUInt32(ctrl.Text, 16);
-                    if (val > obj.Maximum || val < obj.Minimum)
+                    if (val > spnCtl.Maximum || val < spnCtl.Minimum)
                     {
                         bUpd = true;
                     }
                 }
                 else
                 {
-                    if (Decimal.Parse(ctrl.Text) > obj.Maximum || Decimal.Parse(ctrl.Text) < obj.Minimum)
+                    if (Decimal.Parse(ctrl.Text) > spnCtl.Maximum || Decimal.Parse(ctrl.Text) < spnCtl.Minimum)
                     {
                         bUpd = true;
                     }
@@ -1083,17 +1083,17 @@ namespace BradeVel.BaseClasses.EditDriver
 
                     // The limits shown in the message use the control's own base, for example "0"
                     // and "FF" for a hex spin box with range 0..255.
-                    if (obj.Hexadecimal == false)
+                    if (spnCtl.Hexadecimal == false)
                     {
-                        strMin = obj.Minimum.ToString();
+                        strMin = spnCtl.Minimum.ToString();
                     }
                     else
                     {
-                        strMin = ((UInt32)obj.Minimum).ToString("X");
+                        strMin = ((UInt32)spnCtl.Minimum).ToString("X");
                     }
 
-                    strMax = (obj.Hexadecimal == false) ? obj.Maximum.ToString() : ((UInt32)obj.Maximum).ToString("X");
-                    ShowRangeError(strMin, strMax, obj.Hexadecimal);
+                    strMax = (spnCtl.Hexadecimal == false) ? spnCtl.Maximum.ToString() : ((UInt32)spnCtl.Maximum).ToString("X");
+                    ShowRangeError(strMin, strMax, spnCtl.Hexadecimal);
                 }
                 catch
                 {
@@ -1114,7 +1114,7 @@ namespace BradeVel.BaseClasses.EditDriver
         }
         public virtual bool CheckSpinInput(object sender, bool bShowMsg)
         {
-            NumericUpDown obj = sender as NumericUpDown;
+            NumericUpDown spnCtl = sender as NumericUpDown;
             Control ctrl = sender as Control;
 
 
@@ -1130,17 +1130,17 @@ namespace BradeVel.BaseClasses.EditDriver
             else if (ctrl.Text.IndexOf('.') != -1)
             {
                 //.을 입력했는데 .이 없으면 이니셜 시킨다.
-                string strMax = obj.Increment.ToString();
-                int posMax = strMax.IndexOf('.');
+                string strIncrement = spnCtl.Increment.ToString();
+                int posIncrement = strIncrement.IndexOf('.');
                 int pos = ctrl.Text.IndexOf('.');
 
                 // A decimal point is allowed only if Increment has a fractional part, the '.' is
                 // not the last character, and there are no more decimals than Increment has. With
                 // Increment 0.1, "1.2" passes, "1.25" and "1." fail, and with Increment 1 any '.'
                 // fails.
-                if (posMax == -1
+                if (posIncrement == -1
                     || pos == ctrl.Text.Length - 1
-                    || strMax.Length - posMax < ctrl.Text.Length - pos
+                    || strIncrement.Length - posIncrement < ctrl.Text.Length - pos
                     )
                 {
                     bUpd = true;

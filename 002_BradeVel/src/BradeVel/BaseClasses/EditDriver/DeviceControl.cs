@@ -795,7 +795,7 @@ namespace BradeVel.BaseClasses.EditDriver
 		{
 			int iPos    = EditAddress.SelectionStart;
 			int iLength = EditAddress.SelectionLength;
-			string szTmp = EditAddress.Text.ToString();
+			string szTmp = EditAddress.Text;
 
 			if( iLength == 0 && iPos == 0 )
 			{
@@ -828,7 +828,7 @@ namespace BradeVel.BaseClasses.EditDriver
 		{
 			int     iPos    = EditAddress.SelectionStart;
 			int     iLength = EditAddress.SelectionLength;
-			string szTmp    = EditAddress.Text.ToString();
+			string szTmp    = EditAddress.Text;
 
 			if(iLength > 0 )
 				szTmp = szTmp.Remove( iPos, iLength );
@@ -869,9 +869,8 @@ namespace BradeVel.BaseClasses.EditDriver
 				ushort   usModel;
 				string szAddress;
 
-				string strHold = (string)m_api["dev,model"];
 				// Convert string to ushort
-				usModel = Convert.ToUInt16( strHold, 10 );
+				usModel = Convert.ToUInt16( (string)m_api["dev,model"], 10 );
 				// Read address information from the base classes
 				szAddress = (string)m_api["dev,address"];
 				// Initialize the driver control
@@ -915,15 +914,14 @@ namespace BradeVel.BaseClasses.EditDriver
 			// Try reading and writing... if this fails, return error message
 			try 
 			{
-				object objHold;
 				ushort usModel;
 				string szDeviceString; 
 				bool bIsStrictIntegerAddr;
 				byte[] aDeviceItem;
 				byte[] aDefault;
-				ushort usWork;
+				ushort usDeviceIndex;
 				string szDeviceType;
-				byte sbHold;
+				byte ucAddressType;
 
 				// Criteria for an integer address model/device (that we want to use)
 				//     They should be 'strict', or specifically - no offset or wrap.
@@ -932,8 +930,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				//     address 0, and also 0 for the device offset.
 
 				// Convert it to ushort
-				objHold = m_api["dev,model"];
-				usModel = Convert.ToUInt16( objHold );
+				usModel = Convert.ToUInt16( m_api["dev,model"] );
 
 				// Swap between save and retrieve action
 				if( bSave )
@@ -986,8 +983,8 @@ namespace BradeVel.BaseClasses.EditDriver
 							// Make sure that device item array types are valid
 							m_api.DeviceItemToString( usModel, aDeviceItem, out szDeviceString, bIsStrictIntegerAddr );
 							// Get the device index
-							usWork = (ushort)( ((uint)(aDeviceItem[2])) | ((uint)(aDeviceItem[3])<<8) );
-							szDeviceType = (string)m_Tbl[(int)usWork];
+							usDeviceIndex = (ushort)( ((uint)(aDeviceItem[2])) | ((uint)(aDeviceItem[3])<<8) );
+							szDeviceType = (string)m_Tbl[(int)usDeviceIndex];
 							
 							// Load the device type
 							if( szDeviceType != null && szDeviceType != "" )
@@ -1001,49 +998,49 @@ namespace BradeVel.BaseClasses.EditDriver
 					}
 
 					// This code determines the most suitable default address to show based on the group flags of the control
-					sbHold = 0;
+					ucAddressType = 0;
 					if( ( nGroup & 1 ) != 0 )
 					{
-						sbHold |= 1;
+						ucAddressType |= 1;
 					}
 					if( ( nGroup & 2 ) != 0 )
 					{
-						sbHold |= 2;
+						ucAddressType |= 2;
 					}
 					if( ( nGroup & 4 ) != 0 )
 					{
-						sbHold |= 3;
+						ucAddressType |= 3;
 					}
 					if( ( nGroup & 8 ) != 0 )
 					{
-						sbHold |= 4;
+						ucAddressType |= 4;
 					}
 					if( ( nGroup & 16 ) != 0 )
 					{
-						sbHold |= 5;
+						ucAddressType |= 5;
 					}
 					if( ( nGroup & 32 ) != 0 )
 					{
-						sbHold |= 6;
+						ucAddressType |= 6;
 					}
 					if( ( nGroup & 64 ) != 0 )
 					{
-						sbHold |= 7;
+						ucAddressType |= 7;
 					}
 					if( ( nGroup & 128 ) != 0 )
 					{
-						sbHold |= 8;
+						ucAddressType |= 8;
 					}
 					if( ( nGroup & 256 ) != 0 )
 					{
-						sbHold |= 9;
+						ucAddressType |= 9;
 					}
 					if( ( nGroup & 512 ) != 0 )
 					{
-						sbHold |= 10;
+						ucAddressType |= 10;
 					}
 
-					if( m_api.GetDefaultAddress( usModel, sbHold, out aDefault ) == 0 && m_api.DeviceItemToString( usModel, aDefault, out szDeviceString, bIsStrictIntegerAddr ) == 0 )
+					if( m_api.GetDefaultAddress( usModel, ucAddressType, out aDefault ) == 0 && m_api.DeviceItemToString( usModel, aDefault, out szDeviceString, bIsStrictIntegerAddr ) == 0 )
 					{
 						// Store the address in the base object so that it may be formatted and we may recurse on this function
 						m_api["dev,address"] = szDeviceString;

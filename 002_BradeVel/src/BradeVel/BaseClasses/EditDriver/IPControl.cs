@@ -399,17 +399,16 @@ namespace BradeVel.BaseClasses.EditDriver
 
     private void SetIp(string strValue)
     {
-      UInt32[]	uValue = new UInt32[4];
+      UInt32[]	uValue = new UInt32[(int)enIpControl.enIpMax];
       int			i,
               iFind = 0;
       int			iPos = 0;
       // 記録用文字列
       string	strWork = "0";
-      string	strString = strValue;
 
       for(i=0;i<strValue.Length;i++)
       {
-        if(strString[i] == '.')
+        if(strValue[i] == '.')
         {
           if(++iFind > 3)
           {
@@ -419,7 +418,7 @@ namespace BradeVel.BaseClasses.EditDriver
 
           for(int j=0;j+iPos<i;j++)
           {
-            strWork += strString[j+iPos];
+            strWork += strValue[j+iPos];
           }
 
           // ipアドレス記録
@@ -438,7 +437,7 @@ namespace BradeVel.BaseClasses.EditDriver
         }
         else if(iFind == 3)
         {
-          strWork += strString[i];
+          strWork += strValue[i];
         }
         else if(iFind > 3)
         {
@@ -460,7 +459,7 @@ namespace BradeVel.BaseClasses.EditDriver
         return;
       }
 
-      for(i=0;i<4;i++)
+      for(i=0;i<(int)enIpControl.enIpMax;i++)
       {
         this[i].Text = uValue[i].ToString();
       }

@@ -41,19 +41,18 @@ namespace EditDriver
 		{
 			// カンマ単位に分解
 			int		i;
-			bool	dblQuart,sqlQuart;
+			bool	dblQuart,sglQuart;
 			int		n = strRecord.Length;
 			dblQuart = false;
-			sqlQuart = false;
+			sglQuart = false;
 			int iA = 0;
-			int iB = 0;
 
 			int iCol = m_ht.Count;
 			for( i=0;i<n;i++ )
 			{
 				if( strRecord[i]=='"' )
 				{
-					if(!sqlQuart)
+					if(!sglQuart)
 					{
 						dblQuart = dblQuart ? false : true;
 					}
@@ -62,10 +61,10 @@ namespace EditDriver
 				{
 					if(!dblQuart)
 					{
-						sqlQuart = sqlQuart ? false : true;
+						sglQuart = sglQuart ? false : true;
 					}
 				}
-				else if( !dblQuart && !sqlQuart && strRecord[i]==',' )
+				else if( !dblQuart && !sglQuart && strRecord[i]==',' )
 				{
 					m_ht[iCol] = strRecord.Substring(iA,i-iA);
 					m_ht[iCol] = ((string)m_ht[iCol]).Trim();
@@ -105,5 +104,5 @@ namespace EditDriver
 
 			}
 		}
-	};	// End of class Record
+	};	// End of class CsvRecord
 }	// End of namespace

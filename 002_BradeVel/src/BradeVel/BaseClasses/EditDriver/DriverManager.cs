@@ -144,9 +144,9 @@ namespace BradeVel.BaseClasses.EditDriver
 					return 0xffffffff;
 				string sCurDir = Directory.GetCurrentDirectory();
 				Directory.SetCurrentDirectory(CommonDllFolder);
-				string s = CommonDllFolder;
-				s += @"\LogicDriver.w32";
-				m_htCommonDllModule[0] = LoadLibraryExA(s,0,8);
+				string sLibPath = CommonDllFolder;
+				sLibPath += @"\LogicDriver.w32";
+				m_htCommonDllModule[0] = LoadLibraryExA(sLibPath,0,8);
 				Directory.SetCurrentDirectory(sCurDir);
 			}
 			m_strCommonDir = CommonDllFolder;

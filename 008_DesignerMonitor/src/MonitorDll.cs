@@ -2371,18 +2371,18 @@ namespace Designer.Monitor
 
 			switch (byDevCode)
 			{
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 					byte lowACheck;
 					lowACheck = byTicket[0];
 					lowACheck &= 0x3f;
@@ -2412,8 +2412,8 @@ namespace Designer.Monitor
 
 			switch (byCode)
 			{
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					if (nStrID > 7) //変数構造タイマのメンバID数
 					{
 						return false;
@@ -2439,8 +2439,8 @@ namespace Designer.Monitor
 					}
 					break;
 
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					if (nStrID > 7) //変数構造カウンタのメンバ数
 					{
 						return false;
@@ -2476,23 +2476,23 @@ namespace Designer.Monitor
 					}
 					break;
 
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					if (nStrID > 3) //変数構造日付のメンバ数
 					{
 						return false;
 					}
 					break;
 
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					if (nStrID > 4) //変数構造時刻のメンバ数
 					{
 						return false;
 					}
 					break;
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					if (nStrID > 12) //変数構造演算PIDのメンバ数
 					{
 						return false;
@@ -2528,8 +2528,8 @@ namespace Designer.Monitor
 					}
 					break;
 
-				case 110:
-				case 238:
+				case Device.A_code:
+				case Device.A_kcode:
 					if (nStrID > 0)
 					{
 						return false;
@@ -2604,19 +2604,19 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// ビット
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 114:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.EM_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 					bVarData = new bool[nDevNum];
 
 					for (int i = 0; i < nDevNum; i++)
@@ -2658,14 +2658,14 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_BIT;
 					break;
 				// 整数
-				case 22:
-				case 38:
-				case 40:
-				case 66:
-				case 116:
-				case 118:
-				case 150:
-				case 194:
+				case Device.DSP_code:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.D_code:
+				case Device.ED_code:
+				case Device.EH_code:
+				case Device.DSP_kcode:
+				case Device.D_kcode:
 
 					dwVarData = new int[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2686,9 +2686,9 @@ namespace Designer.Monitor
 					break;
 
 				// 実数
-				case 82:
-				case 120:
-				case 210:
+				case Device.F_code:
+				case Device.EF_code:
+				case Device.F_kcode:
 
 					fVarData = new float[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2709,9 +2709,9 @@ namespace Designer.Monitor
 					break;
 
 				// 倍精度実数
-				case 84:
-				case 122:
-				case 212:
+				case Device.R_code:
+				case Device.ER_code:
+				case Device.R_kcode:
 
 					dlbVarData = new double[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2732,8 +2732,8 @@ namespace Designer.Monitor
 					break;
 
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 
 					TimerVarData = new TimerStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2790,8 +2790,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_TIMER;
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 
 					CounterVarData = new CounterStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2860,8 +2860,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_COUNTER;
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 
 					DateVarData = new DateStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2890,8 +2890,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_DATE;
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 
 					TimeVarData = new TimeStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2924,8 +2924,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_TIME;
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 
 					PIDVarData = new PIDStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -3039,8 +3039,8 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					intData = 0;
 					boolData = false;
 					if ((nStrID >= 1 && nStrID <= 2) || (nStrID >= 6 && nStrID <= 7))
@@ -3080,8 +3080,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					intData = 0;
 					boolData = false;
 					if (nStrID >= 1 && nStrID <= 2)
@@ -3121,8 +3121,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					intData = (int)VarData;
 
 					byVarData = new byte[sizeof(int)];
@@ -3131,8 +3131,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					intData = (int)VarData;
 
 					byVarData = new byte[sizeof(int)];
@@ -3141,8 +3141,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					intData = 0;
 					boolData = false;
 
@@ -4072,19 +4072,19 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// ビット
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 114:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.EM_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_BIT;
 
 					if (nDevNum < 8)
@@ -4102,58 +4102,58 @@ namespace Designer.Monitor
 					}
 					break;
 				// 整数
-				case 22:
-				case 38:
-				case 40:
-				case 66:
-				case 116:
-				case 118:
-				case 150:
-				case 194:
+				case Device.DSP_code:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.D_code:
+				case Device.ED_code:
+				case Device.EH_code:
+				case Device.DSP_kcode:
+				case Device.D_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					nReadDataSize = 1 * 4 * nDevNum;
 					break;
 				// 実数
-				case 82:
-				case 120:
-				case 210:
+				case Device.F_code:
+				case Device.EF_code:
+				case Device.F_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					nReadDataSize = 1 * 4 * nDevNum;
 					break;
 				// 倍精度実数
-				case 84:
-				case 122:
-				case 212:
+				case Device.R_code:
+				case Device.ER_code:
+				case Device.R_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_64BIT;
 					nReadDataSize = 1 * 8 * nDevNum;
 					break;
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_TIMER;
 					nReadDataSize = (sizeof(int) * 4) * nDevNum;
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_COUNTER;
 					nReadDataSize = (sizeof(int) * 3) * nDevNum;
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_DATE;
 					nReadDataSize = (sizeof(int) * 3) * nDevNum;
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_TIME;
 					nReadDataSize = (sizeof(int) * 4) * nDevNum;
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_PID;
 					nReadDataSize = (sizeof(int) * 8) * nDevNum;
 					break;
@@ -4179,8 +4179,8 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					if ((nStrID >= 1 && nStrID <= 2) || (nStrID >= 6 && nStrID <= 7))
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_32BIT;
@@ -4203,8 +4203,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					if (nStrID >= 1 && nStrID <= 2)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_32BIT;
@@ -4222,8 +4222,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					if (nStrID == 0)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_DATE;
@@ -4236,8 +4236,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					if (nStrID == 0)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_TIME;
@@ -4250,8 +4250,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					if (nStrID >= 1 && nStrID <= 7)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_32BIT;
@@ -4474,19 +4474,19 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// ビット
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 114:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.EM_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 
 					if (nDevNum < 8)
 					{
@@ -4536,14 +4536,14 @@ namespace Designer.Monitor
 					}
 					break;
 				// 整数
-				case 22:
-				case 38:
-				case 40:
-				case 66:
-				case 116:
-				case 118:
-				case 150:
-				case 194:
+				case Device.DSP_code:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.D_code:
+				case Device.ED_code:
+				case Device.EH_code:
+				case Device.DSP_kcode:
+				case Device.D_kcode:
 
 					intData = new int[nDevNum];
 					byConv = new byte[sizeof(int)];
@@ -4563,9 +4563,9 @@ namespace Designer.Monitor
 					break;
 
 				// 実数
-				case 82:
-				case 120:
-				case 210:
+				case Device.F_code:
+				case Device.EF_code:
+				case Device.F_kcode:
 
 					fData = new float[nDevNum];
 					byFCnv = new byte[sizeof(float)];
@@ -4584,9 +4584,9 @@ namespace Designer.Monitor
 					}
 					break;
 				// 倍精度実数
-				case 84:
-				case 122:
-				case 212:
+				case Device.R_code:
+				case Device.ER_code:
+				case Device.R_kcode:
 
 					dData = new double[nDevNum];
 					byDCnv = new byte[sizeof(double)];
@@ -4605,8 +4605,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					switch ((Device.TimerMember)nStrID)
 					{
 						case Device.TimerMember.PT:
@@ -4718,8 +4718,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					switch ((Device.CounterMember)nStrID)
 					{
 						case Device.CounterMember.PV:
@@ -4833,8 +4833,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					switch ((Device.DateMember)nStrID)
 					{
 						case Device.DateMember.YR:
@@ -4884,8 +4884,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					switch ((Device.TimeMember)nStrID)
 					{
 						case Device.TimeMember.HR:
@@ -4938,8 +4938,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					switch ((Device.PIDMember)nStrID)
 					{
 						case Device.PIDMember.KP:
@@ -5419,61 +5419,61 @@ namespace Designer.Monitor
 
 			switch (byDevcode)
 			{
-				case 54:
+				case Device.S_code:
 					nDevNum = 1024;
 					break;
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 116:
-				case 146:
-				case 148:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.ED_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
 					nDevNum = 256;
 					break;
-				case 50:
+				case Device.M_code:
 					nDevNum = 1536;
 					break;
-				case 52:
-				case 180:
+				case Device.MBIG_code:
+				case Device.MBIG_kcode:
 					nDevNum = 6464;
 					break;
-				case 56:
-				case 184:
+				case Device.SBIG_code:
+				case Device.SBIG_kcode:
 					nDevNum = 3072;
 					break;
-				case 22:
-				case 98:
-				case 100:
-				case 114:
-				case 150:
-				case 226:
-				case 228:
+				case Device.DSP_code:
+				case Device.T_code:
+				case Device.C_code:
+				case Device.EM_code:
+				case Device.DSP_kcode:
+				case Device.T_kcode:
+				case Device.C_kcode:
 					nDevNum = 512;
 					break;
-				case 66:
-				case 194:
+				case Device.D_code:
+				case Device.D_kcode:
 					nDevNum = 8000;
 					break;
-				case 38:
-				case 40:
-				case 102:
-				case 104:
-				case 118:
-				case 120:
-				case 122:
-				case 230:
-				case 232:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.N_code:
+				case Device.J_code:
+				case Device.EH_code:
+				case Device.EF_code:
+				case Device.ER_code:
+				case Device.N_kcode:
+				case Device.J_kcode:
 					nDevNum = 64;
 					break;
-				case 82:
-				case 84:
-				case 210:
-				case 212:
+				case Device.F_code:
+				case Device.R_code:
+				case Device.F_kcode:
+				case Device.R_kcode:
 					nDevNum = 128;
 					break;
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					nDevNum = 8;
 					break;
 				default:

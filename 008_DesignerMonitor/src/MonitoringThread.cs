@@ -712,117 +712,117 @@ namespace Designer.Monitor
 
 				switch (byDevice)
 				{
-				case 54:
+				case Device.S_code:
 					obRetValue = GetBitDeviceValue(uAddress, 0x400, 0x0);	/* X:0-1023 */
 					break;
 
-				case 34:
+				case Device.X_code:
 					obRetValue = GetBitDeviceValue(uAddress, 0x100, 0x80);	/* Y:0-255 */
 					break;
 
-				case 36:
+				case Device.Y_code:
 					obRetValue = GetBitDeviceValue(uAddress, 0x100, 0xC0);	/* P:0-255 */
 					break;
 
-				case 50:
+				case Device.M_code:
 					obRetValue = GetBitDeviceValue(uAddress, 0x600, 0x100);	/* M:0-1535 */
 					break;
 
-				case 18:
-				case 146:
+				case Device.MSP1_code:
+				case Device.MSP1_kcode:
 					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8000), 0x100, 0x1E0);	/* L:8000-8255 */
 					break;
 
-				case 20:
-				case 148:
+				case Device.MSP2_code:
+				case Device.MSP2_kcode:
 					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8256), 0x100, 0x200);	/* V:8256-8511 */
 					break;
 
-				case 52:
-				case 180:
+				case Device.MBIG_code:
+				case Device.MBIG_kcode:
 					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
 					break;
 
-				case 56:
-				case 184:
+				case Device.SBIG_code:
+				case Device.SBIG_kcode:
 					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1024), 0xC00, 0x588);
 					break;
 
-				case 114:
+				case Device.EM_code:
 					obRetValue = GetBitDeviceValue(uAddress, 0x200, 0x708);
 					break;
 
-				case 66:
-				case 194:
+				case Device.D_code:
+				case Device.D_kcode:
 					obRetValue = GetInt32DeviceValue(uAddress, 0x1F40, 0x800);
 					break;
 
-				case 38:
+				case Device.I_code:
 					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0x8500);
 					break;
 
-				case 40:
+				case Device.Q_code:
 					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0x8700);
 					break;
 
-				case 82:
-				case 210:
+				case Device.F_code:
+				case Device.F_kcode:
 					obRetValue = GetFloatDeviceValue(uAddress, 0x80, 0x8900);
 					break;
 
-				case 84:
-				case 212:
+				case Device.R_code:
+				case Device.R_kcode:
 					obRetValue = GetRealDeviceValue(uAddress, 0x80, 0x8B00);
 					break;
 
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x200, 0x8F00, 16);
 					break;
 
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x200, 0xAF00, 12);
 					break;
 
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x40, 0xC700, 12);
 					break;
 
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x40, 0xCA00, 16);
 					break;
 
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x8, 0xCE00, 32);
 					break;
 
-				case 110:
-				case 238:
+				case Device.A_code:
+				case Device.A_kcode:
 					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x80, 0xCF00, 64);
 					break;
 
-				case 116:
+				case Device.ED_code:
 					obRetValue = GetInt32DeviceValue(uAddress, 0x100, 0xF000);
 					break;
 
-				case 120:
+				case Device.EF_code:
 					obRetValue = GetFloatDeviceValue(uAddress, 0x40, 0xF400);
 					break;
 
-				case 122:
+				case Device.ER_code:
 					obRetValue = GetRealDeviceValue(uAddress, 0x40, 0xF500);
 					break;
 
-				case 118:
+				case Device.EH_code:
 					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0xF700);
 					break;
 
-				case 22:
-				case 150:
+				case Device.DSP_code:
+				case Device.DSP_kcode:
 					obRetValue = GetInt32DeviceValue((ushort)(uAddress - 8000), 0x200, 0xF800);
 					break;
 
@@ -1015,43 +1015,43 @@ namespace Designer.Monitor
 			{
 				switch (byDevice)
 				{
-				case 54:
+				case Device.S_code:
 					obRetValue = CheckForceValue(uAddress, 0x400, 0x0);	/* X:0-1023 */
 					break;
 
-				case 34:
+				case Device.X_code:
 					obRetValue = CheckForceValue(uAddress, 0x100, 0x80);	/* Y:0-255 */
 					break;
 
-				case 36:
+				case Device.Y_code:
 					obRetValue = CheckForceValue(uAddress, 0x100, 0xC0);	/* P:0-255 */
 					break;
 
-				case 50:
+				case Device.M_code:
 					obRetValue = CheckForceValue(uAddress, 0x600, 0x100);	/* M:0-1535 */
 					break;
 
-				case 18:
-				case 146:
+				case Device.MSP1_code:
+				case Device.MSP1_kcode:
 					obRetValue = CheckForceValue((ushort)(uAddress - 8000), 0x100, 0x1E0);	/* L:8000-8255 */
 					break;
 
-				case 20:
-				case 148:
+				case Device.MSP2_code:
+				case Device.MSP2_kcode:
 					obRetValue = CheckForceValue((ushort)(uAddress - 8256), 0x100, 0x200);	/* V:8256-8511 */
 					break;
 
-				case 52:
-				case 180:
+				case Device.MBIG_code:
+				case Device.MBIG_kcode:
 					obRetValue = CheckForceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
 					break;
 
-				case 56:
-				case 184:
+				case Device.SBIG_code:
+				case Device.SBIG_kcode:
 					obRetValue = CheckForceValue((ushort)(uAddress - 1024), 0xC00, 0x588);
 					break;
 
-				case 114:
+				case Device.EM_code:
 					obRetValue = CheckForceValue(uAddress, 0x200, 0x708);
 					break;
 

@@ -352,11 +352,11 @@ namespace Designer.Monitor
 		public const int T_MemberCnt = 7;
 		/// <summary> The member number of COUNTER device  </summary>
 		public const int C_MemberCnt = 7;
-		/// <summary> The member number of PID device  </summary>
-		public const int N_MemberCnt = 3;
 		/// <summary> The member number of DATE device  </summary>
-		public const int J_MemberCnt = 4;
+		public const int N_MemberCnt = 3;
 		/// <summary> The member number of TIME device  </summary>
+		public const int J_MemberCnt = 4;
+		/// <summary> The member number of PID device  </summary>
 		public const int U_MemberCnt = 12;
 		/// <summary> The member number of STRING device  </summary>
 		public const int A_MemberCnt = 0;

@@ -1694,7 +1694,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			byte[] byCurrent = new byte[65536];
+			byte[] byCurrent = new byte[Constants.CurrentVarTableSize];
 			Array.Copy(byGetTable, 0, byCurrent, 0, byCurrent.Length);
 			byte[] byForce = new byte[byGetTable.Length - byCurrent.Length];
 			Array.Copy(byGetTable, byCurrent.Length, byForce, 0, byForce.Length);
@@ -2414,7 +2414,7 @@ namespace Designer.Monitor
 			{
 				case Device.T_code:
 				case Device.T_kcode:
-					if (nStrID > 7) //変数構造タイマのメンバID数
+					if (nStrID > Device.T_MemberCnt) //変数構造タイマのメンバID数
 					{
 						return false;
 					}
@@ -2441,7 +2441,7 @@ namespace Designer.Monitor
 
 				case Device.C_code:
 				case Device.C_kcode:
-					if (nStrID > 7) //変数構造カウンタのメンバ数
+					if (nStrID > Device.C_MemberCnt) //変数構造カウンタのメンバ数
 					{
 						return false;
 					}
@@ -2478,7 +2478,7 @@ namespace Designer.Monitor
 
 				case Device.N_code:
 				case Device.N_kcode:
-					if (nStrID > 3) //変数構造日付のメンバ数
+					if (nStrID > Device.N_MemberCnt) //変数構造日付のメンバ数
 					{
 						return false;
 					}
@@ -2486,14 +2486,14 @@ namespace Designer.Monitor
 
 				case Device.J_code:
 				case Device.J_kcode:
-					if (nStrID > 4) //変数構造時刻のメンバ数
+					if (nStrID > Device.J_MemberCnt) //変数構造時刻のメンバ数
 					{
 						return false;
 					}
 					break;
 				case Device.U_code:
 				case Device.U_kcode:
-					if (nStrID > 12) //変数構造演算PIDのメンバ数
+					if (nStrID > Device.U_MemberCnt) //変数構造演算PIDのメンバ数
 					{
 						return false;
 					}
@@ -2530,7 +2530,7 @@ namespace Designer.Monitor
 
 				case Device.A_code:
 				case Device.A_kcode:
-					if (nStrID > 0)
+					if (nStrID > Device.A_MemberCnt)
 					{
 						return false;
 					}
@@ -5420,7 +5420,7 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				case Device.S_code:
-					nDevNum = 1024;
+					nDevNum = Device.S_num;
 					break;
 				case Device.MSP1_code:
 				case Device.MSP2_code:
@@ -5432,15 +5432,15 @@ namespace Designer.Monitor
 					nDevNum = 256;
 					break;
 				case Device.M_code:
-					nDevNum = 1536;
+					nDevNum = Device.M_num;
 					break;
 				case Device.MBIG_code:
 				case Device.MBIG_kcode:
-					nDevNum = 6464;
+					nDevNum = Device.MBIG_num;
 					break;
 				case Device.SBIG_code:
 				case Device.SBIG_kcode:
-					nDevNum = 3072;
+					nDevNum = Device.SBIG_num;
 					break;
 				case Device.DSP_code:
 				case Device.T_code:
@@ -5453,7 +5453,7 @@ namespace Designer.Monitor
 					break;
 				case Device.D_code:
 				case Device.D_kcode:
-					nDevNum = 8000;
+					nDevNum = Device.D_num;
 					break;
 				case Device.I_code:
 				case Device.Q_code:
@@ -5474,7 +5474,7 @@ namespace Designer.Monitor
 					break;
 				case Device.U_code:
 				case Device.U_kcode:
-					nDevNum = 8;
+					nDevNum = Device.U_num;
 					break;
 				default:
 					return false;

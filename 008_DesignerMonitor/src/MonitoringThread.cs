@@ -713,117 +713,117 @@ namespace Designer.Monitor
 				switch (byDevice)
 				{
 				case Device.S_code:
-					obRetValue = GetBitDeviceValue(uAddress, 0x400, 0x0);	/* X:0-1023 */
+					obRetValue = GetBitDeviceValue(uAddress, Device.S_num, Device.S_offset);	/* X:0-1023 */
 					break;
 
 				case Device.X_code:
-					obRetValue = GetBitDeviceValue(uAddress, 0x100, 0x80);	/* Y:0-255 */
+					obRetValue = GetBitDeviceValue(uAddress, Device.X_num, Device.X_offset);	/* Y:0-255 */
 					break;
 
 				case Device.Y_code:
-					obRetValue = GetBitDeviceValue(uAddress, 0x100, 0xC0);	/* P:0-255 */
+					obRetValue = GetBitDeviceValue(uAddress, Device.Y_num, Device.Y_offset);	/* P:0-255 */
 					break;
 
 				case Device.M_code:
-					obRetValue = GetBitDeviceValue(uAddress, 0x600, 0x100);	/* M:0-1535 */
+					obRetValue = GetBitDeviceValue(uAddress, Device.M_num, Device.M_offset);	/* M:0-1535 */
 					break;
 
 				case Device.MSP1_code:
 				case Device.MSP1_kcode:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8000), 0x100, 0x1E0);	/* L:8000-8255 */
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8000), Device.MSP1_num, Device.MSP1_offset);	/* L:8000-8255 */
 					break;
 
 				case Device.MSP2_code:
 				case Device.MSP2_kcode:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8256), 0x100, 0x200);	/* V:8256-8511 */
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8256), Device.MSP2_num, Device.MSP2_offset);	/* V:8256-8511 */
 					break;
 
 				case Device.MBIG_code:
 				case Device.MBIG_kcode:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), Device.MBIG_num, Device.MBIG_offset);
 					break;
 
 				case Device.SBIG_code:
 				case Device.SBIG_kcode:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1024), 0xC00, 0x588);
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1024), Device.SBIG_num, Device.SBIG_offset);
 					break;
 
 				case Device.EM_code:
-					obRetValue = GetBitDeviceValue(uAddress, 0x200, 0x708);
+					obRetValue = GetBitDeviceValue(uAddress, Device.EM_num, Device.EM_offset);
 					break;
 
 				case Device.D_code:
 				case Device.D_kcode:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x1F40, 0x800);
+					obRetValue = GetInt32DeviceValue(uAddress, Device.D_num, Device.D_offset);
 					break;
 
 				case Device.I_code:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0x8500);
+					obRetValue = GetInt32DeviceValue(uAddress, Device.I_num, Device.I_offset);
 					break;
 
 				case Device.Q_code:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0x8700);
+					obRetValue = GetInt32DeviceValue(uAddress, Device.Q_num, Device.Q_offset);
 					break;
 
 				case Device.F_code:
 				case Device.F_kcode:
-					obRetValue = GetFloatDeviceValue(uAddress, 0x80, 0x8900);
+					obRetValue = GetFloatDeviceValue(uAddress, Device.F_num, Device.F_offset);
 					break;
 
 				case Device.R_code:
 				case Device.R_kcode:
-					obRetValue = GetRealDeviceValue(uAddress, 0x80, 0x8B00);
+					obRetValue = GetRealDeviceValue(uAddress, Device.R_num, Device.R_offset);
 					break;
 
 				case Device.T_code:
 				case Device.T_kcode:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x200, 0x8F00, 16);
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.T_num, Device.T_offset, Device.T_size);
 					break;
 
 				case Device.C_code:
 				case Device.C_kcode:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x200, 0xAF00, 12);
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.C_num, Device.C_offset, Device.C_size);
 					break;
 
 				case Device.N_code:
 				case Device.N_kcode:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x40, 0xC700, 12);
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.N_num, Device.N_offset, Device.N_size);
 					break;
 
 				case Device.J_code:
 				case Device.J_kcode:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x40, 0xCA00, 16);
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.J_num, Device.J_offset, Device.J_size);
 					break;
 
 				case Device.U_code:
 				case Device.U_kcode:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x8, 0xCE00, 32);
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.U_num, Device.U_offset, Device.U_size);
 					break;
 
 				case Device.A_code:
 				case Device.A_kcode:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x80, 0xCF00, 64);
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.A_num, Device.A_offset, Device.A_size);
 					break;
 
 				case Device.ED_code:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x100, 0xF000);
+					obRetValue = GetInt32DeviceValue(uAddress, Device.ED_num, Device.ED_offset);
 					break;
 
 				case Device.EF_code:
-					obRetValue = GetFloatDeviceValue(uAddress, 0x40, 0xF400);
+					obRetValue = GetFloatDeviceValue(uAddress, Device.EF_num, Device.EF_offset);
 					break;
 
 				case Device.ER_code:
-					obRetValue = GetRealDeviceValue(uAddress, 0x40, 0xF500);
+					obRetValue = GetRealDeviceValue(uAddress, Device.ER_num, Device.ER_offset);
 					break;
 
 				case Device.EH_code:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0xF700);
+					obRetValue = GetInt32DeviceValue(uAddress, Device.EH_num, Device.EH_offset);
 					break;
 
 				case Device.DSP_code:
 				case Device.DSP_kcode:
-					obRetValue = GetInt32DeviceValue((ushort)(uAddress - 8000), 0x200, 0xF800);
+					obRetValue = GetInt32DeviceValue((ushort)(uAddress - 8000), Device.DSP_num, Device.DSP_offset);
 					break;
 
 				default:
@@ -1016,43 +1016,43 @@ namespace Designer.Monitor
 				switch (byDevice)
 				{
 				case Device.S_code:
-					obRetValue = CheckForceValue(uAddress, 0x400, 0x0);	/* X:0-1023 */
+					obRetValue = CheckForceValue(uAddress, Device.S_num, Device.S_offset);	/* X:0-1023 */
 					break;
 
 				case Device.X_code:
-					obRetValue = CheckForceValue(uAddress, 0x100, 0x80);	/* Y:0-255 */
+					obRetValue = CheckForceValue(uAddress, Device.X_num, Device.X_offset);	/* Y:0-255 */
 					break;
 
 				case Device.Y_code:
-					obRetValue = CheckForceValue(uAddress, 0x100, 0xC0);	/* P:0-255 */
+					obRetValue = CheckForceValue(uAddress, Device.Y_num, Device.Y_offset);	/* P:0-255 */
 					break;
 
 				case Device.M_code:
-					obRetValue = CheckForceValue(uAddress, 0x600, 0x100);	/* M:0-1535 */
+					obRetValue = CheckForceValue(uAddress, Device.M_num, Device.M_offset);	/* M:0-1535 */
 					break;
 
 				case Device.MSP1_code:
 				case Device.MSP1_kcode:
-					obRetValue = CheckForceValue((ushort)(uAddress - 8000), 0x100, 0x1E0);	/* L:8000-8255 */
+					obRetValue = CheckForceValue((ushort)(uAddress - 8000), Device.MSP1_num, Device.MSP1_offset);	/* L:8000-8255 */
 					break;
 
 				case Device.MSP2_code:
 				case Device.MSP2_kcode:
-					obRetValue = CheckForceValue((ushort)(uAddress - 8256), 0x100, 0x200);	/* V:8256-8511 */
+					obRetValue = CheckForceValue((ushort)(uAddress - 8256), Device.MSP2_num, Device.MSP2_offset);	/* V:8256-8511 */
 					break;
 
 				case Device.MBIG_code:
 				case Device.MBIG_kcode:
-					obRetValue = CheckForceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
+					obRetValue = CheckForceValue((ushort)(uAddress - 1536), Device.MBIG_num, Device.MBIG_offset);
 					break;
 
 				case Device.SBIG_code:
 				case Device.SBIG_kcode:
-					obRetValue = CheckForceValue((ushort)(uAddress - 1024), 0xC00, 0x588);
+					obRetValue = CheckForceValue((ushort)(uAddress - 1024), Device.SBIG_num, Device.SBIG_offset);
 					break;
 
 				case Device.EM_code:
-					obRetValue = CheckForceValue(uAddress, 0x200, 0x708);
+					obRetValue = CheckForceValue(uAddress, Device.EM_num, Device.EM_offset);
 					break;
 
 				default:

@@ -5,6 +5,7 @@ namespace Designer.Monitor
 	using System.IO;
 	using BradeVel.Monitor.Interface;
 	using BradeVel.Monitor;
+	using BradeVel.Monitor.Net;
 
 	public class MonitoringKeepAliveThread
 	{
@@ -36,8 +37,8 @@ namespace Designer.Monitor
 				if( gThreadRun )
 				{
 					gThreadState = true;
-					byte	[]byMessage = { ( byte )15 };
-					byte[]	byKeepBuf = new byte[8];
+					byte	[]byMessage = { IpcCmd.DummyNo };
+					byte[]	byKeepBuf = new byte[IpcCmd.StatusDataSize];
 					int		nRecv;
 
 					MemoryStream			RecvStream = null;
@@ -49,7 +50,7 @@ namespace Designer.Monitor
 					bySendCmd = monitor.CreateSendCmd( byMessage );
 					try
 					{
-						RecvStream = monitor.parse( bySendCmd.Length, bySendCmd, 14, out nRecv, 10 );
+						RecvStream = monitor.parse( bySendCmd.Length, bySendCmd, IpcCmd.DummyRepSize, out nRecv, Constants.CmdDefaltRepWait );
 					}
 					catch( MonitorDllException )
 					{
@@ -76,7 +77,7 @@ namespace Designer.Monitor
 
 					try
 					{
-						monitor.CheckCmdNo( 15 , nCmd );
+						monitor.CheckCmdNo( IpcCmd.DummyNo , nCmd );
 					}
 					catch( MonitorDllException )
 					{
@@ -89,7 +90,7 @@ namespace Designer.Monitor
 						continue;
 					}
 
-					if( RecvReader.ReadByte() != 0 )
+					if( RecvReader.ReadByte() != (byte)ErrorCode.RES_NORMAL )
 					{
 						gThreadRun		= false;
 						gThreadError	= true;
@@ -100,7 +101,7 @@ namespace Designer.Monitor
 						continue;
 					}
 
-					byKeepBuf		= RecvReader.ReadBytes( 8 );
+					byKeepBuf		= RecvReader.ReadBytes( IpcCmd.StatusDataSize );
 					KeepStream		= new MemoryStream( byKeepBuf );
 					KeepReader		= new BinaryReader( KeepStream );
 
@@ -131,7 +132,7 @@ namespace Designer.Monitor
 						continue;
 					}
 
-					if( RecvReader.ReadByte() != 13 )
+					if( RecvReader.ReadByte() != MonitorConst.CR )
 					{
 						gThreadRun		= false;
 						gThreadError	= true;
@@ -144,7 +145,7 @@ namespace Designer.Monitor
 						continue;
 					}
 
-					if( RecvReader.ReadByte() != 10 )
+					if( RecvReader.ReadByte() != MonitorConst.LF )
 					{
 						gThreadRun		= false;
 						gThreadError	= true;

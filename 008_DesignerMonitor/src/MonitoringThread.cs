@@ -3,6 +3,7 @@ using System.Threading;
 using System.IO;
 using BradeVel.Monitor;
 using BradeVel.Monitor.Interface;
+using BradeVel.Monitor.Net;
 
 namespace Designer.Monitor
 {
@@ -72,7 +73,7 @@ namespace Designer.Monitor
 					while ((gThreadRun == true) && (HBCheckOK != true))
 					{
 						gThreadState = true;
-						byte[] byCycleErrStatus = new byte[8];
+						byte[] byCycleErrStatus = new byte[IpcCmd.StatusDataSize];
 
 						// 2015.08.27 Consultation No.10 START
 						// 監視KeepAlive通信中断
@@ -232,7 +233,7 @@ namespace Designer.Monitor
 						reader.ReadByte();
 
 						// 強制設定変数テーブル数
-						monitor.gCurrentTable.nForceCount = (int)reader.ReadInt16();
+						monitor.gCurrentTable.nForceCount = reader.ReadInt16();
 
 						// 2015.08.27 Consultation No.10 START
 						if (monitor.monitoringKeepAliveThread != null)
@@ -298,8 +299,8 @@ namespace Designer.Monitor
 			//	ローカル変数定義
 			//==============================================================================
 			byte[] byRecvPacket;
-			byte[] byExtCmd = { 0x0F };
-			byte[] byLogicStatus = new byte[8];
+			byte[] byExtCmd = { IpcCmd.DummyNo };
+			byte[] byLogicStatus = new byte[IpcCmd.StatusDataSize];
 			Int16 nLogicID = 0;
 			Int16 nEditCount = 0;
 			byte byEditFlag;
@@ -322,8 +323,8 @@ namespace Designer.Monitor
 
 			try
 			{
-				ms = (MemoryStream)monitor.parse(byRecvPacket.Length, byRecvPacket, 14,
-						out nAck, 10);
+				ms = monitor.parse(byRecvPacket.Length, byRecvPacket, IpcCmd.DummyRepSize,
+						out nAck, Constants.CmdDefaltRepWait);
 			}
 			catch (MonitorDllException)
 			{
@@ -350,7 +351,7 @@ namespace Designer.Monitor
 			int nExtCmdNo = br.ReadByte();
 			try
 			{
-				monitor.CheckCmdNo(0x0F, nExtCmdNo);
+				monitor.CheckCmdNo(IpcCmd.DummyNo, nExtCmdNo);
 			}
 			catch (MonitorDllException)
 			{
@@ -378,7 +379,7 @@ namespace Designer.Monitor
 			}
 
 			//監視状態
-			byLogicStatus = br.ReadBytes((int)(8));
+			byLogicStatus = br.ReadBytes(IpcCmd.StatusDataSize);
 
 			//受信データのチェック1
 			//チェックサムの取得
@@ -397,7 +398,7 @@ namespace Designer.Monitor
 
 			//受信データのチェック2
 			//正常に通信が行われたのかのチェック
-			if (br.ReadByte() != 0x0D)
+			if (br.ReadByte() != MonitorConst.CR)
 			{
 				br.Close();
 				ms.Close();
@@ -411,7 +412,7 @@ namespace Designer.Monitor
 
 			//受信データのチェック3
 			//正常に通信が行われたのかのチェック
-			if (br.ReadByte() != 0x0A)
+			if (br.ReadByte() != MonitorConst.LF)
 			{
 				br.Close();
                 ms.Close();
@@ -860,7 +861,7 @@ namespace Designer.Monitor
 			int nGetData;
 
 			msCurrentTable.Seek((nDeviceOffset + nOffset), SeekOrigin.Begin);
-			nGetData = (int)msCurrentTable.ReadByte();
+			nGetData = msCurrentTable.ReadByte();
 
 			int nRetValue = nGetData >> nBit;
 

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using BradeVel.Monitor;
+using BradeVel.Monitor.Net;
 namespace Designer.Monitor
 {
 	public class ipcLAN
@@ -34,7 +35,7 @@ namespace Designer.Monitor
 		public ipcLAN()
 		{
 			gIPAddress = IPAddress.Parse("0.0.0.0");
-			gnAGPCtrlPort = 21;
+			gnAGPCtrlPort = Constants.DefaultFtpPortNo;
 		}
 
 		public void connect(string strIPAddress, int nAGPCtrlPort, int nPCCtrlPort)
@@ -45,17 +46,17 @@ namespace Designer.Monitor
 			}
 			catch (FormatException)
 			{
-				exception = new MonitorDllException(0uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Format, new object[1]);
 				throw exception;
 			}
 			catch (ArgumentNullException)
 			{
-				exception = new MonitorDllException(0uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Format, new object[1]);
 				throw exception;
 			}
 			if (nAGPCtrlPort == 0)
 			{
-				gnAGPCtrlPort = 21;
+				gnAGPCtrlPort = Constants.DefaultFtpPortNo;
 			}
 			else
 			{
@@ -67,7 +68,7 @@ namespace Designer.Monitor
 			}
 			catch (ArgumentOutOfRangeException)
 			{
-				exception = new MonitorDllException(1uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.ArgumentOutOfRange, new object[1]);
 				throw exception;
 			}
 			try
@@ -76,27 +77,27 @@ namespace Designer.Monitor
 			}
 			catch (SocketException)
 			{
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 			try
 			{
-				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 1000);
+				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, Constants.TimeoutRead);
 				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveBuffer, 70656);
-				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, 1000);
+				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, Constants.TimeoutWrite);
 				LingerOption lingerOption = new LingerOption(enable: true, 0);
 				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Linger, lingerOption);
 			}
 			catch (SocketException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 			catch (ObjectDisposedException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(3uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.ObjectDisposed, new object[1]);
 				throw exception;
 			}
 			try
@@ -105,7 +106,7 @@ namespace Designer.Monitor
 			}
 			catch (ArgumentOutOfRangeException)
 			{
-				exception = new MonitorDllException(1uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.ArgumentOutOfRange, new object[1]);
 				throw exception;
 			}
 			try
@@ -115,25 +116,25 @@ namespace Designer.Monitor
 			catch (SocketException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 			catch (ObjectDisposedException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(3uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.ObjectDisposed, new object[1]);
 				throw exception;
 			}
 			catch (System.Security.SecurityException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(4uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Security, new object[1]);
 				throw exception;
 			}
 			catch (ArgumentNullException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 			try
@@ -143,25 +144,25 @@ namespace Designer.Monitor
 			catch (SocketException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 			catch (ObjectDisposedException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(3uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.ObjectDisposed, new object[1]);
 				throw exception;
 			}
 			catch (System.Security.SecurityException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(4uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Security, new object[1]);
 				throw exception;
 			}
 			catch (ArgumentNullException)
 			{
 				socket.Close();
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 		}
@@ -181,27 +182,27 @@ namespace Designer.Monitor
 				}
 				catch (SocketException)
 				{
-					exception = new MonitorDllException(2uL, new object[1]);
+					exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 					throw exception;
 				}
 				catch (ObjectDisposedException)
 				{
-					exception = new MonitorDllException(3uL, new object[1]);
+					exception = new MonitorDllException((ulong)IPCExceptionNo.ObjectDisposed, new object[1]);
 					throw exception;
 				}
 				catch (ArgumentOutOfRangeException)
 				{
-					exception = new MonitorDllException(1uL, new object[1]);
+					exception = new MonitorDllException((ulong)IPCExceptionNo.ArgumentOutOfRange, new object[1]);
 					throw exception;
 				}
 				catch (ArgumentNullException)
 				{
-					exception = new MonitorDllException(2uL, new object[1]);
+					exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 					throw exception;
 				}
 				catch (Exception)
 				{
-					exception = new MonitorDllException(9uL, new object[1]);
+					exception = new MonitorDllException((ulong)IPCExceptionNo.Exception, new object[1]);
 					throw exception;
 				}
 				if (nRecvSize == 0)
@@ -217,13 +218,13 @@ namespace Designer.Monitor
 					}
 					else
 					{
-						exception = new MonitorDllException(9uL, new object[1]);
+						exception = new MonitorDllException((ulong)IPCExceptionNo.Exception, new object[1]);
 						throw exception;
 					}
 				}
 				catch (Exception)
 				{
-					exception = new MonitorDllException(9uL, new object[1]);
+					exception = new MonitorDllException((ulong)IPCExceptionNo.Exception, new object[1]);
 					throw exception;
 				}
 				if (nReadSize > nTotalSize)
@@ -231,7 +232,7 @@ namespace Designer.Monitor
 					Thread.Sleep(nWait);
 				}
 			}
-			while (socket.Available != 0 || nTotalSize < 2 || buffer[nTotalSize - 2] != 13 || buffer[nTotalSize - 1] != 10);
+			while (socket.Available != 0 || nTotalSize < 2 || buffer[nTotalSize - 2] != MonitorConst.CR || buffer[nTotalSize - 1] != MonitorConst.LF);
 			nRetSize = (int)memoryStream.Position;
 			memoryStream.Position = 0L;
 			return memoryStream;
@@ -245,22 +246,22 @@ namespace Designer.Monitor
 			}
 			catch (SocketException)
 			{
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 			catch (ObjectDisposedException)
 			{
-				exception = new MonitorDllException(3uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.ObjectDisposed, new object[1]);
 				throw exception;
 			}
 			catch (ArgumentOutOfRangeException)
 			{
-				exception = new MonitorDllException(1uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.ArgumentOutOfRange, new object[1]);
 				throw exception;
 			}
 			catch (ArgumentNullException)
 			{
-				exception = new MonitorDllException(2uL, new object[1]);
+				exception = new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				throw exception;
 			}
 		}

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Runtime.InteropServices;
 using BradeVel.Monitor;
+using BradeVel.Monitor.Net;
 namespace Designer.Monitor
 {
 	/// <summary>IPC over the USB link: the same frames as ipcLAN, through the USB link driver.</summary>
@@ -20,7 +21,7 @@ namespace Designer.Monitor
 			handle = usb_open();
 			if (handle < 0)
 			{
-				throw new MonitorDllException(5uL, new object[1]);
+				throw new MonitorDllException((ulong)IPCExceptionNo.FoundDevice, new object[1]);
 			}
 		}
 
@@ -34,10 +35,10 @@ namespace Designer.Monitor
 			{
 				if (n < 0)
 				{
-					throw new MonitorDllException(2uL, new object[1]);
+					throw new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 				}
 				nRetSize += n;
-				if (nRetSize >= 2 && buffer[nRetSize - 2] == 13 && buffer[nRetSize - 1] == 10)
+				if (nRetSize >= 2 && buffer[nRetSize - 2] == MonitorConst.CR && buffer[nRetSize - 1] == MonitorConst.LF)
 				{
 					break;
 				}
@@ -50,7 +51,7 @@ namespace Designer.Monitor
 			nRetSize = usb_write(handle, bySendBuf, nSendSize);
 			if (nRetSize < 0)
 			{
-				throw new MonitorDllException(2uL, new object[1]);
+				throw new MonitorDllException((ulong)IPCExceptionNo.Socket, new object[1]);
 			}
 		}
 

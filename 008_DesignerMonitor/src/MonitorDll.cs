@@ -160,7 +160,7 @@ namespace Designer.Monitor
 				MemoryStream mst;
 				try
 				{
-					mst = ipc.receive(10, 19, out nRecvCmdSize);
+					mst = ipc.receive(Constants.CmdDefaltRepWait, FtpCmd.ReadyRepSize, out nRecvCmdSize);
 				}
 				catch (MonitorDllException e)
 				{
@@ -209,7 +209,7 @@ namespace Designer.Monitor
 
 				try
 				{
-					mst = parse(bySoftBreak.Length, bySoftBreak, 25, out nReadSize, 10);
+					mst = parse(bySoftBreak.Length, bySoftBreak, FtpCmd.CreateCServerRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException) { }
 
@@ -217,7 +217,7 @@ namespace Designer.Monitor
 				{
 					try
 					{
-						mst = ipc.receive(10, 19, out nReadSize);
+						mst = ipc.receive(Constants.CmdDefaltRepWait, FtpCmd.ReadyRepSize, out nReadSize);
 					}
 					catch (MonitorDllException e)
 					{
@@ -236,7 +236,7 @@ namespace Designer.Monitor
 
 			try
 			{
-				mstr = parse(create_ctrl_server.Length, create_ctrl_server, 25, out recvSize, 10);
+				mstr = parse(create_ctrl_server.Length, create_ctrl_server, FtpCmd.CreateCServerRepSize, out recvSize, Constants.CmdDefaltRepWait);
 			}
 			catch (MonitorDllException e)
 			{
@@ -374,7 +374,7 @@ namespace Designer.Monitor
 		{
 			byte[] byMonitorLogic = { (byte)CmdNo.MonitorLogic };
 			byte[] bySendCmd = CreateSendCmd(byMonitorLogic);
-			byte[] byData = new byte[8];
+			byte[] byData = new byte[IpcCmd.StatusDataSize];
 			int nReadSize;
 			bool runState;
 
@@ -402,7 +402,7 @@ namespace Designer.Monitor
 				MemoryStream mstr;
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 14, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.DummyRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException)
 				{
@@ -433,7 +433,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				byData = br_mst.ReadBytes(8);
+				byData = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 				//RunState
 				MemoryStream mstDataBuf = new MemoryStream(byData);
 				BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
@@ -521,7 +521,7 @@ namespace Designer.Monitor
 
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.CheckPasswordRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -552,7 +552,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				nCmdNo = br_mst.ReadByte();
 
@@ -640,7 +640,7 @@ namespace Designer.Monitor
 			byte[] _strPassword = Encoding.ASCII.GetBytes(strPassword);
 
 			byte[] byGetPasswordLevel = new byte[3 + _strPassword.Length + _strUserID.Length];
-			byte[] bySet = new byte[8];
+			byte[] bySet = new byte[IpcCmd.StatusDataSize];
 
 			byGetPasswordLevel[0] = (byte)ASCII_ControlCode.CR;
 			byGetPasswordLevel[1] = (byte)_strPassword.Length;
@@ -674,7 +674,7 @@ namespace Designer.Monitor
 				MemoryStream mstr;
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.CheckPasswordRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -705,7 +705,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				bySet = br_mst.ReadBytes(8);
+				bySet = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				nCmdNo = br_mst.ReadByte();
 
@@ -827,7 +827,7 @@ namespace Designer.Monitor
 				MemoryStream mstr;
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 37, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.CheckAGPInfoRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -858,7 +858,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				br_mst.ReadByte();		// 格納データ型
 
@@ -1302,7 +1302,7 @@ namespace Designer.Monitor
 				return false;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			byAllBlockNum = br_mst.ReadByte();
 			nAllDataSize = br_mst.ReadInt32();
@@ -1449,7 +1449,7 @@ namespace Designer.Monitor
 				return false;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			byAllBlockNum = br_mst.ReadByte();
 			nAllDataSize = br_mst.ReadInt32();
@@ -1499,7 +1499,7 @@ namespace Designer.Monitor
 			byte[] byGetTable = new byte[69632];
 			byte byBlockNum, byAllBlockNum;
 			int nDataSize;
-			byte[] byStatus = new byte[8];
+			byte[] byStatus = new byte[IpcCmd.StatusDataSize];
 			byte[] byGetLogicData;
 
 			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
@@ -1646,7 +1646,7 @@ namespace Designer.Monitor
 				return false;
 			}
 
-			byStatus = br_mst.ReadBytes(8);
+			byStatus = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			byAllBlockNum = br_mst.ReadByte();
 			byBlockNum = br_mst.ReadByte();
@@ -1688,7 +1688,7 @@ namespace Designer.Monitor
 		public void SetVarTable(ref CurrentTable varTable, byte[] byGetTable, byte[] byGetStatus)
 		{
 
-			if (byGetTable.Length != 69632 || byGetStatus.Length != 8)
+			if (byGetTable.Length != 69632 || byGetStatus.Length != IpcCmd.StatusDataSize)
 			{
 				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
 				throw exception;
@@ -1842,7 +1842,7 @@ namespace Designer.Monitor
 					try
 					{
 
-						mstr = parse(bySendCmd.Length, bySendCmd, 14, out nReadSize, 10);
+						mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.DeleteCServerRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 					}
 					catch (MonitorDllException)
 					{
@@ -1878,7 +1878,7 @@ namespace Designer.Monitor
 							return;
 						}
 
-						br_mst.ReadBytes(8);
+						br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 						if (wRecvSum != br_mst.ReadUInt16())
 						{
@@ -3307,7 +3307,7 @@ namespace Designer.Monitor
 			bySendCmd = CreateSendCmd(byChangeCurrentValue);
 
 			int nReceiveCmdSize;
-			MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 24, out nReceiveCmdSize, 10);
+			MemoryStream mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.SetCurrentValueRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 
 			if (mst == null)
 			{
@@ -3335,7 +3335,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			temp_byAccessTicket = br_mst.ReadBytes(10);
 
@@ -3443,7 +3443,7 @@ namespace Designer.Monitor
 				bySendCmd = CreateSendCmd(byChangeForceValue);
 
 				int nReceiveCmdSize;
-				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 18, out nReceiveCmdSize, 10);
+				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.SetForceValueRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 
 				if (mst == null)
 				{
@@ -3469,7 +3469,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				if (byDevCode != br_mst.ReadUInt16())
 				{
@@ -3554,7 +3554,7 @@ namespace Designer.Monitor
 				bySendCmd = CreateSendCmd(byChangeCtrlState);
 
 				int nReceiveCmdSize;
-				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.ChangeCtrlStateRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 
 				if (mst == null)
 				{
@@ -3580,7 +3580,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				if (wSum != br_mst.ReadUInt16())
 				{
@@ -4355,7 +4355,7 @@ namespace Designer.Monitor
 			MemoryStream mst;
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, (27 + nReadDataSize), out nReceiveCmdSize, 10);
+				mst = parse(bySendCmd.Length, bySendCmd, (IpcCmd.GetCurrentValueRepSize + nReadDataSize), out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 			}
 			catch (MonitorDllException e)
 			{
@@ -4390,7 +4390,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			nCmdNo = br_mst.ReadByte();
 			if (nCmdNo != byDataSize)
@@ -5367,7 +5367,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			if (br_mst.ReadInt16() != nDevCode)
 			{
@@ -5513,7 +5513,7 @@ namespace Designer.Monitor
 			{
 				byte[] bySendCmd;
 				byte[] byOnlineEdit = { (byte)CmdNo.OnlineEdit };
-				byte[] byData = new byte[8];
+				byte[] byData = new byte[IpcCmd.StatusDataSize];
 
 				bySendCmd = CreateSendCmd(byOnlineEdit);
 				int nReceiveCmdSize;
@@ -5521,7 +5521,7 @@ namespace Designer.Monitor
 				MemoryStream mst;
 				try
 				{
-					mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+					mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.StartOnlineEditRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -5561,7 +5561,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				byData = br_mst.ReadBytes(8);
+				byData = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				MemoryStream mstDataBuf = new MemoryStream(byData);
 				BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
@@ -5870,7 +5870,7 @@ namespace Designer.Monitor
 			MemoryStream mst;
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, 16, out nReceiveCmdSize, nTimeOut);
+				mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.WriteLogicDataRepSize, out nReceiveCmdSize, nTimeOut);
 			}
 			catch (MonitorDllException e)
 			{
@@ -5904,7 +5904,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			if (byAllBlockNum != br_mst.ReadByte())
 			{
@@ -5943,7 +5943,7 @@ namespace Designer.Monitor
 			OnlineEditState bRet = OnlineEditState.Running;
 			byte[] bySendCmd;
 			byte[] byCheckWriteCompled = { (byte)CmdNo.MonitorLogic };
-			byte[] byData = new byte[8];
+			byte[] byData = new byte[IpcCmd.StatusDataSize];
 
 			bySendCmd = CreateSendCmd(byCheckWriteCompled);
 
@@ -5952,7 +5952,7 @@ namespace Designer.Monitor
 
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 2000);
+				mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.DummyRepSize, out nReceiveCmdSize, Constants.WriteCheckRepWait);
 			}
 			catch (MonitorDllException e)
 			{
@@ -5986,7 +5986,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			byData = br_mst.ReadBytes(8);
+			byData = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			MemoryStream mstDataBuf = new MemoryStream(byData);
 			BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
@@ -6074,7 +6074,7 @@ namespace Designer.Monitor
 				MemoryStream mst;
 				try
 				{
-					mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+					mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.CancelOnlineEditRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -6107,7 +6107,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				if (wSumCalc != br_mst.ReadUInt16())
 				{

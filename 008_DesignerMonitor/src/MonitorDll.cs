@@ -179,7 +179,7 @@ namespace Designer.Monitor
 				mst.Read(byMsg, 0, byMsg.Length);
 				string recvMsg = Encode.GetString(byMsg);     // recive
 
-				if (recvMsg.CompareTo("220 Service ready") != 0)
+				if (recvMsg.CompareTo(FtpCmd.FtpServerConnectOK) != 0)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CONNECT_AGP);
 					throw exception;
@@ -252,7 +252,7 @@ namespace Designer.Monitor
 			byte[] byMsg = new byte[recvSize];
 			ASCIIEncoding Encode = new ASCIIEncoding();
 			string sMsg, sAns, sPort;
-			string sAnsMsg = "200 CSRV Created";
+			string sAnsMsg = FtpCmd.CreateCServerOK;
 
 			if (byMsg.Length > 2)
 			{
@@ -267,7 +267,7 @@ namespace Designer.Monitor
 			}
 
 			// 200 CSRV Created
-			if (sAns.CompareTo("200") == 0)
+			if (sAns.CompareTo(FtpCmd.CreateCServerRepNo) == 0)
 			{
 				if (gbLANTrans)
 				{
@@ -301,12 +301,12 @@ namespace Designer.Monitor
 			// 500 CSRV Failed,500 Unsupported command
 			else
 			{
-				if (sMsg.CompareTo("500 CSRV Failed") == 0) // 既に制御サーバは存在しています
+				if (sMsg.CompareTo(FtpCmd.CreateCServerNG) == 0) // 既に制御サーバは存在しています
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CREATE_CTRL_SERVER);
 					throw exception;
 				}
-				if (sMsg.CompareTo("500 Unsupported command") == 0) //　CSRVコマンドをサポートしていません
+				if (sMsg.CompareTo(FtpCmd.CreateCServerERR) == 0) //　CSRVコマンドをサポートしていません
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CREATE_CTRL_SERVER);
 					throw exception;
@@ -1069,25 +1069,25 @@ namespace Designer.Monitor
 					switch ((LogicFileNum)usGetStartNo)
 					{
 						case LogicFileNum.LGSysDat:		//システムファイル
-							smFilePass = "/LOGIC/LGSys.dat";
+							smFilePass = Constants.LGSysFilePass;
 							break;
 						case LogicFileNum.LGProgDat:	//プログラムファイル
-							smFilePass = "/LOGIC/LGProg.dat";
+							smFilePass = Constants.LGProgFilePass;
 							break;
 						case LogicFileNum.LGRefInfDat:	//参照情報ファイル
-							smFilePass = "/LOGIC/LGRefInf.dat";
+							smFilePass = Constants.LGRefInfFilePass;
 							break;
 						case LogicFileNum.LGVDataDat:	//定数ファイル
-							smFilePass = "/LOGIC/LGVData.dat";
+							smFilePass = Constants.LGVDataFilePass;
 							break;
 						case LogicFileNum.LGIOInfDat:		//IO情報ファイル
-							smFilePass = "/LOGIC/LGIOInf.dat";
+							smFilePass = Constants.LGIOInfFilePass;
 							break;
 						case LogicFileNum.LGIOCfgDat:	//IO構成情報ファイル
-							smFilePass = "/LOGIC/LGIOCfg.dat";
+							smFilePass = Constants.LGIOCfgFilePass;
 							break;
 						case LogicFileNum.LGVarDBDat:	//可変データベースファイル
-							smFilePass = "/LOGIC/LGVarDB.dat";
+							smFilePass = Constants.LGVarDBFilePass;
 							break;
 						default:
 							exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
@@ -1100,22 +1100,22 @@ namespace Designer.Monitor
 					switch ((SystemFileNum)usGetStartNo)
 					{
 						case SystemFileNum.SystemCfg:	//システムファイル
-							smFilePass = "/USER/SCREEN/System.cfg";
+							smFilePass = Constants.SystemCfgFilePass;
 							break;
 						case SystemFileNum.ComsysCfg:	//システムファイル
-							smFilePass = "/USER/SCREEN/Comsys.cfg";
+							smFilePass = Constants.ComsysCfgFilePass;
 							break;
 						case SystemFileNum.DriverExt0:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver0.ext";
+							smFilePass = Constants.DriverExt0FilePass;
 							break;
 						case SystemFileNum.DriverExt1:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver1.ext";
+							smFilePass = Constants.DriverExt1FilePass;
 							break;
 						case SystemFileNum.DriverExt2:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver2.ext";
+							smFilePass = Constants.DriverExt2FilePass;
 							break;
 						case SystemFileNum.DriverExt3:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver3.ext";
+							smFilePass = Constants.DriverExt3FilePass;
 							break;
 						default:
 							exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
@@ -1246,7 +1246,7 @@ namespace Designer.Monitor
 			}
 			else
 			{
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 				nTimeOut = 300;
 			}
 
@@ -1268,7 +1268,7 @@ namespace Designer.Monitor
 			BinaryReader br_mst = new BinaryReader(mst);
 
 			int nCmdPos;
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -1285,9 +1285,9 @@ namespace Designer.Monitor
 			{
 				return false;
 			}
-			byte mst3rd = br_mst.ReadByte();
+			byte byRes = br_mst.ReadByte();
 
-			if (mst3rd == 16)
+			if (byRes == (byte)CServerErrNo.FileOpen)
 			{
 				byBlockNum = 1;
 				byAllBlockNum = 1;
@@ -1297,7 +1297,7 @@ namespace Designer.Monitor
 				return true;
 			}
 
-			if (mst3rd != (byte)ErrorCode.RES_NORMAL)
+			if (byRes != (byte)ErrorCode.RES_NORMAL)
 			{
 				return false;
 			}
@@ -1403,7 +1403,7 @@ namespace Designer.Monitor
 			}
 			else
 			{
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 				nTimeOut = 300;
 			}
 
@@ -1425,7 +1425,7 @@ namespace Designer.Monitor
 			BinaryReader br_mst = new BinaryReader(mst);
 
 			int nCmdPos;
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -1602,7 +1602,7 @@ namespace Designer.Monitor
 			if (gbLANTrans)
 				nBufLength = 69652;
 			else
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 
 			MemoryStream mst;
 			try
@@ -1622,7 +1622,7 @@ namespace Designer.Monitor
 			BinaryReader br_mst = new BinaryReader(mst);
 
 			int nCmdPos;
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -5319,7 +5319,7 @@ namespace Designer.Monitor
 			if (gbLANTrans)
 				nBufLength = 69652;
 			else
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 
 			MemoryStream mst;
 			try
@@ -5341,7 +5341,7 @@ namespace Designer.Monitor
 
 			int nCmdPos;
 
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -5551,7 +5551,7 @@ namespace Designer.Monitor
 
 				byte byRes;
 				byRes = br_mst.ReadByte();
-				if (byRes == 14)
+				if (byRes == (byte)CServerErrNo.LogicEditting)
 				{
 					bResult = OnlineEditState.Running;
 				}

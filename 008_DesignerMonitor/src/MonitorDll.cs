@@ -2355,19 +2355,19 @@ namespace Designer.Monitor
 		/// <returns></returns>
 		private bool ConvertAccessTicketArray(ref byte[] byTicket, byte byDevCode, int nStartArrayNo)
 		{
-			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			if (byTicket.Length != Constants.AccessTicketSize) return false; //アクセスチケット取得されてなかった
 			byTicket = (byte[])byTicket.Clone();
 
 			ushort nElSize;
 			byte[] byTmp = new byte[2];
 
-			Array.Copy(byTicket, 4, byTmp, 0, 2);
+			Array.Copy(byTicket, Constants.AccessTicketDevNoPos, byTmp, 0, Constants.AccessTicketDevNoSize);
 			nElSize = BitConverter.ToUInt16(byTmp, 0);
 
 			nElSize = (ushort)(nElSize + nStartArrayNo);
 
 			byTmp = BitConverter.GetBytes(nElSize);
-			Array.Copy(byTmp, 0, byTicket, 4, 2);
+			Array.Copy(byTmp, 0, byTicket, Constants.AccessTicketDevNoPos, Constants.AccessTicketDevNoSize);
 
 			switch (byDevCode)
 			{
@@ -2405,7 +2405,7 @@ namespace Designer.Monitor
 		/// <returns></returns>
 		private bool ConvertAccessTicketStruct(ref byte[] byTicket, byte byCode, int nStrID)
 		{
-			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			if (byTicket.Length != Constants.AccessTicketSize) return false; //アクセスチケット取得されてなかった
 			byTicket = (byte[])byTicket.Clone();
 
 			byte res;
@@ -2536,7 +2536,7 @@ namespace Designer.Monitor
 					}
 					break;
 			}
-			byTicket[6] = (byte)(nStrID & 0xff);
+			byTicket[Constants.AccessTicketStrID] = (byte)(nStrID & 0xff);
 
 			return true;
 		}
@@ -2549,20 +2549,20 @@ namespace Designer.Monitor
 		/// <returns></returns>
 		private bool ConvertAccessTicketArraySymbol(ref byte[] byTicket, int nStartArrayNo)
 		{
-			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			if (byTicket.Length != Constants.AccessTicketSize) return false; //アクセスチケット取得されてなかった
 			byTicket = (byte[])byTicket.Clone();
 
 			//配列エレメントサイズ
 			ushort nElSize;
 			byte[] byTemp = new byte[2];
 
-			Array.Copy(byTicket, 4, byTemp, 0, 2);
+			Array.Copy(byTicket, Constants.AccessTicketDevNoPos, byTemp, 0, Constants.AccessTicketDevNoSize);
 			nElSize = BitConverter.ToUInt16(byTemp, 0);
 
 			nElSize = (ushort)(nElSize + nStartArrayNo);
 
 			byTemp = BitConverter.GetBytes(nElSize);
-			Array.Copy(byTemp, 0, byTicket, 4, 2);
+			Array.Copy(byTemp, 0, byTicket, Constants.AccessTicketDevNoPos, Constants.AccessTicketDevNoSize);
 			return true;
 		}
 		//============================
@@ -3288,7 +3288,7 @@ namespace Designer.Monitor
 			byte[] bySetData = new byte[2];
 			bySetData = BitConverter.GetBytes((short)nDevNum);
 
-			byte[] byChangeCurrentValue = new byte[1 + 1 + sizeof(short) + 10 + byData.Length];
+			byte[] byChangeCurrentValue = new byte[1 + 1 + sizeof(short) + Constants.AccessTicketSize + byData.Length];
 			byte[] bySendCmd;
 
 			int iStar = 0;
@@ -3320,7 +3320,7 @@ namespace Designer.Monitor
 			ushort wSum = GetCheckSum(mst, nReceiveCmdSize - 4);
 			int nCmdNo;
 
-			byte[] temp_byAccessTicket = new byte[10];
+			byte[] temp_byAccessTicket = new byte[Constants.AccessTicketSize];
 
 			nCmdNo = br_mst.ReadByte();
 			if (!CheckCmdNo((int)CmdNo.ChangeCurrentValue, nCmdNo))
@@ -3337,9 +3337,9 @@ namespace Designer.Monitor
 
 			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
-			temp_byAccessTicket = br_mst.ReadBytes(10);
+			temp_byAccessTicket = br_mst.ReadBytes(Constants.AccessTicketSize);
 
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < Constants.AccessTicketSize; i++)
 			{
 				if (byAccessTicket[i] != temp_byAccessTicket[i])
 				{
@@ -4334,7 +4334,7 @@ namespace Designer.Monitor
 			byte[] bySetData = new byte[2];
 			bySetData = BitConverter.GetBytes((short)nDevNum);
 
-			byte[] byReadCurrentValue = new byte[1 + 1 + sizeof(short) + 10];
+			byte[] byReadCurrentValue = new byte[1 + 1 + sizeof(short) + Constants.AccessTicketSize];
 			byte[] bySendCmd;
 
 			int iStar = 0;
@@ -4375,7 +4375,7 @@ namespace Designer.Monitor
 			int nCmdNo;
 			byte[] temp_bySetData = new byte[bySetData.Length];
 			byReadData = new byte[nReadDataSize];
-			byte[] temp_byAccessTicket = new byte[10];
+			byte[] temp_byAccessTicket = new byte[Constants.AccessTicketSize];
 
 			nCmdNo = br_mst.ReadByte();
 			if (!CheckCmdNo((int)CmdNo.CurCurrentDataShow, nCmdNo))
@@ -4409,8 +4409,8 @@ namespace Designer.Monitor
 				}
 			}
 
-			temp_byAccessTicket = br_mst.ReadBytes(10);
-			for (int i = 0; i < 10; i++)
+			temp_byAccessTicket = br_mst.ReadBytes(Constants.AccessTicketSize);
+			for (int i = 0; i < Constants.AccessTicketSize; i++)
 			{
 				if (byAccessTicket[i] != temp_byAccessTicket[i])
 				{
@@ -5668,7 +5668,7 @@ namespace Designer.Monitor
 				{
 					try
 					{
-						WriteDataPacket(2, byVarTableData);		// 変数テーブル
+						WriteDataPacket(Constants.CtrlDeviceDataID, byVarTableData);		// 変数テーブル
 					}
 					catch (MonitorDllException e)
 					{
@@ -5694,7 +5694,7 @@ namespace Designer.Monitor
 					}
 					try
 					{
-						WriteDataPacket(1, byWriteData);		// 論理データ
+						WriteDataPacket(Constants.LogicDataID, byWriteData);		// 論理データ
 					}
 					catch (MonitorDllException e)
 					{
@@ -5711,8 +5711,8 @@ namespace Designer.Monitor
 					int dwTimeOut;
 					int dwTickCount;
 					dwTickCount = Environment.TickCount;
-					dwTimeOut = 2000 * gnMonitorRetry;
-					if (dwTimeOut < 5000) dwTimeOut = 5000;
+					dwTimeOut = Constants.WriteLogicDataTimeoutRetry * gnMonitorRetry;
+					if (dwTimeOut < Constants.WriteLogicDataTimeout) dwTimeOut = Constants.WriteLogicDataTimeout;
 
 					while (true)
 					{
@@ -5858,7 +5858,7 @@ namespace Designer.Monitor
 			int nReceiveCmdSize;
 			int nTimeOut;
 
-			if (byDataID == 2)
+			if (byDataID == Constants.CtrlDeviceDataID)
 			{
 				nTimeOut = 10;
 			}

@@ -160,7 +160,7 @@ namespace Designer.Monitor
 				MemoryStream mst;
 				try
 				{
-					mst = ipc.receive(10, 19, out nRecvCmdSize);
+					mst = ipc.receive(Constants.CmdDefaltRepWait, FtpCmd.ReadyRepSize, out nRecvCmdSize);
 				}
 				catch (MonitorDllException e)
 				{
@@ -179,7 +179,7 @@ namespace Designer.Monitor
 				mst.Read(byMsg, 0, byMsg.Length);
 				string recvMsg = Encode.GetString(byMsg);     // recive
 
-				if (recvMsg.CompareTo("220 Service ready") != 0)
+				if (recvMsg.CompareTo(FtpCmd.FtpServerConnectOK) != 0)
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CONNECT_AGP);
 					throw exception;
@@ -209,7 +209,7 @@ namespace Designer.Monitor
 
 				try
 				{
-					mst = parse(bySoftBreak.Length, bySoftBreak, 25, out nReadSize, 10);
+					mst = parse(bySoftBreak.Length, bySoftBreak, FtpCmd.CreateCServerRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException) { }
 
@@ -217,7 +217,7 @@ namespace Designer.Monitor
 				{
 					try
 					{
-						mst = ipc.receive(10, 19, out nReadSize);
+						mst = ipc.receive(Constants.CmdDefaltRepWait, FtpCmd.ReadyRepSize, out nReadSize);
 					}
 					catch (MonitorDllException e)
 					{
@@ -236,7 +236,7 @@ namespace Designer.Monitor
 
 			try
 			{
-				mstr = parse(create_ctrl_server.Length, create_ctrl_server, 25, out recvSize, 10);
+				mstr = parse(create_ctrl_server.Length, create_ctrl_server, FtpCmd.CreateCServerRepSize, out recvSize, Constants.CmdDefaltRepWait);
 			}
 			catch (MonitorDllException e)
 			{
@@ -252,7 +252,7 @@ namespace Designer.Monitor
 			byte[] byMsg = new byte[recvSize];
 			ASCIIEncoding Encode = new ASCIIEncoding();
 			string sMsg, sAns, sPort;
-			string sAnsMsg = "200 CSRV Created";
+			string sAnsMsg = FtpCmd.CreateCServerOK;
 
 			if (byMsg.Length > 2)
 			{
@@ -267,7 +267,7 @@ namespace Designer.Monitor
 			}
 
 			// 200 CSRV Created
-			if (sAns.CompareTo("200") == 0)
+			if (sAns.CompareTo(FtpCmd.CreateCServerRepNo) == 0)
 			{
 				if (gbLANTrans)
 				{
@@ -301,12 +301,12 @@ namespace Designer.Monitor
 			// 500 CSRV Failed,500 Unsupported command
 			else
 			{
-				if (sMsg.CompareTo("500 CSRV Failed") == 0) // 既に制御サーバは存在しています
+				if (sMsg.CompareTo(FtpCmd.CreateCServerNG) == 0) // 既に制御サーバは存在しています
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CREATE_CTRL_SERVER);
 					throw exception;
 				}
-				if (sMsg.CompareTo("500 Unsupported command") == 0) //　CSRVコマンドをサポートしていません
+				if (sMsg.CompareTo(FtpCmd.CreateCServerERR) == 0) //　CSRVコマンドをサポートしていません
 				{
 					exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_CREATE_CTRL_SERVER);
 					throw exception;
@@ -374,7 +374,7 @@ namespace Designer.Monitor
 		{
 			byte[] byMonitorLogic = { (byte)CmdNo.MonitorLogic };
 			byte[] bySendCmd = CreateSendCmd(byMonitorLogic);
-			byte[] byData = new byte[8];
+			byte[] byData = new byte[IpcCmd.StatusDataSize];
 			int nReadSize;
 			bool runState;
 
@@ -402,7 +402,7 @@ namespace Designer.Monitor
 				MemoryStream mstr;
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 14, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.DummyRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException)
 				{
@@ -433,7 +433,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				byData = br_mst.ReadBytes(8);
+				byData = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 				//RunState
 				MemoryStream mstDataBuf = new MemoryStream(byData);
 				BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
@@ -521,7 +521,7 @@ namespace Designer.Monitor
 
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.CheckPasswordRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -552,7 +552,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				nCmdNo = br_mst.ReadByte();
 
@@ -640,7 +640,7 @@ namespace Designer.Monitor
 			byte[] _strPassword = Encoding.ASCII.GetBytes(strPassword);
 
 			byte[] byGetPasswordLevel = new byte[3 + _strPassword.Length + _strUserID.Length];
-			byte[] bySet = new byte[8];
+			byte[] bySet = new byte[IpcCmd.StatusDataSize];
 
 			byGetPasswordLevel[0] = (byte)ASCII_ControlCode.CR;
 			byGetPasswordLevel[1] = (byte)_strPassword.Length;
@@ -674,7 +674,7 @@ namespace Designer.Monitor
 				MemoryStream mstr;
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 15, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.CheckPasswordRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -705,7 +705,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				bySet = br_mst.ReadBytes(8);
+				bySet = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				nCmdNo = br_mst.ReadByte();
 
@@ -827,7 +827,7 @@ namespace Designer.Monitor
 				MemoryStream mstr;
 				try
 				{
-					mstr = parse(bySendCmd.Length, bySendCmd, 37, out nReadSize, 10);
+					mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.CheckAGPInfoRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -858,7 +858,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				br_mst.ReadByte();		// 格納データ型
 
@@ -1069,25 +1069,25 @@ namespace Designer.Monitor
 					switch ((LogicFileNum)usGetStartNo)
 					{
 						case LogicFileNum.LGSysDat:		//システムファイル
-							smFilePass = "/LOGIC/LGSys.dat";
+							smFilePass = Constants.LGSysFilePass;
 							break;
 						case LogicFileNum.LGProgDat:	//プログラムファイル
-							smFilePass = "/LOGIC/LGProg.dat";
+							smFilePass = Constants.LGProgFilePass;
 							break;
 						case LogicFileNum.LGRefInfDat:	//参照情報ファイル
-							smFilePass = "/LOGIC/LGRefInf.dat";
+							smFilePass = Constants.LGRefInfFilePass;
 							break;
 						case LogicFileNum.LGVDataDat:	//定数ファイル
-							smFilePass = "/LOGIC/LGVData.dat";
+							smFilePass = Constants.LGVDataFilePass;
 							break;
 						case LogicFileNum.LGIOInfDat:		//IO情報ファイル
-							smFilePass = "/LOGIC/LGIOInf.dat";
+							smFilePass = Constants.LGIOInfFilePass;
 							break;
 						case LogicFileNum.LGIOCfgDat:	//IO構成情報ファイル
-							smFilePass = "/LOGIC/LGIOCfg.dat";
+							smFilePass = Constants.LGIOCfgFilePass;
 							break;
 						case LogicFileNum.LGVarDBDat:	//可変データベースファイル
-							smFilePass = "/LOGIC/LGVarDB.dat";
+							smFilePass = Constants.LGVarDBFilePass;
 							break;
 						default:
 							exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
@@ -1100,22 +1100,22 @@ namespace Designer.Monitor
 					switch ((SystemFileNum)usGetStartNo)
 					{
 						case SystemFileNum.SystemCfg:	//システムファイル
-							smFilePass = "/USER/SCREEN/System.cfg";
+							smFilePass = Constants.SystemCfgFilePass;
 							break;
 						case SystemFileNum.ComsysCfg:	//システムファイル
-							smFilePass = "/USER/SCREEN/Comsys.cfg";
+							smFilePass = Constants.ComsysCfgFilePass;
 							break;
 						case SystemFileNum.DriverExt0:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver0.ext";
+							smFilePass = Constants.DriverExt0FilePass;
 							break;
 						case SystemFileNum.DriverExt1:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver1.ext";
+							smFilePass = Constants.DriverExt1FilePass;
 							break;
 						case SystemFileNum.DriverExt2:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver2.ext";
+							smFilePass = Constants.DriverExt2FilePass;
 							break;
 						case SystemFileNum.DriverExt3:	//システムファイル
-							smFilePass = "/USER/SCREEN/Driver3.ext";
+							smFilePass = Constants.DriverExt3FilePass;
 							break;
 						default:
 							exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_ILLEGAL_DATA_AGP);
@@ -1246,7 +1246,7 @@ namespace Designer.Monitor
 			}
 			else
 			{
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 				nTimeOut = 300;
 			}
 
@@ -1268,7 +1268,7 @@ namespace Designer.Monitor
 			BinaryReader br_mst = new BinaryReader(mst);
 
 			int nCmdPos;
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -1285,9 +1285,9 @@ namespace Designer.Monitor
 			{
 				return false;
 			}
-			byte mst3rd = br_mst.ReadByte();
+			byte byRes = br_mst.ReadByte();
 
-			if (mst3rd == 16)
+			if (byRes == (byte)CServerErrNo.FileOpen)
 			{
 				byBlockNum = 1;
 				byAllBlockNum = 1;
@@ -1297,12 +1297,12 @@ namespace Designer.Monitor
 				return true;
 			}
 
-			if (mst3rd != (byte)ErrorCode.RES_NORMAL)
+			if (byRes != (byte)ErrorCode.RES_NORMAL)
 			{
 				return false;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			byAllBlockNum = br_mst.ReadByte();
 			nAllDataSize = br_mst.ReadInt32();
@@ -1403,7 +1403,7 @@ namespace Designer.Monitor
 			}
 			else
 			{
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 				nTimeOut = 300;
 			}
 
@@ -1425,7 +1425,7 @@ namespace Designer.Monitor
 			BinaryReader br_mst = new BinaryReader(mst);
 
 			int nCmdPos;
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -1449,7 +1449,7 @@ namespace Designer.Monitor
 				return false;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			byAllBlockNum = br_mst.ReadByte();
 			nAllDataSize = br_mst.ReadInt32();
@@ -1499,7 +1499,7 @@ namespace Designer.Monitor
 			byte[] byGetTable = new byte[69632];
 			byte byBlockNum, byAllBlockNum;
 			int nDataSize;
-			byte[] byStatus = new byte[8];
+			byte[] byStatus = new byte[IpcCmd.StatusDataSize];
 			byte[] byGetLogicData;
 
 			if (gbKeepAliveThreadCreate && monitoringKeepAliveThread != null)
@@ -1602,7 +1602,7 @@ namespace Designer.Monitor
 			if (gbLANTrans)
 				nBufLength = 69652;
 			else
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 
 			MemoryStream mst;
 			try
@@ -1622,7 +1622,7 @@ namespace Designer.Monitor
 			BinaryReader br_mst = new BinaryReader(mst);
 
 			int nCmdPos;
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -1646,7 +1646,7 @@ namespace Designer.Monitor
 				return false;
 			}
 
-			byStatus = br_mst.ReadBytes(8);
+			byStatus = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			byAllBlockNum = br_mst.ReadByte();
 			byBlockNum = br_mst.ReadByte();
@@ -1688,13 +1688,13 @@ namespace Designer.Monitor
 		public void SetVarTable(ref CurrentTable varTable, byte[] byGetTable, byte[] byGetStatus)
 		{
 
-			if (byGetTable.Length != 69632 || byGetStatus.Length != 8)
+			if (byGetTable.Length != 69632 || byGetStatus.Length != IpcCmd.StatusDataSize)
 			{
 				exception = new MonitorDllException((ushort)ErrorCode.RES_ERR_GET_VAR_TABLE);
 				throw exception;
 			}
 
-			byte[] byCurrent = new byte[65536];
+			byte[] byCurrent = new byte[Constants.CurrentVarTableSize];
 			Array.Copy(byGetTable, 0, byCurrent, 0, byCurrent.Length);
 			byte[] byForce = new byte[byGetTable.Length - byCurrent.Length];
 			Array.Copy(byGetTable, byCurrent.Length, byForce, 0, byForce.Length);
@@ -1842,7 +1842,7 @@ namespace Designer.Monitor
 					try
 					{
 
-						mstr = parse(bySendCmd.Length, bySendCmd, 14, out nReadSize, 10);
+						mstr = parse(bySendCmd.Length, bySendCmd, IpcCmd.DeleteCServerRepSize, out nReadSize, Constants.CmdDefaltRepWait);
 					}
 					catch (MonitorDllException)
 					{
@@ -1878,7 +1878,7 @@ namespace Designer.Monitor
 							return;
 						}
 
-						br_mst.ReadBytes(8);
+						br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 						if (wRecvSum != br_mst.ReadUInt16())
 						{
@@ -2355,34 +2355,34 @@ namespace Designer.Monitor
 		/// <returns></returns>
 		private bool ConvertAccessTicketArray(ref byte[] byTicket, byte byDevCode, int nStartArrayNo)
 		{
-			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			if (byTicket.Length != Constants.AccessTicketSize) return false; //アクセスチケット取得されてなかった
 			byTicket = (byte[])byTicket.Clone();
 
 			ushort nElSize;
 			byte[] byTmp = new byte[2];
 
-			Array.Copy(byTicket, 4, byTmp, 0, 2);
+			Array.Copy(byTicket, Constants.AccessTicketDevNoPos, byTmp, 0, Constants.AccessTicketDevNoSize);
 			nElSize = BitConverter.ToUInt16(byTmp, 0);
 
 			nElSize = (ushort)(nElSize + nStartArrayNo);
 
 			byTmp = BitConverter.GetBytes(nElSize);
-			Array.Copy(byTmp, 0, byTicket, 4, 2);
+			Array.Copy(byTmp, 0, byTicket, Constants.AccessTicketDevNoPos, Constants.AccessTicketDevNoSize);
 
 			switch (byDevCode)
 			{
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 					byte lowACheck;
 					lowACheck = byTicket[0];
 					lowACheck &= 0x3f;
@@ -2405,16 +2405,16 @@ namespace Designer.Monitor
 		/// <returns></returns>
 		private bool ConvertAccessTicketStruct(ref byte[] byTicket, byte byCode, int nStrID)
 		{
-			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			if (byTicket.Length != Constants.AccessTicketSize) return false; //アクセスチケット取得されてなかった
 			byTicket = (byte[])byTicket.Clone();
 
 			byte res;
 
 			switch (byCode)
 			{
-				case 98:
-				case 226:
-					if (nStrID > 7) //変数構造タイマのメンバID数
+				case Device.T_code:
+				case Device.T_kcode:
+					if (nStrID > Device.T_MemberCnt) //変数構造タイマのメンバID数
 					{
 						return false;
 					}
@@ -2439,9 +2439,9 @@ namespace Designer.Monitor
 					}
 					break;
 
-				case 100:
-				case 228:
-					if (nStrID > 7) //変数構造カウンタのメンバ数
+				case Device.C_code:
+				case Device.C_kcode:
+					if (nStrID > Device.C_MemberCnt) //変数構造カウンタのメンバ数
 					{
 						return false;
 					}
@@ -2476,24 +2476,24 @@ namespace Designer.Monitor
 					}
 					break;
 
-				case 102:
-				case 230:
-					if (nStrID > 3) //変数構造日付のメンバ数
+				case Device.N_code:
+				case Device.N_kcode:
+					if (nStrID > Device.N_MemberCnt) //変数構造日付のメンバ数
 					{
 						return false;
 					}
 					break;
 
-				case 104:
-				case 232:
-					if (nStrID > 4) //変数構造時刻のメンバ数
+				case Device.J_code:
+				case Device.J_kcode:
+					if (nStrID > Device.J_MemberCnt) //変数構造時刻のメンバ数
 					{
 						return false;
 					}
 					break;
-				case 106:
-				case 234:
-					if (nStrID > 12) //変数構造演算PIDのメンバ数
+				case Device.U_code:
+				case Device.U_kcode:
+					if (nStrID > Device.U_MemberCnt) //変数構造演算PIDのメンバ数
 					{
 						return false;
 					}
@@ -2528,15 +2528,15 @@ namespace Designer.Monitor
 					}
 					break;
 
-				case 110:
-				case 238:
-					if (nStrID > 0)
+				case Device.A_code:
+				case Device.A_kcode:
+					if (nStrID > Device.A_MemberCnt)
 					{
 						return false;
 					}
 					break;
 			}
-			byTicket[6] = (byte)(nStrID & 0xff);
+			byTicket[Constants.AccessTicketStrID] = (byte)(nStrID & 0xff);
 
 			return true;
 		}
@@ -2549,20 +2549,20 @@ namespace Designer.Monitor
 		/// <returns></returns>
 		private bool ConvertAccessTicketArraySymbol(ref byte[] byTicket, int nStartArrayNo)
 		{
-			if (byTicket.Length != 10) return false; //アクセスチケット取得されてなかった
+			if (byTicket.Length != Constants.AccessTicketSize) return false; //アクセスチケット取得されてなかった
 			byTicket = (byte[])byTicket.Clone();
 
 			//配列エレメントサイズ
 			ushort nElSize;
 			byte[] byTemp = new byte[2];
 
-			Array.Copy(byTicket, 4, byTemp, 0, 2);
+			Array.Copy(byTicket, Constants.AccessTicketDevNoPos, byTemp, 0, Constants.AccessTicketDevNoSize);
 			nElSize = BitConverter.ToUInt16(byTemp, 0);
 
 			nElSize = (ushort)(nElSize + nStartArrayNo);
 
 			byTemp = BitConverter.GetBytes(nElSize);
-			Array.Copy(byTemp, 0, byTicket, 4, 2);
+			Array.Copy(byTemp, 0, byTicket, Constants.AccessTicketDevNoPos, Constants.AccessTicketDevNoSize);
 			return true;
 		}
 		//============================
@@ -2604,19 +2604,19 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// ビット
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 114:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.EM_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 					bVarData = new bool[nDevNum];
 
 					for (int i = 0; i < nDevNum; i++)
@@ -2658,14 +2658,14 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_BIT;
 					break;
 				// 整数
-				case 22:
-				case 38:
-				case 40:
-				case 66:
-				case 116:
-				case 118:
-				case 150:
-				case 194:
+				case Device.DSP_code:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.D_code:
+				case Device.ED_code:
+				case Device.EH_code:
+				case Device.DSP_kcode:
+				case Device.D_kcode:
 
 					dwVarData = new int[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2686,9 +2686,9 @@ namespace Designer.Monitor
 					break;
 
 				// 実数
-				case 82:
-				case 120:
-				case 210:
+				case Device.F_code:
+				case Device.EF_code:
+				case Device.F_kcode:
 
 					fVarData = new float[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2709,9 +2709,9 @@ namespace Designer.Monitor
 					break;
 
 				// 倍精度実数
-				case 84:
-				case 122:
-				case 212:
+				case Device.R_code:
+				case Device.ER_code:
+				case Device.R_kcode:
 
 					dlbVarData = new double[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2732,8 +2732,8 @@ namespace Designer.Monitor
 					break;
 
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 
 					TimerVarData = new TimerStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2790,8 +2790,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_TIMER;
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 
 					CounterVarData = new CounterStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2860,8 +2860,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_COUNTER;
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 
 					DateVarData = new DateStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2890,8 +2890,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_DATE;
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 
 					TimeVarData = new TimeStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -2924,8 +2924,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_TIME;
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 
 					PIDVarData = new PIDStruct[nDevNum];
 					for (int i = 0; i < nDevNum; i++)
@@ -3039,8 +3039,8 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					intData = 0;
 					boolData = false;
 					if ((nStrID >= 1 && nStrID <= 2) || (nStrID >= 6 && nStrID <= 7))
@@ -3080,8 +3080,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					intData = 0;
 					boolData = false;
 					if (nStrID >= 1 && nStrID <= 2)
@@ -3121,8 +3121,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					intData = (int)VarData;
 
 					byVarData = new byte[sizeof(int)];
@@ -3131,8 +3131,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					intData = (int)VarData;
 
 					byVarData = new byte[sizeof(int)];
@@ -3141,8 +3141,8 @@ namespace Designer.Monitor
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					intData = 0;
 					boolData = false;
 
@@ -3288,7 +3288,7 @@ namespace Designer.Monitor
 			byte[] bySetData = new byte[2];
 			bySetData = BitConverter.GetBytes((short)nDevNum);
 
-			byte[] byChangeCurrentValue = new byte[1 + 1 + sizeof(short) + 10 + byData.Length];
+			byte[] byChangeCurrentValue = new byte[1 + 1 + sizeof(short) + Constants.AccessTicketSize + byData.Length];
 			byte[] bySendCmd;
 
 			int iStar = 0;
@@ -3307,7 +3307,7 @@ namespace Designer.Monitor
 			bySendCmd = CreateSendCmd(byChangeCurrentValue);
 
 			int nReceiveCmdSize;
-			MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 24, out nReceiveCmdSize, 10);
+			MemoryStream mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.SetCurrentValueRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 
 			if (mst == null)
 			{
@@ -3320,7 +3320,7 @@ namespace Designer.Monitor
 			ushort wSum = GetCheckSum(mst, nReceiveCmdSize - 4);
 			int nCmdNo;
 
-			byte[] temp_byAccessTicket = new byte[10];
+			byte[] temp_byAccessTicket = new byte[Constants.AccessTicketSize];
 
 			nCmdNo = br_mst.ReadByte();
 			if (!CheckCmdNo((int)CmdNo.ChangeCurrentValue, nCmdNo))
@@ -3335,11 +3335,11 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
-			temp_byAccessTicket = br_mst.ReadBytes(10);
+			temp_byAccessTicket = br_mst.ReadBytes(Constants.AccessTicketSize);
 
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < Constants.AccessTicketSize; i++)
 			{
 				if (byAccessTicket[i] != temp_byAccessTicket[i])
 				{
@@ -3443,7 +3443,7 @@ namespace Designer.Monitor
 				bySendCmd = CreateSendCmd(byChangeForceValue);
 
 				int nReceiveCmdSize;
-				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 18, out nReceiveCmdSize, 10);
+				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.SetForceValueRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 
 				if (mst == null)
 				{
@@ -3469,7 +3469,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				if (byDevCode != br_mst.ReadUInt16())
 				{
@@ -3554,7 +3554,7 @@ namespace Designer.Monitor
 				bySendCmd = CreateSendCmd(byChangeCtrlState);
 
 				int nReceiveCmdSize;
-				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+				MemoryStream mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.ChangeCtrlStateRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 
 				if (mst == null)
 				{
@@ -3580,7 +3580,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				if (wSum != br_mst.ReadUInt16())
 				{
@@ -4072,19 +4072,19 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// ビット
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 114:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.EM_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_BIT;
 
 					if (nDevNum < 8)
@@ -4102,58 +4102,58 @@ namespace Designer.Monitor
 					}
 					break;
 				// 整数
-				case 22:
-				case 38:
-				case 40:
-				case 66:
-				case 116:
-				case 118:
-				case 150:
-				case 194:
+				case Device.DSP_code:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.D_code:
+				case Device.ED_code:
+				case Device.EH_code:
+				case Device.DSP_kcode:
+				case Device.D_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					nReadDataSize = 1 * 4 * nDevNum;
 					break;
 				// 実数
-				case 82:
-				case 120:
-				case 210:
+				case Device.F_code:
+				case Device.EF_code:
+				case Device.F_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_32BIT;
 					nReadDataSize = 1 * 4 * nDevNum;
 					break;
 				// 倍精度実数
-				case 84:
-				case 122:
-				case 212:
+				case Device.R_code:
+				case Device.ER_code:
+				case Device.R_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_64BIT;
 					nReadDataSize = 1 * 8 * nDevNum;
 					break;
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_TIMER;
 					nReadDataSize = (sizeof(int) * 4) * nDevNum;
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_COUNTER;
 					nReadDataSize = (sizeof(int) * 3) * nDevNum;
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_DATE;
 					nReadDataSize = (sizeof(int) * 3) * nDevNum;
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_TIME;
 					nReadDataSize = (sizeof(int) * 4) * nDevNum;
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					byDataSize = (int)DataLength.DATA_SIZE_PID;
 					nReadDataSize = (sizeof(int) * 8) * nDevNum;
 					break;
@@ -4179,8 +4179,8 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					if ((nStrID >= 1 && nStrID <= 2) || (nStrID >= 6 && nStrID <= 7))
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_32BIT;
@@ -4203,8 +4203,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					if (nStrID >= 1 && nStrID <= 2)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_32BIT;
@@ -4222,8 +4222,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					if (nStrID == 0)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_DATE;
@@ -4236,8 +4236,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					if (nStrID == 0)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_TIME;
@@ -4250,8 +4250,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					if (nStrID >= 1 && nStrID <= 7)
 					{
 						byDataSize = (int)DataLength.DATA_SIZE_32BIT;
@@ -4334,7 +4334,7 @@ namespace Designer.Monitor
 			byte[] bySetData = new byte[2];
 			bySetData = BitConverter.GetBytes((short)nDevNum);
 
-			byte[] byReadCurrentValue = new byte[1 + 1 + sizeof(short) + 10];
+			byte[] byReadCurrentValue = new byte[1 + 1 + sizeof(short) + Constants.AccessTicketSize];
 			byte[] bySendCmd;
 
 			int iStar = 0;
@@ -4355,7 +4355,7 @@ namespace Designer.Monitor
 			MemoryStream mst;
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, (27 + nReadDataSize), out nReceiveCmdSize, 10);
+				mst = parse(bySendCmd.Length, bySendCmd, (IpcCmd.GetCurrentValueRepSize + nReadDataSize), out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 			}
 			catch (MonitorDllException e)
 			{
@@ -4375,7 +4375,7 @@ namespace Designer.Monitor
 			int nCmdNo;
 			byte[] temp_bySetData = new byte[bySetData.Length];
 			byReadData = new byte[nReadDataSize];
-			byte[] temp_byAccessTicket = new byte[10];
+			byte[] temp_byAccessTicket = new byte[Constants.AccessTicketSize];
 
 			nCmdNo = br_mst.ReadByte();
 			if (!CheckCmdNo((int)CmdNo.CurCurrentDataShow, nCmdNo))
@@ -4390,7 +4390,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			nCmdNo = br_mst.ReadByte();
 			if (nCmdNo != byDataSize)
@@ -4409,8 +4409,8 @@ namespace Designer.Monitor
 				}
 			}
 
-			temp_byAccessTicket = br_mst.ReadBytes(10);
-			for (int i = 0; i < 10; i++)
+			temp_byAccessTicket = br_mst.ReadBytes(Constants.AccessTicketSize);
+			for (int i = 0; i < Constants.AccessTicketSize; i++)
 			{
 				if (byAccessTicket[i] != temp_byAccessTicket[i])
 				{
@@ -4474,19 +4474,19 @@ namespace Designer.Monitor
 			switch (byDevcode)
 			{
 				// ビット
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 50:
-				case 52:
-				case 54:
-				case 56:
-				case 114:
-				case 146:
-				case 148:
-				case 180:
-				case 184:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.M_code:
+				case Device.MBIG_code:
+				case Device.S_code:
+				case Device.SBIG_code:
+				case Device.EM_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
+				case Device.MBIG_kcode:
+				case Device.SBIG_kcode:
 
 					if (nDevNum < 8)
 					{
@@ -4536,14 +4536,14 @@ namespace Designer.Monitor
 					}
 					break;
 				// 整数
-				case 22:
-				case 38:
-				case 40:
-				case 66:
-				case 116:
-				case 118:
-				case 150:
-				case 194:
+				case Device.DSP_code:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.D_code:
+				case Device.ED_code:
+				case Device.EH_code:
+				case Device.DSP_kcode:
+				case Device.D_kcode:
 
 					intData = new int[nDevNum];
 					byConv = new byte[sizeof(int)];
@@ -4563,9 +4563,9 @@ namespace Designer.Monitor
 					break;
 
 				// 実数
-				case 82:
-				case 120:
-				case 210:
+				case Device.F_code:
+				case Device.EF_code:
+				case Device.F_kcode:
 
 					fData = new float[nDevNum];
 					byFCnv = new byte[sizeof(float)];
@@ -4584,9 +4584,9 @@ namespace Designer.Monitor
 					}
 					break;
 				// 倍精度実数
-				case 84:
-				case 122:
-				case 212:
+				case Device.R_code:
+				case Device.ER_code:
+				case Device.R_kcode:
 
 					dData = new double[nDevNum];
 					byDCnv = new byte[sizeof(double)];
@@ -4605,8 +4605,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// タイマ
-				case 98:
-				case 226:
+				case Device.T_code:
+				case Device.T_kcode:
 					switch ((Device.TimerMember)nStrID)
 					{
 						case Device.TimerMember.PT:
@@ -4718,8 +4718,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// カウンタ
-				case 100:
-				case 228:
+				case Device.C_code:
+				case Device.C_kcode:
 					switch ((Device.CounterMember)nStrID)
 					{
 						case Device.CounterMember.PV:
@@ -4833,8 +4833,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 日付
-				case 102:
-				case 230:
+				case Device.N_code:
+				case Device.N_kcode:
 					switch ((Device.DateMember)nStrID)
 					{
 						case Device.DateMember.YR:
@@ -4884,8 +4884,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// 時刻
-				case 104:
-				case 232:
+				case Device.J_code:
+				case Device.J_kcode:
 					switch ((Device.TimeMember)nStrID)
 					{
 						case Device.TimeMember.HR:
@@ -4938,8 +4938,8 @@ namespace Designer.Monitor
 					}
 					break;
 				// PID
-				case 106:
-				case 234:
+				case Device.U_code:
+				case Device.U_kcode:
 					switch ((Device.PIDMember)nStrID)
 					{
 						case Device.PIDMember.KP:
@@ -5319,7 +5319,7 @@ namespace Designer.Monitor
 			if (gbLANTrans)
 				nBufLength = 69652;
 			else
-				nBufLength = 32768;
+				nBufLength = Constants.UsbTransMax;
 
 			MemoryStream mst;
 			try
@@ -5341,7 +5341,7 @@ namespace Designer.Monitor
 
 			int nCmdPos;
 
-			if (nReceiveCmdSize == 32768)
+			if (nReceiveCmdSize == Constants.UsbTransMax)
 			{
 				nCmdPos = 5;
 			}
@@ -5367,7 +5367,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			if (br_mst.ReadInt16() != nDevCode)
 			{
@@ -5419,62 +5419,62 @@ namespace Designer.Monitor
 
 			switch (byDevcode)
 			{
-				case 54:
-					nDevNum = 1024;
+				case Device.S_code:
+					nDevNum = Device.S_num;
 					break;
-				case 18:
-				case 20:
-				case 34:
-				case 36:
-				case 116:
-				case 146:
-				case 148:
+				case Device.MSP1_code:
+				case Device.MSP2_code:
+				case Device.X_code:
+				case Device.Y_code:
+				case Device.ED_code:
+				case Device.MSP1_kcode:
+				case Device.MSP2_kcode:
 					nDevNum = 256;
 					break;
-				case 50:
-					nDevNum = 1536;
+				case Device.M_code:
+					nDevNum = Device.M_num;
 					break;
-				case 52:
-				case 180:
-					nDevNum = 6464;
+				case Device.MBIG_code:
+				case Device.MBIG_kcode:
+					nDevNum = Device.MBIG_num;
 					break;
-				case 56:
-				case 184:
-					nDevNum = 3072;
+				case Device.SBIG_code:
+				case Device.SBIG_kcode:
+					nDevNum = Device.SBIG_num;
 					break;
-				case 22:
-				case 98:
-				case 100:
-				case 114:
-				case 150:
-				case 226:
-				case 228:
+				case Device.DSP_code:
+				case Device.T_code:
+				case Device.C_code:
+				case Device.EM_code:
+				case Device.DSP_kcode:
+				case Device.T_kcode:
+				case Device.C_kcode:
 					nDevNum = 512;
 					break;
-				case 66:
-				case 194:
-					nDevNum = 8000;
+				case Device.D_code:
+				case Device.D_kcode:
+					nDevNum = Device.D_num;
 					break;
-				case 38:
-				case 40:
-				case 102:
-				case 104:
-				case 118:
-				case 120:
-				case 122:
-				case 230:
-				case 232:
+				case Device.I_code:
+				case Device.Q_code:
+				case Device.N_code:
+				case Device.J_code:
+				case Device.EH_code:
+				case Device.EF_code:
+				case Device.ER_code:
+				case Device.N_kcode:
+				case Device.J_kcode:
 					nDevNum = 64;
 					break;
-				case 82:
-				case 84:
-				case 210:
-				case 212:
+				case Device.F_code:
+				case Device.R_code:
+				case Device.F_kcode:
+				case Device.R_kcode:
 					nDevNum = 128;
 					break;
-				case 106:
-				case 234:
-					nDevNum = 8;
+				case Device.U_code:
+				case Device.U_kcode:
+					nDevNum = Device.U_num;
 					break;
 				default:
 					return false;
@@ -5513,7 +5513,7 @@ namespace Designer.Monitor
 			{
 				byte[] bySendCmd;
 				byte[] byOnlineEdit = { (byte)CmdNo.OnlineEdit };
-				byte[] byData = new byte[8];
+				byte[] byData = new byte[IpcCmd.StatusDataSize];
 
 				bySendCmd = CreateSendCmd(byOnlineEdit);
 				int nReceiveCmdSize;
@@ -5521,7 +5521,7 @@ namespace Designer.Monitor
 				MemoryStream mst;
 				try
 				{
-					mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+					mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.StartOnlineEditRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -5551,7 +5551,7 @@ namespace Designer.Monitor
 
 				byte byRes;
 				byRes = br_mst.ReadByte();
-				if (byRes == 14)
+				if (byRes == (byte)CServerErrNo.LogicEditting)
 				{
 					bResult = OnlineEditState.Running;
 				}
@@ -5561,7 +5561,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				byData = br_mst.ReadBytes(8);
+				byData = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				MemoryStream mstDataBuf = new MemoryStream(byData);
 				BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
@@ -5668,7 +5668,7 @@ namespace Designer.Monitor
 				{
 					try
 					{
-						WriteDataPacket(2, byVarTableData);		// 変数テーブル
+						WriteDataPacket(Constants.CtrlDeviceDataID, byVarTableData);		// 変数テーブル
 					}
 					catch (MonitorDllException e)
 					{
@@ -5694,7 +5694,7 @@ namespace Designer.Monitor
 					}
 					try
 					{
-						WriteDataPacket(1, byWriteData);		// 論理データ
+						WriteDataPacket(Constants.LogicDataID, byWriteData);		// 論理データ
 					}
 					catch (MonitorDllException e)
 					{
@@ -5711,8 +5711,8 @@ namespace Designer.Monitor
 					int dwTimeOut;
 					int dwTickCount;
 					dwTickCount = Environment.TickCount;
-					dwTimeOut = 2000 * gnMonitorRetry;
-					if (dwTimeOut < 5000) dwTimeOut = 5000;
+					dwTimeOut = Constants.WriteLogicDataTimeoutRetry * gnMonitorRetry;
+					if (dwTimeOut < Constants.WriteLogicDataTimeout) dwTimeOut = Constants.WriteLogicDataTimeout;
 
 					while (true)
 					{
@@ -5858,7 +5858,7 @@ namespace Designer.Monitor
 			int nReceiveCmdSize;
 			int nTimeOut;
 
-			if (byDataID == 2)
+			if (byDataID == Constants.CtrlDeviceDataID)
 			{
 				nTimeOut = 10;
 			}
@@ -5870,7 +5870,7 @@ namespace Designer.Monitor
 			MemoryStream mst;
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, 16, out nReceiveCmdSize, nTimeOut);
+				mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.WriteLogicDataRepSize, out nReceiveCmdSize, nTimeOut);
 			}
 			catch (MonitorDllException e)
 			{
@@ -5904,7 +5904,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			br_mst.ReadBytes(8);
+			br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			if (byAllBlockNum != br_mst.ReadByte())
 			{
@@ -5943,7 +5943,7 @@ namespace Designer.Monitor
 			OnlineEditState bRet = OnlineEditState.Running;
 			byte[] bySendCmd;
 			byte[] byCheckWriteCompled = { (byte)CmdNo.MonitorLogic };
-			byte[] byData = new byte[8];
+			byte[] byData = new byte[IpcCmd.StatusDataSize];
 
 			bySendCmd = CreateSendCmd(byCheckWriteCompled);
 
@@ -5952,7 +5952,7 @@ namespace Designer.Monitor
 
 			try
 			{
-				mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 2000);
+				mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.DummyRepSize, out nReceiveCmdSize, Constants.WriteCheckRepWait);
 			}
 			catch (MonitorDllException e)
 			{
@@ -5986,7 +5986,7 @@ namespace Designer.Monitor
 				throw exception;
 			}
 
-			byData = br_mst.ReadBytes(8);
+			byData = br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 			MemoryStream mstDataBuf = new MemoryStream(byData);
 			BinaryReader brDataBuf = new BinaryReader(mstDataBuf);
@@ -6074,7 +6074,7 @@ namespace Designer.Monitor
 				MemoryStream mst;
 				try
 				{
-					mst = parse(bySendCmd.Length, bySendCmd, 14, out nReceiveCmdSize, 10);
+					mst = parse(bySendCmd.Length, bySendCmd, IpcCmd.CancelOnlineEditRepSize, out nReceiveCmdSize, Constants.CmdDefaltRepWait);
 				}
 				catch (MonitorDllException e)
 				{
@@ -6107,7 +6107,7 @@ namespace Designer.Monitor
 					throw exception;
 				}
 
-				br_mst.ReadBytes(8);
+				br_mst.ReadBytes(IpcCmd.StatusDataSize);
 
 				if (wSumCalc != br_mst.ReadUInt16())
 				{

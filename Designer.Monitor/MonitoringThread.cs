@@ -3,6 +3,7 @@ using System.Threading;
 using System.IO;
 using BradeVel.Monitor;
 using BradeVel.Monitor.Interface;
+using BradeVel.Monitor.Net;
 
 namespace Designer.Monitor
 {
@@ -72,7 +73,7 @@ namespace Designer.Monitor
 					while ((gThreadRun == true) && (HBCheckOK != true))
 					{
 						gThreadState = true;
-						byte[] byCycleErrStatus = new byte[8];
+						byte[] byCycleErrStatus = new byte[IpcCmd.StatusDataSize];
 
 						// 2015.08.27 Consultation No.10 START
 						// 監視KeepAlive通信中断
@@ -232,7 +233,7 @@ namespace Designer.Monitor
 						reader.ReadByte();
 
 						// 強制設定変数テーブル数
-						monitor.gCurrentTable.nForceCount = (int)reader.ReadInt16();
+						monitor.gCurrentTable.nForceCount = reader.ReadInt16();
 
 						// 2015.08.27 Consultation No.10 START
 						if (monitor.monitoringKeepAliveThread != null)
@@ -298,8 +299,8 @@ namespace Designer.Monitor
 			//	ローカル変数定義
 			//==============================================================================
 			byte[] byRecvPacket;
-			byte[] byExtCmd = { 0x0F };
-			byte[] byLogicStatus = new byte[8];
+			byte[] byExtCmd = { IpcCmd.DummyNo };
+			byte[] byLogicStatus = new byte[IpcCmd.StatusDataSize];
 			Int16 nLogicID = 0;
 			Int16 nEditCount = 0;
 			byte byEditFlag;
@@ -322,8 +323,8 @@ namespace Designer.Monitor
 
 			try
 			{
-				ms = (MemoryStream)monitor.parse(byRecvPacket.Length, byRecvPacket, 14,
-						out nAck, 10);
+				ms = monitor.parse(byRecvPacket.Length, byRecvPacket, IpcCmd.DummyRepSize,
+						out nAck, Constants.CmdDefaltRepWait);
 			}
 			catch (MonitorDllException)
 			{
@@ -350,7 +351,7 @@ namespace Designer.Monitor
 			int nExtCmdNo = br.ReadByte();
 			try
 			{
-				monitor.CheckCmdNo(0x0F, nExtCmdNo);
+				monitor.CheckCmdNo(IpcCmd.DummyNo, nExtCmdNo);
 			}
 			catch (MonitorDllException)
 			{
@@ -378,7 +379,7 @@ namespace Designer.Monitor
 			}
 
 			//監視状態
-			byLogicStatus = br.ReadBytes((int)(8));
+			byLogicStatus = br.ReadBytes(IpcCmd.StatusDataSize);
 
 			//受信データのチェック1
 			//チェックサムの取得
@@ -397,7 +398,7 @@ namespace Designer.Monitor
 
 			//受信データのチェック2
 			//正常に通信が行われたのかのチェック
-			if (br.ReadByte() != 0x0D)
+			if (br.ReadByte() != MonitorConst.CR)
 			{
 				br.Close();
 				ms.Close();
@@ -411,7 +412,7 @@ namespace Designer.Monitor
 
 			//受信データのチェック3
 			//正常に通信が行われたのかのチェック
-			if (br.ReadByte() != 0x0A)
+			if (br.ReadByte() != MonitorConst.LF)
 			{
 				br.Close();
                 ms.Close();
@@ -712,118 +713,118 @@ namespace Designer.Monitor
 
 				switch (byDevice)
 				{
-				case 54:
-					obRetValue = GetBitDeviceValue(uAddress, 0x400, 0x0);	/* X:0-1023 */
+				case Device.S_code:
+					obRetValue = GetBitDeviceValue(uAddress, Device.S_num, Device.S_offset);	/* X:0-1023 */
 					break;
 
-				case 34:
-					obRetValue = GetBitDeviceValue(uAddress, 0x100, 0x80);	/* Y:0-255 */
+				case Device.X_code:
+					obRetValue = GetBitDeviceValue(uAddress, Device.X_num, Device.X_offset);	/* Y:0-255 */
 					break;
 
-				case 36:
-					obRetValue = GetBitDeviceValue(uAddress, 0x100, 0xC0);	/* P:0-255 */
+				case Device.Y_code:
+					obRetValue = GetBitDeviceValue(uAddress, Device.Y_num, Device.Y_offset);	/* P:0-255 */
 					break;
 
-				case 50:
-					obRetValue = GetBitDeviceValue(uAddress, 0x600, 0x100);	/* M:0-1535 */
+				case Device.M_code:
+					obRetValue = GetBitDeviceValue(uAddress, Device.M_num, Device.M_offset);	/* M:0-1535 */
 					break;
 
-				case 18:
-				case 146:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8000), 0x100, 0x1E0);	/* L:8000-8255 */
+				case Device.MSP1_code:
+				case Device.MSP1_kcode:
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8000), Device.MSP1_num, Device.MSP1_offset);	/* L:8000-8255 */
 					break;
 
-				case 20:
-				case 148:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8256), 0x100, 0x200);	/* V:8256-8511 */
+				case Device.MSP2_code:
+				case Device.MSP2_kcode:
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 8256), Device.MSP2_num, Device.MSP2_offset);	/* V:8256-8511 */
 					break;
 
-				case 52:
-				case 180:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
+				case Device.MBIG_code:
+				case Device.MBIG_kcode:
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1536), Device.MBIG_num, Device.MBIG_offset);
 					break;
 
-				case 56:
-				case 184:
-					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1024), 0xC00, 0x588);
+				case Device.SBIG_code:
+				case Device.SBIG_kcode:
+					obRetValue = GetBitDeviceValue((ushort)(uAddress - 1024), Device.SBIG_num, Device.SBIG_offset);
 					break;
 
-				case 114:
-					obRetValue = GetBitDeviceValue(uAddress, 0x200, 0x708);
+				case Device.EM_code:
+					obRetValue = GetBitDeviceValue(uAddress, Device.EM_num, Device.EM_offset);
 					break;
 
-				case 66:
-				case 194:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x1F40, 0x800);
+				case Device.D_code:
+				case Device.D_kcode:
+					obRetValue = GetInt32DeviceValue(uAddress, Device.D_num, Device.D_offset);
 					break;
 
-				case 38:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0x8500);
+				case Device.I_code:
+					obRetValue = GetInt32DeviceValue(uAddress, Device.I_num, Device.I_offset);
 					break;
 
-				case 40:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0x8700);
+				case Device.Q_code:
+					obRetValue = GetInt32DeviceValue(uAddress, Device.Q_num, Device.Q_offset);
 					break;
 
-				case 82:
-				case 210:
-					obRetValue = GetFloatDeviceValue(uAddress, 0x80, 0x8900);
+				case Device.F_code:
+				case Device.F_kcode:
+					obRetValue = GetFloatDeviceValue(uAddress, Device.F_num, Device.F_offset);
 					break;
 
-				case 84:
-				case 212:
-					obRetValue = GetRealDeviceValue(uAddress, 0x80, 0x8B00);
+				case Device.R_code:
+				case Device.R_kcode:
+					obRetValue = GetRealDeviceValue(uAddress, Device.R_num, Device.R_offset);
 					break;
 
-				case 98:
-				case 226:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x200, 0x8F00, 16);
+				case Device.T_code:
+				case Device.T_kcode:
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.T_num, Device.T_offset, Device.T_size);
 					break;
 
-				case 100:
-				case 228:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x200, 0xAF00, 12);
+				case Device.C_code:
+				case Device.C_kcode:
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.C_num, Device.C_offset, Device.C_size);
 					break;
 
-				case 102:
-				case 230:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x40, 0xC700, 12);
+				case Device.N_code:
+				case Device.N_kcode:
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.N_num, Device.N_offset, Device.N_size);
 					break;
 
-				case 104:
-				case 232:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x40, 0xCA00, 16);
+				case Device.J_code:
+				case Device.J_kcode:
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.J_num, Device.J_offset, Device.J_size);
 					break;
 
-				case 106:
-				case 234:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x8, 0xCE00, 32);
+				case Device.U_code:
+				case Device.U_kcode:
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.U_num, Device.U_offset, Device.U_size);
 					break;
 
-				case 110:
-				case 238:
-					obRetValue = GetStructDeviceValue(byDevice, uAddress, 0x80, 0xCF00, 64);
+				case Device.A_code:
+				case Device.A_kcode:
+					obRetValue = GetStructDeviceValue(byDevice, uAddress, Device.A_num, Device.A_offset, Device.A_size);
 					break;
 
-				case 116:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x100, 0xF000);
+				case Device.ED_code:
+					obRetValue = GetInt32DeviceValue(uAddress, Device.ED_num, Device.ED_offset);
 					break;
 
-				case 120:
-					obRetValue = GetFloatDeviceValue(uAddress, 0x40, 0xF400);
+				case Device.EF_code:
+					obRetValue = GetFloatDeviceValue(uAddress, Device.EF_num, Device.EF_offset);
 					break;
 
-				case 122:
-					obRetValue = GetRealDeviceValue(uAddress, 0x40, 0xF500);
+				case Device.ER_code:
+					obRetValue = GetRealDeviceValue(uAddress, Device.ER_num, Device.ER_offset);
 					break;
 
-				case 118:
-					obRetValue = GetInt32DeviceValue(uAddress, 0x40, 0xF700);
+				case Device.EH_code:
+					obRetValue = GetInt32DeviceValue(uAddress, Device.EH_num, Device.EH_offset);
 					break;
 
-				case 22:
-				case 150:
-					obRetValue = GetInt32DeviceValue((ushort)(uAddress - 8000), 0x200, 0xF800);
+				case Device.DSP_code:
+				case Device.DSP_kcode:
+					obRetValue = GetInt32DeviceValue((ushort)(uAddress - 8000), Device.DSP_num, Device.DSP_offset);
 					break;
 
 				default:
@@ -860,7 +861,7 @@ namespace Designer.Monitor
 			int nGetData;
 
 			msCurrentTable.Seek((nDeviceOffset + nOffset), SeekOrigin.Begin);
-			nGetData = (int)msCurrentTable.ReadByte();
+			nGetData = msCurrentTable.ReadByte();
 
 			int nRetValue = nGetData >> nBit;
 
@@ -1015,44 +1016,44 @@ namespace Designer.Monitor
 			{
 				switch (byDevice)
 				{
-				case 54:
-					obRetValue = CheckForceValue(uAddress, 0x400, 0x0);	/* X:0-1023 */
+				case Device.S_code:
+					obRetValue = CheckForceValue(uAddress, Device.S_num, Device.S_offset);	/* X:0-1023 */
 					break;
 
-				case 34:
-					obRetValue = CheckForceValue(uAddress, 0x100, 0x80);	/* Y:0-255 */
+				case Device.X_code:
+					obRetValue = CheckForceValue(uAddress, Device.X_num, Device.X_offset);	/* Y:0-255 */
 					break;
 
-				case 36:
-					obRetValue = CheckForceValue(uAddress, 0x100, 0xC0);	/* P:0-255 */
+				case Device.Y_code:
+					obRetValue = CheckForceValue(uAddress, Device.Y_num, Device.Y_offset);	/* P:0-255 */
 					break;
 
-				case 50:
-					obRetValue = CheckForceValue(uAddress, 0x600, 0x100);	/* M:0-1535 */
+				case Device.M_code:
+					obRetValue = CheckForceValue(uAddress, Device.M_num, Device.M_offset);	/* M:0-1535 */
 					break;
 
-				case 18:
-				case 146:
-					obRetValue = CheckForceValue((ushort)(uAddress - 8000), 0x100, 0x1E0);	/* L:8000-8255 */
+				case Device.MSP1_code:
+				case Device.MSP1_kcode:
+					obRetValue = CheckForceValue((ushort)(uAddress - 8000), Device.MSP1_num, Device.MSP1_offset);	/* L:8000-8255 */
 					break;
 
-				case 20:
-				case 148:
-					obRetValue = CheckForceValue((ushort)(uAddress - 8256), 0x100, 0x200);	/* V:8256-8511 */
+				case Device.MSP2_code:
+				case Device.MSP2_kcode:
+					obRetValue = CheckForceValue((ushort)(uAddress - 8256), Device.MSP2_num, Device.MSP2_offset);	/* V:8256-8511 */
 					break;
 
-				case 52:
-				case 180:
-					obRetValue = CheckForceValue((ushort)(uAddress - 1536), 0x1940, 0x260);
+				case Device.MBIG_code:
+				case Device.MBIG_kcode:
+					obRetValue = CheckForceValue((ushort)(uAddress - 1536), Device.MBIG_num, Device.MBIG_offset);
 					break;
 
-				case 56:
-				case 184:
-					obRetValue = CheckForceValue((ushort)(uAddress - 1024), 0xC00, 0x588);
+				case Device.SBIG_code:
+				case Device.SBIG_kcode:
+					obRetValue = CheckForceValue((ushort)(uAddress - 1024), Device.SBIG_num, Device.SBIG_offset);
 					break;
 
-				case 114:
-					obRetValue = CheckForceValue(uAddress, 0x200, 0x708);
+				case Device.EM_code:
+					obRetValue = CheckForceValue(uAddress, Device.EM_num, Device.EM_offset);
 					break;
 
 				default:
